@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>  
 public enum BattleLevelType
 {
-    LevelNormal = 0,      // Normal battle level
-    LevelBonus = 1,        // Bonus level 
-    LevelBoss = 2         // Bossevel
+    Normal = 0,      // Normal battle level
+    Reward = 1,        // Bonus level 
+    Boss = 2         // Bossevel
 }
 
 /// <summary>
