@@ -36,7 +36,6 @@ public class DataTests : IDisposable
 		EngineHost.PlayerPrefsPath = prefsPath;
 		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
 		typeof(GameSystemSetting).TypeInitializer.Invoke(null, null);
-		typeof(AchievementLoad).TypeInitializer.Invoke(null, null);
 	}
 
 	void StartGame()
