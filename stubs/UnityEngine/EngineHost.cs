@@ -223,7 +223,7 @@ namespace UnityEngine
 				{
 					Type ft = f.FieldType;
 					Type element = ft.IsArray ? ft.GetElementType() : ft;
-					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField))) || f.IsNotSerialized || f.IsDefined(typeof(HideInInspector))
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField))) || (f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsDefined(typeof(HideInInspector))
 						|| !IsSceneObjectType(element) || f.GetValue(c) != null)
 					{
 						continue;

@@ -17,6 +17,9 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public Transform transform { get; private set; }
 
+		/// <summary>The object itself, as in Unity.</summary>
+		public GameObject gameObject { get { return this; } }
+
 		public GameObject() : this("New Game Object") {}
 
 		public GameObject(string name)

@@ -142,9 +142,9 @@ namespace UnityEngine
 					CopyFields(from, (Component)pair.Value, map);
 				}
 			}
-			if (!EngineHost.InAssetScope && root.activeInHierarchy)
+			foreach (GameObject g in root.Tree(false).ToArray())
 			{
-				root.SendActivation(true);
+				g.SendActivation(true);
 			}
 			return root;
 		}
@@ -249,7 +249,7 @@ namespace UnityEngine
 				}
 				return list;
 			}
-			if (type.IsSerializable && !(value is Delegate) && !(value is IEnumerable))
+			if ((type.Attributes & TypeAttributes.Serializable) != 0 && !(value is Delegate) && !(value is IEnumerable))
 			{
 				// A [Serializable] class (e.g. an event entry) is copied as Unity copies serialized data.
 				object copy = MemberwiseCloneMethod.Invoke(value, null);
