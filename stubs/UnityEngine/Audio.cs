@@ -1,0 +1,86 @@
+// Stand-in for the Unity engine: audio (AudioSource, AudioClip). Nothing is heard; a source keeps its play state
+// and time, and a non-looping clip ends after its length.
+namespace UnityEngine
+{
+	/// <summary>A blank sound clip of fixed length.</summary>
+	public class AudioClip : Object
+	{
+		/// <summary>Length in seconds of every placeholder clip.</summary>
+		public const float PlaceholderLength = 2f;
+
+		public float length { get { return PlaceholderLength; } }
+		public int frequency { get { return 44100; } }
+	}
+
+	/// <summary>Plays a clip: isPlaying and time advance in real (unscaled) time; a source with no clip plays a blank one.</summary>
+	public class AudioSource : Behaviour
+	{
+		float delay;
+		bool paused;
+
+		public AudioClip clip { get; set; }
+		public float volume { get; set; } = 1f;
+		public float pitch { get; set; } = 1f;
+		public bool loop { get; set; }
+		public bool mute { get; set; }
+		public bool playOnAwake { get; set; } = true;
+		public bool isPlaying { get; private set; }
+		public float time { get; set; }
+
+		float ClipLength { get { return clip != null ? clip.length : AudioClip.PlaceholderLength; } }
+
+		/// <summary>Plays from the start, or resumes after Pause.</summary>
+		public void Play()
+		{
+			if (!paused) time = 0f;
+			paused = false;
+			delay = 0f;
+			isPlaying = true;
+		}
+		/// <summary>Plays after a delay given in samples at 44100 Hz.</summary>
+		public void Play(ulong delay)
+		{
+			Play();
+			this.delay = delay / 44100f;
+		}
+		public void PlayDelayed(float delay)
+		{
+			Play();
+			this.delay = delay;
+		}
+		/// <summary>Plays a clip once over whatever this source plays: nothing to keep without sound.</summary>
+		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
+		public void Stop()
+		{
+			isPlaying = false;
+			paused = false;
+			time = 0f;
+			delay = 0f;
+		}
+		public void Pause()
+		{
+			if (!isPlaying) return;
+			isPlaying = false;
+			paused = true;
+		}
+
+		internal override void EngineTick(float deltaTime)
+		{
+			if (!isPlaying) return;
+			float dt = Time.unscaledDeltaTime;
+			if (delay > 0f)
+			{
+				delay -= dt;
+				if (delay > 0f) return;
+				dt = -delay;
+				delay = 0f;
+			}
+			time += dt * pitch;
+			if (time >= ClipLength)
+			{
+				if (loop) time = Mathf.Repeat(time, ClipLength);
+				else Stop();
+			}
+		}
+	}
+}
