@@ -67,13 +67,16 @@ namespace UnityEngine
 			Vector3 pos = position;
 			Quaternion rot = rotation;
 			Vector3 scale = lossyScale;
-			GameObject.ChangeActivation(gameObject, () => SetParentSilently(parent));
-			if (worldPositionStays)
+			GameObject.ChangeActivation(gameObject, () =>
 			{
-				position = pos;
-				rotation = rot;
-				localScale = parent == null ? scale : Divide(scale, parent.lossyScale);
-			}
+				SetParentSilently(parent);
+				if (worldPositionStays)
+				{
+					position = pos;
+					rotation = rot;
+					localScale = parent == null ? scale : Divide(scale, parent.lossyScale);
+				}
+			});
 		}
 
 		/// <summary>Moves in the hierarchy without messages and without keeping the world position.</summary>
