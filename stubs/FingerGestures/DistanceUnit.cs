@@ -1,0 +1,43 @@
+// Stand-in for FingerGestures: distance units and their conversion through the screen's dpi.
+using UnityEngine;
+
+/// <summary>
+/// Units a gesture distance can be given in.
+/// </summary>
+public enum DistanceUnit
+{
+	Pixels,
+	Inches,
+	Centimeters,
+}
+
+/// <summary>
+/// value.Convert(from, to), as MySwipeRecognizer turns its centimetre threshold into pixels.
+/// </summary>
+public static class DistanceUnitExtensions
+{
+	public static float Convert(this float value, DistanceUnit from, DistanceUnit to)
+	{
+		return FromInches(ToInches(value, from), to);
+	}
+
+	static float ToInches(float value, DistanceUnit unit)
+	{
+		switch (unit)
+		{
+			case DistanceUnit.Pixels: return value / Screen.dpi;
+			case DistanceUnit.Centimeters: return value / 2.54f;
+			default: return value;
+		}
+	}
+
+	static float FromInches(float inches, DistanceUnit unit)
+	{
+		switch (unit)
+		{
+			case DistanceUnit.Pixels: return inches * Screen.dpi;
+			case DistanceUnit.Centimeters: return inches * 2.54f;
+			default: return inches;
+		}
+	}
+}
