@@ -309,7 +309,7 @@ public class AndroidUnityInteract : MonoBehaviour {
 			if(GameDataSave.ReadPushPermit()){
 				
 				bool hasGetReward = false;
-				int currentDaysTime = AssistCal.GetCurrentDayTime();
+				long currentDaysTime = AssistCal.GetServeDayTime();
 				// A non-positive day value is treated as reward already taken, so reward-based
 				// reminders do not promise a bonus from an unknown date.
 				if(currentDaysTime<=0){

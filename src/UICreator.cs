@@ -6,11 +6,7 @@ public class UICreator
 	private GameObject ojUI;
 
 
-		public bool willDestroy
-		{
-			get { return true; }
-			set { }
-		}
+		public bool willDestroy = true;
 
 
 

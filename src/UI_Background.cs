@@ -7,6 +7,7 @@ public class UI_Background : MonoBehaviour
     public Camera renderCamera;
     private bool isFront;
     private bool isDisappear = true;
+    void Awake() { EventDelegate.Add(tweenAlpha.onFinished, FinishDisappear); }
     /// <summary>
     /// The isFront parameter only sets the camera depth and does not update the stored field. Depth
     /// 2 draws in front and depth 0 draws behind.

@@ -68,6 +68,7 @@ public class UI_MainMenu : MonoInstance<UI_MainMenu>, UIBase
     {
         // 玩家显示
         UIGenneratePlayer.GetInstance().Show();
+        EventDelegate.Add(tweenTop.onFinished, InFinished);
 
         // 按钮的点击函数设置
         UIEventListener.Get(buttonAchievement.gameObject).onClick = ButtonOnClicked;

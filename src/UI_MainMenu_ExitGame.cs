@@ -40,6 +40,7 @@ public class UI_MainMenu_ExitGame : MonoBehaviour
         UIEventListener.Get(buttonMoreGame2.gameObject).onClick = ButtonOnClicked;
         UIEventListener.Get(buttonClose2.gameObject).onClick = ButtonOnClicked;
         UIEventListener.Get(buttonSure2.gameObject).onClick = ButtonOnClicked;
+        if (tweenAlph != null) EventDelegate.Add(tweenAlph.onFinished, InFinished);
     }
 
     void Update()

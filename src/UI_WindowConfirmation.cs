@@ -76,6 +76,7 @@ public class UI_WindowConfirmation : MonoBehaviour {
         UIEventListener.Get(buttonOK1.gameObject).onClick = ButtonOnClicked;
         UIEventListener.Get(buttonSelect1.gameObject).onClick = ButtonOnClicked;
         UIEventListener.Get(buttonCancel1.gameObject).onClick = ButtonOnClicked;
+        EventDelegate.Add(tweenAlpha.onFinished, FinishDisappear);
     }
 
     /// <summary>

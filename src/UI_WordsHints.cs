@@ -16,6 +16,8 @@ public class UI_WordsHints : MonoBehaviour {
     //动画系统
     private bool enableFinishFunc = true;
 
+    void Awake() { EventDelegate.Add(tweenTransform.onFinished, InFinsihed); }
+
     void Update()
     {
         if (realTimeRegulator.IsTimeEnd())

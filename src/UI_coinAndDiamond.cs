@@ -35,6 +35,8 @@ public class UI_CoinAndDiamond : MonoBehaviour {
 	
 	public delegate void DealWithButtonClicked(UICoinAndDiamondButton whichButton);
 	
+	void Awake(){ EventDelegate.Add(tweenTransform.onFinished, InFinsihed); }
+	
 	public void Show(bool isPlayAnimation, CoinsShowPart showParts){
 		if(hasSetScale == false){
 			this.transform.localScale = Vector3.one;

@@ -38,6 +38,7 @@ public class UI_SevenDayAndLimitedBuy : MonoInstance<UI_SevenDayAndLimitedBuy>, 
 		UIEventListener.Get(buttonDiamond.gameObject).onClick = ButtonOnClicked;
 		UIEventListener.Get(buttonCoins.gameObject).onClick = ButtonOnClicked;
 		UIEventListener.Get(buttonClose.gameObject).onClick = ButtonOnClicked;
+		EventDelegate.Add(tweenTop.onFinished, InFinsihed);
 	}
 	
 	void Update()

@@ -1,0 +1,7 @@
+/// <summary>
+/// Layouts of the loading screen.
+/// </summary>
+public enum GameLoadingType
+{
+    LoadingScene
+}

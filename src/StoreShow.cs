@@ -1,0 +1,8 @@
+/// <summary>
+/// The page the store opens on.
+/// </summary>
+public enum StoreShow
+{
+    Coin,
+    Diamond
+}
