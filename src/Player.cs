@@ -235,7 +235,7 @@ public class Player : MonoBehaviour
 	public bool IfArriveDestination()
 	{                                                                                            
         // The squared distance is compared with the squared radius, which avoids a square root.
-        return (transform.position - m_dPlayerData.m_pRunPara.m_dDesPosition).sqrMagnitude < ParamLoader.arriveDisRadiusSqr;                                              
+        return (transform.position - m_dPlayerData.m_pMoveParameter.runDestination).sqrMagnitude < ParamLoader.arriveDisRadiusSqr;                                              
     }
 
     // 根据角色运动状态（idle,arrive,appoint）改变角色的状态

@@ -159,7 +159,7 @@ namespace CommonGameFightingAvoidSuccessBeAttacked
                         AudioController.GetInstance().PlaySound(AudioName.SFX_enemyShout2_beAttacked);
                     }
                     
-                    switch (player.SubBloodIsDie(hurtBlood))
+                    switch (player.SubBloodIsDie(hurtBlood, false))
                     {
                         case SubBloodState.Die:
                             player.m_Player.animationCtrl.PlayAnimationEnforce(1f, player.GetBeHurtAnimaition(isOvertimeAttack, preDir));

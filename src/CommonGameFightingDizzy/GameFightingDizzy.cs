@@ -193,7 +193,7 @@ namespace CommonGameFightingDizzy
                             AudioController.GetInstance().PlaySound(AudioName.SFX_enemyShout2_beAttacked);
 
 
-                        SubBloodState tempState = player.SubBloodIsDie(hurtBlood);
+                        SubBloodState tempState = player.SubBloodIsDie(hurtBlood, false);
                         switch (tempState)
                         {
                             case SubBloodState.Die:

@@ -238,10 +238,10 @@ namespace CommonGameFightingNormalAttack
                     // unless this swing was already parried by the sword.
                     if (!player.m_dMyPlayerBaseData.DefendSuccess)
                     {
-                        switch (player.SubBloodIsDie(GamePlayingCtrl.GetInstance().MyPlayer.m_player.GetMyHurtBlood(MyHurtType.ScrapHurt)))
+                        switch (player.SubBloodIsDie(GamePlayingCtrl.GetInstance().MyPlayer.m_player.GetMyHurtBlood(MyHurtType.ScrapHurt), false))
                         {
                             case SubBloodState.Die:
-                                player.m_Player.animationCtrl.PlayAnimationEnforce(1f, player.GetBeHurtAnimaition());
+                                player.m_Player.animationCtrl.PlayAnimationEnforce(1f, player.GetBeHurtAnimaition(true, FingerGestures.SwipeDirection.Up));
 
                                 UI_Manage.GetInstance().uiFightingCreator.ShowHints(HintsType.GuaCa);
                                 MessageDispatcher.GetInstance().DispatchMsg(

@@ -138,7 +138,7 @@ namespace CommonGameFightingOutburst
 
                         player.m_dMyPlayerBaseData.canFinishOutburst = true;
                         // Outburst damage uses OutburstHurt with no combo bonus.
-                        SubBloodState tempState = player.SubBloodIsDie(GamePlayingCtrl.GetInstance().MyPlayer.m_player.GetMyHurtBlood(MyHurtType.OutburstHurt));
+                        SubBloodState tempState = player.SubBloodIsDie(GamePlayingCtrl.GetInstance().MyPlayer.m_player.GetMyHurtBlood(MyHurtType.OutburstHurt), false);
                         switch (tempState)
                         {
                             case SubBloodState.Die:

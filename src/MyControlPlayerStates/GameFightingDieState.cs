@@ -1,6 +1,5 @@
 using UnityEngine;
 using MyControlPlayerStates;
-using  MyRange;
 using UnityEngine;
 namespace MyControlPlayerStates{
 	/// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using MyControlPlayerStates;
-using MyRange;
 using InputDefinate;
 using UnityEngine;
 namespace MyControlPlayerStates{
