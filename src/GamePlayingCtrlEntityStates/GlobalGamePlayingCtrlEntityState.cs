@@ -178,7 +178,8 @@ namespace GamePlayingCtrlEntityStates
         /// </summary>
         private static T FindScreen<T>() where T : Component
         {
-            return UI_Manage.GetInstance().GetComponentInChildren<T>(true);
+            T[] screens = UI_Manage.GetInstance().GetComponentsInChildren<T>(true);
+            return screens.Length > 0 ? screens[0] : null;
         }
     }
 }
