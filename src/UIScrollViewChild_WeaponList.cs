@@ -478,7 +478,7 @@ public class UIScrollViewChild_WeaponList : MonoBehaviour
                 // Depth runs 1..10 inside the range, so nearer items draw over farther ones. Items
                 // out of range get depth 0.
                 uiWeaponItems[i].spriteFront.depth = Mathf.RoundToInt(percentage * 10f);
-                uiWeaponItems[i].transform.localScale = new Vector3(scaleMin.x + (scaleCenter.x - scaleMin.x) * percentage, scaleMin.z + (scaleCenter.z - scaleMin.z) * percentage);
+                uiWeaponItems[i].transform.localScale = new Vector3(scaleMin.x + (scaleCenter.x - scaleMin.x) * percentage, scaleMin.y + (scaleCenter.y - scaleMin.y) * percentage, scaleMin.z + (scaleCenter.z - scaleMin.z) * percentage);
                 uiWeaponItems[i].spriteFront.alpha = alphaMin + (alphaCenter - alphaMin) * percentage;
             }
             else

@@ -63,7 +63,7 @@ public class UIScrollViewChild_WeaponType : MonoBehaviour
             {
                 uiWeaponItems[i].spriteFront.depth = Mathf.RoundToInt(percentage * 10f);
                 // Scales the sprite rather than the item, so the item's collider keeps its size.
-                uiWeaponItems[i].spriteFront.transform.localScale = new Vector3(scaleMin.x + (scaleCenter.x - scaleMin.x) * percentage, scaleMin.z + (scaleCenter.z - scaleMin.z) * percentage);
+                uiWeaponItems[i].spriteFront.transform.localScale = new Vector3(scaleMin.x + (scaleCenter.x - scaleMin.x) * percentage, scaleMin.y + (scaleCenter.y - scaleMin.y) * percentage, scaleMin.z + (scaleCenter.z - scaleMin.z) * percentage);
                 uiWeaponItems[i].spriteFront.alpha = alphaMin + (alphaCenter - alphaMin) * percentage;
             }
             else

@@ -19,6 +19,7 @@ public class UI_WeaponGemFusionFusingList : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         UIEventListener.Get(buttonBack.gameObject).onClick = ButtonOnClicked;
+        EventDelegate.Add(tweenAlpha.onFinished, InFinished);
 	}
 
 	/// <summary>

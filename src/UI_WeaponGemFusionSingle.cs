@@ -32,6 +32,7 @@ public class UI_WeaponGemFusionSingle : MonoBehaviour {
 	void Start () {
         UIEventListener.Get(buttonFusion.gameObject).onClick = ButtonOnClicked;
         UIEventListener.Get(buttonClose.gameObject).onClick = ButtonOnClicked;
+        EventDelegate.Add(tweenAlpha.onFinished, InFinished);
 	}
 
     // 显示界面和宝石，以及宝石选择可选

@@ -354,7 +354,7 @@ public class UI_WeaponInfoGemFusionItem : MonoBehaviour
     public  ConfirmButtonUnequipedGem UnequipedSuccessFunc;
     /// <summary>
     /// Stores the callback to run once payment passes. Main-screen buttons stay disabled until the
-    /// dialog is answered. Text id 16 is used for the title, the body and the OK button.
+    /// dialog is answered. Text id 16 is used for the title, the body and the Yes/No buttons.
     /// </summary>
     public void ShowConfirmToUnequipedGem(ConfirmButtonUnequipedGem _UnequipedSuccessFunc)
     {
@@ -363,7 +363,8 @@ public class UI_WeaponInfoGemFusionItem : MonoBehaviour
         WindowConfirmationPara confirmPara = new WindowConfirmationPara();
         confirmPara.titleIndex = wordId;
         confirmPara.infoIndex = wordId;
-        confirmPara.buttonOkIndex = wordId;
+        confirmPara.buttonSelectIndex = wordId;
+        confirmPara.buttonCancelIndex = wordId;
         confirmPara.ShowMoney = true;
         confirmPara.priceType = ParamLoader.unequipGemPriceType;
         confirmPara.priceNum = ParamLoader.unequipGemPriceNum;

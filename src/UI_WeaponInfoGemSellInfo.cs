@@ -72,13 +72,13 @@ public class UI_WeaponInfoGemSellInfo : MonoBehaviour {
 
     /// <summary>
     /// Shows the first non-negative value among attack, defense and hp, in that order. If all three
-    /// are negative, the previous text stays. coinSprite is not set here, so it keeps the icon of
-    /// the last gem shown.
+    /// are negative, the previous text stays. The icon follows the gem's sell currency.
     /// </summary>
     void ShowMyGemInfo(MyGemInfo myGemInfo)
     {
         labelName.text = myGemInfo.name;
         labelSell.text = "X" + myGemInfo.sellPrice.ToString();
+        coinSprite.spriteName = myGemInfo.sellPriceType == PriceType.Diamond ? "Diamond" : "Coin";
 
         if (myGemInfo.currentAttack >= 0)
         {

@@ -87,6 +87,9 @@ public class UI_WeaponMain : MonoInstance<UI_WeaponMain>, UIBase
 		UIEventListener.Get(buttonClose.gameObject).onClick = ButtonOnClicked;
 
 		#endregion
+
+		EventDelegate.Add(tweenMiddle.onFinished, InFinsihed);
+		EventDelegate.Add(parentTween.onFinished, ALL_InFinsihed);
 	}
 
 	private void Update()

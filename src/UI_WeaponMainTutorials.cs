@@ -50,6 +50,7 @@ public class UI_WeaponMainTutorials : MonoBehaviour
 
 	public void SetCurrentTutorialsState(WeaponMainTutorialsState state)
 	{
+		currentState = state;
 
 		switch (state)
 		{
