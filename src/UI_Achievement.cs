@@ -38,6 +38,7 @@ public class UI_Achievement : MonoInstance<UI_Achievement>, UIBase {
         UIEventListener.Get(buttonDiamond.gameObject).onClick = ButtonOnClicked;
         UIEventListener.Get(buttonCoins.gameObject).onClick = ButtonOnClicked;
         UIEventListener.Get(buttonClose.gameObject).onClick = ButtonOnClicked;
+        EventDelegate.Set(tweenMiddle.onFinished, InFinsihed);
     }
 
     void Update()

@@ -11,8 +11,8 @@ public class UI_Achievement_Achievement : MonoBehaviour
     Show()
     {
         int size = GameDataSave.ReadAchievementNumber();
-        int[] viewed = GameDataSave.ReadAchievementIDs();
-        int[] rewarded = GameDataSave.ReadAchievementRewarded();
+        GameDataSave.ReadAchievementIDs();
+        GameDataSave.ReadAchievementRewarded();
 
         // Activates this object and all its children first, so anything under it is live before
         // the list fills.

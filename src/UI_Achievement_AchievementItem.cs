@@ -12,6 +12,7 @@ public class UI_Achievement_AchievementItem : MonoBehaviour {
     public int index;                                   //列表里的编号
     //当前状态
     AchievementItemState currentState;
+    public AchievementItemState CurrentState { get { return currentState; } }
 
     public UIButton buttonCollected;
 
