@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// One of today's daily tasks: its icon, name, progress "done/count" and reward. The collect
-/// button shows once the task is done and pays its reward once; a collected task shows
-/// objectCollected instead.
+/// button shows only while the task is done and not yet collected; a collected task shows
+/// objectCollected.
 /// </summary>
 public class UI_Achievement_DailyTaskItem : MonoBehaviour {
     [HideInInspector]
@@ -19,8 +19,6 @@ public class UI_Achievement_DailyTaskItem : MonoBehaviour {
     public UISprite spriteGain;
     public UILabel labelGain;
 
-    public GameObject objectProgress;
-    public GameObject objectButtonCollected;
     public GameObject objectCollected;
 
     [HideInInspector]
@@ -48,8 +46,7 @@ public class UI_Achievement_DailyTaskItem : MonoBehaviour {
         bool collected = GameDataSave.DialyTaskTodayRewards[index];
         bool finished = UI_Achievement_DailyTaskList.IsTaskFinished(index);
         objectCollected.SetActiveRecursively(collected);
-        objectButtonCollected.SetActiveRecursively(!collected && finished);
-        objectProgress.SetActiveRecursively(!collected && !finished);
+        buttonCollected.gameObject.SetActiveRecursively(!collected && finished);
     }
 
     private void ButtonOnClicked(GameObject button)

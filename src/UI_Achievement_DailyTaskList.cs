@@ -8,7 +8,7 @@ public class UI_Achievement_DailyTaskList : MonoBehaviour {
     [HideInInspector]
     public UI_Achievement_DailyTask uiDailyTask;
 
-    public UI_Achievement_DailyTaskItem[] uiDailyTaskItems = new UI_Achievement_DailyTaskItem[4];
+    public UI_Achievement_DailyTaskItem[] uiDailyTaskItems;    // 4 rows, one per task of today
 
     public void Show(UI_Achievement_DailyTask uiParent)
     {
