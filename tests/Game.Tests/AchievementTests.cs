@@ -1,0 +1,71 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Achievements and daily tasks: collecting a tier, a task's reward, and the kill that feeds both.
+/// </summary>
+[Collection("Engine")]
+public class AchievementTests
+{
+	public AchievementTests()
+	{
+		// The game's caches start empty, as in a new process, before the scene installs the tables.
+		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
+		typeof(GameSystemSetting).TypeInitializer.Invoke(null, null);
+		ShellScene.Start();
+	}
+
+	[Fact]
+	public void CollectingATierPaysOnceAndMovesToTheNext()
+	{
+		EngineHost.RegisterPrefab(ResourceString.UIAchievementItemName, () =>
+		{
+			UI_Achievement_AchievementItem row = EngineHost.CreateSceneObject<UI_Achievement_AchievementItem>("AchievementItem");
+			// In the prefab the collect button sits under the part that shows it.
+			row.buttonCollected.transform.parent = row.objectButtonCollected.transform;
+			return row.gameObject;
+		});
+		GameDataSave.SaveAchievementKillEnemy(5);
+		UI_Achievement_AchievementList list = EngineHost.CreateSceneObject<UI_Achievement_AchievementList>("AchievementList");
+
+		Assert.True(list.SortAchievementItems());
+		EngineHost.Step();
+		UI_Achievement_AchievementItem[] rows = list.uiGrid.GetComponentsInChildren<UI_Achievement_AchievementItem>();
+		Assert.Equal(AchievementItemState.CanReward, rows[0].CurrentState);
+		UI_Achievement_AchievementItem slayer = rows.Single(r => r.achievementInfo.achievementType == AchievementType.KillEnemyNumber);
+		int gold = GameDataSave.ReadGoldNumber();
+
+		Assert.True(UICamera.Click(slayer.buttonCollected.gameObject));
+		Assert.False(UICamera.Click(slayer.buttonCollected.gameObject));
+
+		Assert.Equal(gold + slayer.achievementInfo.reward1, GameDataSave.ReadGoldNumber());
+		Assert.Equal(AchievementItemState.CanNotReward, slayer.CurrentState);
+		Assert.Equal("5/" + slayer.achievementInfo.count_2, slayer.labelProgress.text);
+		Assert.Equal(1, PlayerPrefs.GetInt("AchievementRewarded_Array" + slayer.index));
+	}
+
+	[Fact]
+	public void ATaskRewardWaitsUntilTheTaskIsDone()
+	{
+		GameDataSave.DialyTaskTodayIDs[0] = 60010001;
+		GameDataSave.SaveDialyTaskTodayIDs();
+		DailyTaskInfo kills = GameDataSave.ReadDialyTaskInfo(60010001);
+		GameDataSave.SaveDialyTaskKillEnemy(kills.count - 1);
+		UI_Achievement_DailyTaskItem row = EngineHost.CreateSceneObject<UI_Achievement_DailyTaskItem>("DailyTaskItem");
+		row.Show(null, 0);
+		EngineHost.Step();
+		int gold = GameDataSave.ReadGoldNumber();
+
+		Assert.False(UICamera.Click(row.buttonCollected.gameObject));
+		row.ClickedCollected();
+		Assert.Equal(gold, GameDataSave.ReadGoldNumber());
+
+		GameDataSave.AddDialyTaskKillEnemy();
+		row.Show(null, 0);
+		Assert.True(UICamera.Click(row.buttonCollected.gameObject));
+		row.ClickedCollected();
+		Assert.Equal(gold + kills.reward, GameDataSave.ReadGoldNumber());
+		Assert.True(GameDataSave.DialyTaskTodayRewards[0]);
+	}
+}
