@@ -7,7 +7,7 @@ using UnityEngine;
 /// their place; sorting gives the first rows the slots whose reward waits.
 /// </summary>
 public class UI_Achievement_AchievementList : MonoBehaviour {
-    [HideInInspector]
+    [System.NonSerialized]
     public UI_Achievement_Achievement uiAchievement;
     public UIGrid uiGrid;
 

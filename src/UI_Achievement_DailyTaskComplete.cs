@@ -6,7 +6,7 @@ using UnityEngine;
 /// saved as DialyTaskCollectReward until the next day's tasks are drawn.
 /// </summary>
 public class UI_Achievement_DailyTaskComplete : MonoBehaviour {
-    [HideInInspector]
+    [System.NonSerialized]
     public UI_Achievement_DailyTask uiDailyTask;
 
     public UIButton buttonCollected;

@@ -6,7 +6,7 @@ using UnityEngine;
 /// objectCollected.
 /// </summary>
 public class UI_Achievement_DailyTaskItem : MonoBehaviour {
-    [HideInInspector]
+    [System.NonSerialized]
     public UI_Achievement_DailyTaskList uiDailyTaskList;
     [HideInInspector]
     public int index;                                   //今天任务的编号 0-3

@@ -5,7 +5,7 @@ using UnityEngine;
 /// when the counter of its taskType has reached its count.
 /// </summary>
 public class UI_Achievement_DailyTaskList : MonoBehaviour {
-    [HideInInspector]
+    [System.NonSerialized]
     public UI_Achievement_DailyTask uiDailyTask;
 
     public UI_Achievement_DailyTaskItem[] uiDailyTaskItems;    // 4 rows, one per task of today
