@@ -7,6 +7,9 @@ public class UI_FightingLevelTutorial : MonoBehaviour{
 	private bool inputEnable = true;
 	private bool enableFinishFunc=true;
 	
+	void Awake(){
+		EventDelegate.Add(tweenAlpha.onFinished,InFinsihed);
+	}
 	
 	/// <summary>
 	/// Input stays off from Show until the fade-in finishes, so an early tap cannot start the

@@ -18,6 +18,7 @@ public class UI_FightingLevel_FiveStars : MonoBehaviour {
 	void Start(){
 		UIEventListener.Get(	buttonRate.gameObject).onClick=ButtonOnClicked;
 		UIEventListener.Get(	buttonClose.gameObject).onClick=ButtonOnClicked;
+		if(tweenAlph!=null){EventDelegate.Add(tweenAlph.onFinished,InFinished);}
 	}
 	
 	void Update(){

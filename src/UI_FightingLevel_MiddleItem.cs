@@ -40,7 +40,7 @@ public class UI_FightingLevelBigItem : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-	
+		UIEventListener.Get(buttonBackground.gameObject).onClick = ButtonOnClicked ;
 	}
 	
 	// Update is called once per frame
@@ -380,7 +380,7 @@ public class UI_FightingLevelLeftMapItem : MonoBehaviour
 	
 	// Use this for initialization
 	void Start () {
-	
+		UIEventListener.Get(uiButton.gameObject).onClick = ButtonOnClicked ;
 	}
 	
 	public void ButtonOnClicked(GameObject button )

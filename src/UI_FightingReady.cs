@@ -119,14 +119,15 @@ public class UI_FightingReady : MonoInstance<UI_FightingReady>, UIBase {
       //注册button的UI事件
       UIEventListener.Get(buttonBattle.gameObject).onClick = ButtonOnClick;
       UIEventListener.Get(buttonExperience.gameObject).onClick = ButtonOnClick;
-      UIEventListener.Get(spriteGuardian.gameObject).onClick = ButtonOnClick;
-      UIEventListener.Get(spriteHealth.gameObject).onClick = ButtonOnClick;
-      UIEventListener.Get(spriteSupreme.gameObject).onClick = ButtonOnClick;
-      UIEventListener.Get(spriteWarrior.gameObject).onClick = ButtonOnClick;
+      UIEventListener.Get(buttonGuardian.gameObject).onClick = ButtonOnClick;
+      UIEventListener.Get(buttonHealth.gameObject).onClick = ButtonOnClick;
+      UIEventListener.Get(buttonSupreme.gameObject).onClick = ButtonOnClick;
+      UIEventListener.Get(buttonWarrior.gameObject).onClick = ButtonOnClick;
 
       UIEventListener.Get(buttonDiamond.gameObject).onClick = ButtonOnClick;
       UIEventListener.Get(buttonCoins.gameObject).onClick = ButtonOnClick;
       UIEventListener.Get(buttonClose.gameObject).onClick = ButtonOnClick;
+      EventDelegate.Add(tweenAll.onFinished, InFinsihed);
    }
 
     void Update (){
