@@ -17,6 +17,7 @@ public class UI_FightingLevelUpReward : MonoBehaviour {
 	FightingRewardInfo fightingRewardInfo;
 	bool inputEnable = true;
 	
+	void Awake() { EventDelegate.Add(tweenAlpha.onFinished, FinishDisappear); }
 	void Start () {
 		UIEventListener.Get(buttonContinue.gameObject).onClick = ButtonOnClicked;
 	}

@@ -37,6 +37,7 @@ public class UI_FightingLoseCtrl : MonoBehaviour {
 		Coin,
 		Diamand,
 	}
+	void Awake() { EventDelegate.Add(tweenAlpha.onFinished, FinishDisappear); }
 	void Start () {
 		UpdateMoney();
 		UIEventListener.Get(buttonRevival.gameObject).onClick = ButtonOnClicked;

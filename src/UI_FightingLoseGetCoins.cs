@@ -35,6 +35,7 @@ public class UI_FightingLoseGetCoins : MonoBehaviour {
 	FightingRewardInfo fightingRewardInfo;
 	
 	bool inputEnable;
+	void Awake() { EventDelegate.Add(tweenAlpha.onFinished, FinishDisappear); }
 	void Start () {
 		UpdateMoney();
 		UIEventListener.Get(buttonContinue.gameObject).onClick = ButtonOnClicked;

@@ -25,6 +25,7 @@ public class UI_FightingLoseGetTrophy : MonoBehaviour {
     bool inputEnable = true;
     bool isDisappear = true;
     // Use this for initialization
+    void Awake() { EventDelegate.Add(tweenAlpha.onFinished, FinishDisappear); }
     void Start () {
         UIEventListener.Get(buttonContinue.gameObject).onClick = ButtonOnClicked;
         

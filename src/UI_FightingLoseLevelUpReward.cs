@@ -22,6 +22,7 @@ public class UI_FightingLoseLevelUpReward : MonoBehaviour {
     bool isDisappear = true;
     
     // Use this for initialization
+    void Awake() { EventDelegate.Add(tweenAlpha.onFinished, FinishDisappear); }
     void Start () {
         UIEventListener.Get(buttonContinue.gameObject).onClick = ButtonOnClicked;
     }

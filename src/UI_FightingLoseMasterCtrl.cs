@@ -17,6 +17,7 @@ public class UI_FightingLoseMasterCtrl : MonoBehaviour {
     
     bool isDisappear = true;
     // Use this for initialization
+    void Awake() { EventDelegate.Add(tweenAlpha.onFinished, FinishDisappear); }
     void Start () {
     }
     

@@ -31,6 +31,7 @@ public class UI_FightingWinCtrl : MonoBehaviour {
     bool isDisappear = true;
 
 	// Use this for initialization
+	void Awake() { EventDelegate.Add(tweenAlpha.onFinished, FinishDisappear); }
 	void Start () {}
 
     public void EnableButtons()

@@ -41,6 +41,7 @@ public class UI_FightingWinGetCoins : MonoBehaviour {
     bool isDisappear = true;
 
 	// Use this for initialization
+	void Awake() { EventDelegate.Add(tweenAlpha.onFinished, FinishDisappear); }
 	void Start () {
         // Money labels are filled once at start; EnableButtons refreshes them later.
         UpdateMoney();

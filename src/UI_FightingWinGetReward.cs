@@ -24,6 +24,7 @@ public class UI_FightingWinGetReward : MonoBehaviour {
     bool isDisappear = true;
 
 	// Use this for initialization
+	void Awake() { EventDelegate.Add(tweenAlpha.onFinished, FinishDisappear); }
 	void Start () {
         UIEventListener.Get(buttonContinue.gameObject).onClick = ButtonOnClicked;
 	}
