@@ -36,7 +36,7 @@ public class CharacterGenerator
 	{
 		GameObject character = new GameObject(config.Split('|')[0]);
 		character.AddComponent<Animation>();
-		character.AddComponent<SkinnedMeshRenderer>().sharedMaterials = new Material[0];
+		character.AddComponent<MeshRenderer>();
 		foreach (string path in Bones)
 		{
 			Transform parent = character.transform;
