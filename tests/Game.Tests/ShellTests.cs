@@ -12,6 +12,7 @@ static class ShellScene
 	public static void Start()
 	{
 		EngineHost.Reset();
+		EngineHost.ArrayLength = null;
 		EngineHost.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "shell-" + Guid.NewGuid().ToString("N") + ".json");
 		// The menus' model is not needed here.
 		UIGenneratePlayer.HasGenneratePlayer = true;
