@@ -64,7 +64,7 @@ public class CameraMove : MonoBehaviour
             }
             transform.position = Vector3.Lerp(cameraMoveData.initPos, cameraMoveData.DesPos, val);
 
-            if (enableRotate == true)
+            if (cameraMoveData.rotateEnable == true)
             {
                 val = cameraMoveData.currentTpos;
                 switch (cameraMoveData.cameraRotateTrajectory)
@@ -87,7 +87,7 @@ public class CameraMove : MonoBehaviour
         {
             transform.position = cameraMoveData.DesPos;
             cameraMoveData.moveEnable = false;
-            if (enableRotate == true)
+            if (cameraMoveData.rotateEnable == true)
             {
                 transform.eulerAngles = cameraMoveData.DesRot;
             }

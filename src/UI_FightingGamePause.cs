@@ -17,6 +17,11 @@ public class UI_FightingGamePause : MonoBehaviour
 
 	bool isDisappear = true;
 	
+	void Awake()
+	{
+		EventDelegate.Add(tweenAlpha.onFinished, FinishDisappear);
+	}
+
 	void Start()
 	{
 		UIEventListener.Get(buttonContinue.gameObject).onClick = ButtonOnClicked;

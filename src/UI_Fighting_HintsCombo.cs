@@ -12,6 +12,11 @@ public class UI_Fighting_HintsCombo : MonoBehaviour {
     public float ShowTime = 1f;
     bool enableFinishFunc = true;
 
+	void Awake()
+	{
+		EventDelegate.Add(tweenScale.onFinished, InFinsihed);
+	}
+
 	// Use this for initialization
 	void Start ()
     {

@@ -16,6 +16,12 @@ public class UI_Fighting_HintsShowAndClose : MonoBehaviour {
 
     private bool enableFinishFunc = true;
 
+    void Awake()
+    {
+        if (tweenAlpha != null) EventDelegate.Add(tweenAlpha.onFinished, InFinsihed);
+        if (tweenTransform != null) EventDelegate.Add(tweenTransform.onFinished, InFinsihed);
+    }
+
     void Start()
     {
         realTimeRegulator.ResetPeriodTime(ShowTime);
