@@ -17,12 +17,6 @@ public class UI_Fighting_HintsCombo : MonoBehaviour {
 		EventDelegate.Add(tweenScale.onFinished, InFinsihed);
 	}
 
-	// Use this for initialization
-	void Start ()
-    {
-        realTimeRegulator.ResetPeriodTime(ShowTime);
-	}
-	
 	// Update is called once per frame
 	void Update ()
     {

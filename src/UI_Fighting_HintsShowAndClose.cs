@@ -22,11 +22,6 @@ public class UI_Fighting_HintsShowAndClose : MonoBehaviour {
         if (tweenTransform != null) EventDelegate.Add(tweenTransform.onFinished, InFinsihed);
     }
 
-    void Start()
-    {
-        realTimeRegulator.ResetPeriodTime(ShowTime);
-    }
-
     void Update()
     {
         if (realTimeRegulator.IsTimeEnd())
