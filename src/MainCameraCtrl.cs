@@ -5,6 +5,7 @@ using UnityEngine;
 /// the same object: CameraShake for hits, CameraMove for the dodge glides and the swing nudge, and
 /// CameraMoveRandom for the idle sway.
 /// </summary>
+[RequireComponent(typeof(Camera))]
 public class MainCameraCtrl : MonoBehaviour
 {
     public CameraShake cameraShake;
@@ -25,13 +26,18 @@ public class MainCameraCtrl : MonoBehaviour
     static CameraShakePara shakeMustKill = new CameraShakePara(0.3f, 0.5f, 0.2f, 0.2f);
     static CameraShakePara shakeStalement = new CameraShakePara(0.05f, 0f, 0f, 0.2f);
 
+    /// <summary>
+    /// While the fight waits to begin the camera sways idly, as in the menus; elsewhere it holds.
+    /// </summary>
     public void SetCameraPosAndAngle(CameraPos cameraPos)
     {
+        cameraRandomMove.StopCameraMoveRandom();
         switch (cameraPos)
         {
             case CameraPos.BattleReadyPos:
                 transform.position = GameRegionPos.cameraBattleReadyPos;
                 transform.eulerAngles = GameRegionPos.cameraBattleReadyRot;
+                cameraRandomMove.SetCameraMoveRandom(new Vector3(0, 4, 0));
                 break;
             case CameraPos.TransitionPos:
                 transform.position = GameRegionPos.cameraTransitionPos;

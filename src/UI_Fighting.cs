@@ -65,9 +65,15 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 	void Update()
 	{
 		// A prompt with no button named waits for a touch anywhere; time may be frozen meanwhile.
+		// The touch that closes it is the start of the swipe it asks for, so the pool gets it even
+		// when the frozen fight loop has already passed this frame.
 		if (tutorialPromptShowing && enableButtonTutorial == CenterOnButton.Null &&
 			(Input.GetMouseButtonDown(0) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)))
 		{
+			InputPool.FingerTouchDown = true;
+			InputPool.FingerTouchUp = false;
+			InputPool.FingerTouchStartPos = Input.touchCount > 0 ? Input.GetTouch(0).position : (Vector2)Input.mousePosition;
+			InputPool.FingerTouchCurrentPos = InputPool.FingerTouchStartPos;
 			CloseTutorialPrompt();
 		}
 
@@ -142,6 +148,11 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 		{
 			winCtrls[0].UpdateMoney();
 		}
+		UI_FightingLoseMasterCtrl[] loseCtrls = UI_Manage.GetInstance().GetComponentsInChildren<UI_FightingLoseMasterCtrl>(true);
+		if (loseCtrls.Length > 0)
+		{
+			loseCtrls[0].UpdateMoney();
+		}
 	}
 
 	public void UpdateBlood()
@@ -215,17 +226,12 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 
 	/// <summary>
 	/// Puts the middle circle over a point of the fight: from the fight camera to the screen, and
-	/// from the screen through the camera above the HUD.
+	/// from the screen into the HUD, which is laid out in screen pixels around the screen's centre.
 	/// </summary>
 	public void SetCurrentTouchFightingPos(Transform pos)
 	{
-		Camera fightCamera = GamePlayingCtrl.GetInstance().mainCameraCtrl.GetComponent<Camera>();
-		Camera uiCamera = NGUITools.FindInParents<Camera>(gameObject);
-		Vector3 screenPos = fightCamera.WorldToScreenPoint(pos.position);
-		screenPos.z = 0f;
-		Vector3 uiPos = uiCamera.ScreenToWorldPoint(screenPos);
-		uiPos.z = tuCi.MiddleCircle.transform.position.z;
-		tuCi.MiddleCircle.transform.position = uiPos;
+		Vector3 screenPos = GamePlayingCtrl.GetInstance().mainCameraCtrl.camera.WorldToScreenPoint(pos.position);
+		tuCi.MiddleCircle.transform.position = transform.TransformPoint(new Vector3(screenPos.x - Screen.width * 0.5f, screenPos.y - Screen.height * 0.5f, 0f));
 	}
 
 	public UI_FightingButtonMustKillCtr GetMustKillCtrl()
@@ -308,8 +314,11 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 				UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_Setting_Show);
 				break;
 			case GamePauseButton.Retry:
+				// The same level again from its start, through the loading scene as the level
+				// screen starts it.
 				gamePause.DisableButtons();
 				GamePlayingCtrl.RecoverTimeScale();
+				UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_Fighting_Hide);
 				GameLoadingCtrl.loadingWhichScene = LoadGameScene.Loading_Playing;
 				Application.LoadLevel("TransitionScene");
 				break;
