@@ -12,12 +12,11 @@ public class UI_Fighting_HintsCombo : MonoBehaviour {
     public float ShowTime = 1f;
     bool enableFinishFunc = true;
 
-	// Use this for initialization
-	void Start ()
-    {
-        realTimeRegulator.ResetPeriodTime(ShowTime);
+	void Awake()
+	{
+		EventDelegate.Add(tweenScale.onFinished, InFinsihed);
 	}
-	
+
 	// Update is called once per frame
 	void Update ()
     {

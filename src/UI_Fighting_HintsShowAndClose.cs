@@ -16,9 +16,10 @@ public class UI_Fighting_HintsShowAndClose : MonoBehaviour {
 
     private bool enableFinishFunc = true;
 
-    void Start()
+    void Awake()
     {
-        realTimeRegulator.ResetPeriodTime(ShowTime);
+        if (tweenAlpha != null) EventDelegate.Add(tweenAlpha.onFinished, InFinsihed);
+        if (tweenTransform != null) EventDelegate.Add(tweenTransform.onFinished, InFinsihed);
     }
 
     void Update()
