@@ -25,8 +25,6 @@ public class UI_Setting : MonoInstance<UI_Setting>, UIBase
     {
         UIEventListener.Get(buttonPush.gameObject).onClick = ButtonOnClicked;
         UIEventListener.Get(buttonBack.gameObject).onClick = ButtonOnClicked;
-        EventDelegate.Add(sliderMusic.onChange, MusicChanged);
-        EventDelegate.Add(sliderSFX.onChange, SFXChanged);
     }
 
     void Update()
@@ -35,6 +33,10 @@ public class UI_Setting : MonoInstance<UI_Setting>, UIBase
         {
             return;
         }
+
+        // A moved slider is saved at once; AudioController ignores an unchanged value.
+        AudioController.GetInstance().SetCurrentMusicVolume(Mathf.RoundToInt(sliderMusic.value * 100));
+        AudioController.GetInstance().SetCurrentSFXVolume(Mathf.RoundToInt(sliderSFX.value * 100));
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
@@ -56,16 +58,6 @@ public class UI_Setting : MonoInstance<UI_Setting>, UIBase
         objectPushOn.SetActiveRecursively(GameDataSave.ReadPushPermit());
 
         EnableButtons();
-    }
-
-    private void MusicChanged()
-    {
-        AudioController.GetInstance().SetCurrentMusicVolume(Mathf.RoundToInt(sliderMusic.value * 100));
-    }
-
-    private void SFXChanged()
-    {
-        AudioController.GetInstance().SetCurrentSFXVolume(Mathf.RoundToInt(sliderSFX.value * 100));
     }
 
     private void ButtonOnClicked(GameObject button)
@@ -121,8 +113,6 @@ public class UI_Setting : MonoInstance<UI_Setting>, UIBase
         buttonEnable = true;
         buttonPush.isEnabled = true;
         buttonBack.isEnabled = true;
-        sliderMusic.enabled = true;
-        sliderSFX.enabled = true;
     }
 
     public void DisableButtons()
@@ -130,8 +120,6 @@ public class UI_Setting : MonoInstance<UI_Setting>, UIBase
         buttonEnable = false;
         buttonPush.isEnabled = false;
         buttonBack.isEnabled = false;
-        sliderMusic.enabled = false;
-        sliderSFX.enabled = false;
     }
 
     public bool IsShowing()
