@@ -61,7 +61,7 @@ static class WeaponScene
 
 	public static void Click(Component button)
 	{
-		UIEventListener.Get(button.gameObject).onClick(button.gameObject);
+		Assert.True(UICamera.Click(button.gameObject), button.name);
 	}
 
 	/// <summary>
@@ -197,7 +197,7 @@ public class WeaponTests
 			{
 				if (item.ID == gemID && item.GetItemHasGem())
 				{
-					item.uiDragItem.Drop(surface);
+					UICamera.Drag(item.buttonFront.gameObject, surface);
 					return;
 				}
 			}
