@@ -7,6 +7,7 @@ using Xunit;
 /// </summary>
 static class WeaponScene
 {
+	static Func<Type, string, int> arrayLengthBefore;
 	static readonly WeaponType[] carousel = { WeaponType.Sword, WeaponType.Shield, WeaponType.Helmet, WeaponType.Armor, WeaponType.Gem, WeaponType.Potion };
 
 	public static UI_WeaponMain Open(int gold)
@@ -14,10 +15,12 @@ static class WeaponScene
 		ShellScene.Start();
 		GameDataSave.SaveGoldNumber(gold);
 		GameDataSave.SavePlayerCurrentLevel(10);
+		arrayLengthBefore = EngineHost.ArrayLength;
 		EngineHost.ArrayLength = (owner, field) =>
 			owner == typeof(UI_WeaponInfoGemBag) ? 5 :
 			owner == typeof(UIScrollViewChild_WeaponType) ? carousel.Length :
-			owner == typeof(UI_WeaponInfoGemEquip) || owner == typeof(UI_WeaponGemFusionSingle) || owner == typeof(UI_WeaponGemFusionFusingList) ? 3 : 0;
+			owner == typeof(UI_WeaponInfoGemEquip) || owner == typeof(UI_WeaponGemFusionSingle) || owner == typeof(UI_WeaponGemFusionFusingList) ? 3 :
+			arrayLengthBefore?.Invoke(owner, field) ?? 0;
 		EngineHost.RegisterPrefab("UIPrefab/UI_WeaponMain", BuildScreen);
 		EngineHost.RegisterPrefab("UIPrefab/WeaponItem", () => EngineHost.CreateSceneObject<UIWeaponItem>("WeaponItem").gameObject);
 		EngineHost.RegisterPrefab("UIPrefab/GemItem", BuildGemItem);
@@ -81,6 +84,11 @@ static class WeaponScene
 		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
 	}
 
+	public static void Close()
+	{
+		EngineHost.ArrayLength = arrayLengthBefore;
+	}
+
 	public static void Browse(UI_WeaponMain weapon, WeaponType type, int id)
 	{
 		weapon.CurrentWeaponTypeCenter(type, false);
@@ -89,8 +97,13 @@ static class WeaponScene
 }
 
 [Collection("Engine")]
-public class WeaponTests
+public class WeaponTests : IDisposable
 {
+	public void Dispose()
+	{
+		WeaponScene.Close();
+	}
+
 	[Fact]
 	public void BuyThenEquipAndTooDearOpensTheStore()
 	{
