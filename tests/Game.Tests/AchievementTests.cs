@@ -13,12 +13,12 @@ public class AchievementTests
 		// The game's caches start empty, as in a new process, before the scene installs the tables.
 		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
 		typeof(GameSystemSetting).TypeInitializer.Invoke(null, null);
-		ShellScene.Start();
 	}
 
 	[Fact]
 	public void CollectingATierPaysOnceAndMovesToTheNext()
 	{
+		ShellScene.Start();
 		EngineHost.RegisterPrefab(ResourceString.UIAchievementItemName, () =>
 		{
 			UI_Achievement_AchievementItem row = EngineHost.CreateSceneObject<UI_Achievement_AchievementItem>("AchievementItem");
@@ -48,6 +48,7 @@ public class AchievementTests
 	[Fact]
 	public void ATaskRewardWaitsUntilTheTaskIsDone()
 	{
+		ShellScene.Start();
 		GameDataSave.DialyTaskTodayIDs[0] = 60010001;
 		GameDataSave.SaveDialyTaskTodayIDs();
 		DailyTaskInfo kills = GameDataSave.ReadDialyTaskInfo(60010001);
@@ -67,5 +68,23 @@ public class AchievementTests
 		row.ClickedCollected();
 		Assert.Equal(gold + kills.reward, GameDataSave.ReadGoldNumber());
 		Assert.True(GameDataSave.DialyTaskTodayRewards[0]);
+	}
+
+	[Fact]
+	public void AKillInAFightCountsForTheAchievementAndTheDailyTask()
+	{
+		GamePlayingCtrl ctrl = FightScene.Start();
+		MyPlayerBase ai = ctrl.AIPlayer.m_player;
+
+		Assert.Equal(SubBloodState.Die, ai.SubBloodIsDie(ai.GetMaxBlood() * 2, false));
+		MessageDispatcher.GetInstance().DispatchMsg(ai.ID(), ctrl.m_dGPCEntity.ID(), FSMMessageType.GameFightingDie);
+
+		int progress = 0, require = 0;
+		bool canReward = false;
+		string describe = string.Empty;
+		AchievementInfo slayer = AchievementLoad.GetAchievementInfo(90010004);
+		AchievementLoad.IfAchievementItemFinished(0, slayer, ref progress, ref require, ref canReward, ref describe);
+		Assert.Equal(1, progress);
+		Assert.Equal(1, UI_Achievement_DailyTaskList.ReadTaskCount(AchievementType.KillEnemyNumber));
 	}
 }
