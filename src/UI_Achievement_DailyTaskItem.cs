@@ -9,7 +9,7 @@ public class UI_Achievement_DailyTaskItem : MonoBehaviour {
     [System.NonSerialized]
     public UI_Achievement_DailyTaskList uiDailyTaskList;
     [HideInInspector]
-    public int index;                                   //今天任务的编号 0-3
+    public int index;                                   // today's task slot, 0 to 3
 
     public UIButton buttonCollected;
 
