@@ -1,0 +1,121 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Level select: the click rules, the start of a battle and the free health potion, on a fresh
+/// install opened from the main menu's message.
+/// </summary>
+[Collection("Engine")]
+public class LevelTests
+{
+	UI_FightingLevels levels;
+	string loadedScene;
+
+	void OpenLevels()
+	{
+		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
+		typeof(GameSystemSetting).TypeInitializer.Invoke(null, null);
+		BillingManager.RealTimeWhenGetServeTime = -1;
+		BillingManager.instance = null;
+		ShellScene.Start();
+		// The inspector arrays of the level screen: 7 cards and map markers, 3 stars, 3 difficulties.
+		Func<Type, string, int> lengths = EngineHost.ArrayLength;
+		EngineHost.ArrayLength = (type, field) =>
+			field == "uiLeftMapItems" ? 7 : field == "stars" ? 3 : field == "buttonDifficulty" ? 3
+			: lengths == null ? 0 : lengths(type, field);
+		EngineHost.RegisterPrefab("UIPrefab/UI_FightingLevels", () => EngineHost.CreateSceneObject<UI_FightingLevels>("UI_FightingLevels").gameObject);
+		EngineHost.RegisterPrefab("UIPrefab/UIBigLevelsItem", () => EngineHost.CreateSceneObject<UI_FightingLevelBigItem>("UIBigLevelsItem").gameObject);
+		EngineHost.SceneBuilder = name => loadedScene = name;
+
+		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_FightingLevels_Show);
+		levels = MonoInstance<UI_FightingLevels>.instance;
+		Assert.True(ShellScene.RunUntil(() => levels.buttonClose.isEnabled));
+	}
+
+	UI_FightingLevelBigItem Card(int index)
+	{
+		return levels.uiMiddleItem.uiFightingRightLevelList.bigLevelsList[index];
+	}
+
+	/// <summary>
+	/// Clicks the card and returns the text of the window it opens.
+	/// </summary>
+	string ClickCard(int index)
+	{
+		Assert.True(UICamera.Click(Card(index).buttonBackground.gameObject));
+		return UI_Manage.GetInstance().uiWindowConfirm.labelMiddleInfo.text;
+	}
+
+	void CloseWindow()
+	{
+		UICamera.Click(UI_Manage.GetInstance().uiWindowConfirm.buttonClose.gameObject);
+		Assert.True(ShellScene.RunUntil(() => !UI_Manage.GetInstance().uiWindowConfirm.gameObject.activeSelf));
+	}
+
+	[Fact]
+	public void LockedAndCoolingLevelsAreRefusedAndAPlayableOneAsksToBattle()
+	{
+		OpenLevels();
+		// The reward level 1-1-5 won a minute ago: open, but on its cooldown.
+		BattleLevelInfo reward = BattleLevelLoad.GetBattleLevelInfo(50101005);
+		reward.hasUnLock = true;
+		reward.passRewardLevelTime = (AssistCal.GetCurrenySeconds() - 60).ToString();
+		BattleLevelLoad.SetBattleLevelInfo(reward);
+		levels.Show();
+		Assert.True(ShellScene.RunUntil(() => levels.buttonClose.isEnabled));
+
+		Assert.Equal("Level 1-1-1", Card(0).labelTitleWhite.text);
+		Assert.Equal(UIString.WindowInfo[9], ClickCard(1));
+		Assert.False(levels.buttonClose.isEnabled);
+		CloseWindow();
+		Assert.True(levels.buttonClose.isEnabled);
+
+		Assert.Equal(UIString.WindowInfo[10], ClickCard(4));
+		CloseWindow();
+
+		Assert.Equal(UIString.WindowInfo[8], ClickCard(0));
+		CloseWindow();
+		Assert.Null(loadedScene);
+	}
+
+	[Fact]
+	public void ConfirmedLevelIsSavedBeforeTheLoadingSceneLoads()
+	{
+		OpenLevels();
+		GameDataSave.SaveSceneID(3);
+		GameDataSave.SaveAICurrentID(999);
+		GameLoadingCtrl.loadingWhichScene = LoadGameScene.Loading_UI;
+
+		ClickCard(0);
+		UICamera.Click(UI_Manage.GetInstance().uiWindowConfirm.buttonOK.gameObject);
+
+		Assert.Null(loadedScene);
+		Assert.Equal(50101001, GameDataSave.ReadCurrentBattleLevelID());
+		Assert.Equal(1, GameDataSave.ReadCurrentBattleChapterID());
+		Assert.Equal(1, GameDataSave.ReadCurrentBattleDifficultyID());
+		Assert.Equal(1, GameDataSave.ReadSceneID());
+		Assert.Equal(201, GameDataSave.ReadAICurrentID());
+		Assert.Equal(LoadGameScene.Loading_Playing, GameLoadingCtrl.loadingWhichScene);
+		Assert.True(ShellScene.RunUntil(() => loadedScene != null));
+		Assert.Equal("TransitionScene", loadedScene);
+	}
+
+	[Fact]
+	public void FreeHealthPotionIsClaimedOnceInEightHours()
+	{
+		OpenLevels();
+		// Android reports that it has fetched the server time.
+		new GameObject("BillingManager").AddComponent<BillingManager>().HasUpdateSeverTime(string.Empty);
+		levels.Show();
+		Assert.True(ShellScene.RunUntil(() => levels.buttonClose.isEnabled));
+		int health = GameDataSave.ReadPotionNumber(PotionType.Health);
+
+		UICamera.Click(levels.uiPotion.buttonPotion.gameObject);
+		Assert.Equal(health + 1, GameDataSave.ReadPotionNumber(PotionType.Health));
+		Assert.Equal("08:00:00", levels.uiPotion.labelTime.text);
+
+		UICamera.Click(levels.uiPotion.buttonPotion.gameObject);
+		Assert.Equal(health + 1, GameDataSave.ReadPotionNumber(PotionType.Health));
+	}
+}
