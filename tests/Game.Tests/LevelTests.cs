@@ -1,10 +1,11 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// Level select: the click rules, the start of a battle and the free health potion, on a fresh
-/// install opened from the main menu's message.
+/// install opened from the main menu's message; and the prep screen's potion rules.
 /// </summary>
 [Collection("Engine")]
 public class LevelTests
@@ -117,5 +118,58 @@ public class LevelTests
 
 		UICamera.Click(levels.uiPotion.buttonPotion.gameObject);
 		Assert.Equal(health + 1, GameDataSave.ReadPotionNumber(PotionType.Health));
+	}
+
+	/// <summary>
+	/// A fighter as Player.InitPlayer makes it, without the model; inactive, so it does not move.
+	/// </summary>
+	static Player Fighter(string name, bool isAI)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		Player player = go.AddComponent<Player>();
+		player.m_dPlayerData = new PlayerData();
+		player.m_dPlayerData.m_dPlayerProperties = isAI ? PlayerPropertiesLoad.GetCurrentAIInfo() : PlayerPropertiesLoad.GetPlayerInfo();
+		player.m_dPlayerData.m_dPlayerProperties.isAI = isAI;
+		player.m_player = new Players_BlackKnight(player, isAI);
+		return player;
+	}
+
+	[Fact]
+	public void PrepScreenRefusesHealthAtFullHpAndASecondWarriorPotion()
+	{
+		OpenLevels();
+		// The fight scene's controller holding both fighters, as its Awake leaves it.
+		GameObject ctrlObject = new GameObject("GameCTRL");
+		ctrlObject.SetActive(false);
+		GamePlayingCtrl ctrl = ctrlObject.AddComponent<GamePlayingCtrl>();
+		ctrl.MyPlayer = Fighter("MyPlayer", false);
+		ctrl.AIPlayer = Fighter("AIPlayer", true);
+		typeof(GamePlayingCtrl).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, ctrl);
+		GameDataSave.SavePotionNumber(PotionType.Health, 1);
+		GameDataSave.SavePotionNumber(PotionType.Warrior, 2);
+		EngineHost.RegisterPrefab("UIPrefab/UI_FightingReady", () => EngineHost.CreateSceneObject<UI_FightingReady>("UI_FightingReady").gameObject);
+		UI_Manage.GetInstance().uiFightingReadyCreator.Show();
+		UI_FightingReady ready = MonoInstance<UI_FightingReady>.instance;
+		// Show enables the buttons at once; its listeners join in Start, on the next frame.
+		EngineHost.Step();
+		MyPlayerBase me = ctrl.MyPlayer.m_player;
+		UILabel words = UI_Manage.GetInstance().uiWordsHints.uiLabel;
+
+		Assert.Equal(me.GetMaxBlood(), me.GetCurrentBlood());
+		UICamera.Click(ready.buttonHealth.gameObject);
+		Assert.Equal(UIString.GameReadyWords[0], words.text);
+		Assert.Equal(1, GameDataSave.ReadPotionNumber(PotionType.Health));
+
+		me.SetCurrentBlood(me.GetMaxBlood() / 2);
+		UICamera.Click(ready.buttonHealth.gameObject);
+		Assert.True(me.GetCurrentBlood() > me.GetMaxBlood() / 2);
+		Assert.Equal(0, GameDataSave.ReadPotionNumber(PotionType.Health));
+
+		UICamera.Click(ready.buttonWarrior.gameObject);
+		Assert.Equal(1, GameDataSave.ReadPotionNumber(PotionType.Warrior));
+		UICamera.Click(ready.buttonWarrior.gameObject);
+		Assert.Equal(UIString.GameReadyWords[3], words.text);
+		Assert.Equal(1, GameDataSave.ReadPotionNumber(PotionType.Warrior));
 	}
 }
