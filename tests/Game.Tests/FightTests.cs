@@ -21,6 +21,8 @@ static class FightScene
 		EngineHost.CreateSceneObject<UIGenneratePlayer>("UIGenneratePlayer");
 		EngineHost.CreateSceneObject<UI_Manage>("UI_Manage");
 		EngineHost.Step();
+		// Level 1-1-2: the first level is the tutorial, which stops for the HUD's prompts.
+		GameDataSave.SaveCurrentBattleLevelID(50101002);
 
 		EngineHost.CreateSceneObject<TutorialStageControl>("TutorialStageControl");
 		EngineHost.CreateSceneObject<PlayerShaderEffectsCtrl>("PlayerShaderEffectsCtrl");
@@ -101,5 +103,44 @@ public class FightTests
 		Assert.Equal(SubBloodState.Transition, ai.SubBloodIsDie(toLine, false));
 		Assert.Equal(SubBloodState.Die, ai.SubBloodIsDie(full * 2, false));
 		Assert.Equal(0, ai.GetCurrentBlood());
+	}
+
+	/// <summary>
+	/// Walk-in, the prep screen's Battle, then left and right swipes fed through Input every half
+	/// second until one fighter falls: the round ends on the win or the revival screen, and only a
+	/// win counts a kill.
+	/// </summary>
+	[Fact]
+	public void ScriptedFightReachesAResult()
+	{
+		EngineHost.Reset();
+		EngineHost.RegisterPrefab("UIPrefab/UI_Fighting", () => EngineHost.CreateSceneObject<UI_Fighting>("UI_Fighting").gameObject);
+		EngineHost.RegisterPrefab("UIPrefab/UI_FightingReady", () => EngineHost.CreateSceneObject<UI_FightingReady>("UI_FightingReady").gameObject);
+		GamePlayingCtrl ctrl = FightScene.Start();
+		EngineHost.CreateSceneObject<MySwipeRecognizer>("MySwipeRecognizer");
+		EngineHost.CreateSceneObject<UI_FightingWinCtrl>("UI_FightingWin", UI_Manage.GetInstance().transform).gameObject.SetActive(false);
+		EngineHost.CreateSceneObject<UI_FightingLoseMasterCtrl>("UI_FightingLose", UI_Manage.GetInstance().transform).gameObject.SetActive(false);
+		UI_Manage.GetInstance().uiGameLoading.Show(GameLoadingType.LoadingScene, null);
+
+		Assert.True(FightScene.RunUntil(() => MonoInstance<UI_FightingReady>.instance != null && MonoInstance<UI_FightingReady>.instance.IsShowing()));
+		EngineHost.Step();
+		Assert.True(UICamera.Click(MonoInstance<UI_FightingReady>.instance.buttonBattle.gameObject));
+
+		GamePlayingCtrlEntityData data = ctrl.m_dGPCEntity.m_dGamePlayingCtrlEntityData;
+		Vector3 centre = new Vector3(640, 360, 0);
+		for (int i = 0; i < 30 * 180 && data.currentGameFinishedStates == GameFinishedStates.Null; i++)
+		{
+			Vector3 end = centre + new Vector3((i / 15) % 2 == 0 ? -300 : 300, 0, 0);
+			switch (i % 15)
+			{
+				case 0: EngineHost.SetMouse(centre, true); break;
+				case 1: EngineHost.SetMouse(end, true); break;
+				case 2: EngineHost.SetMouse(end, false); break;
+			}
+			EngineHost.Step();
+		}
+		Assert.True(FightScene.RunUntil(() => data.currentGameFinishedStates == GameFinishedStates.PlayerDie_WaitingRevival
+			|| data.currentGameFinishedStates == GameFinishedStates.AIDie_ShowWinUI));
+		Assert.Equal(data.AiWin ? 0 : 1, GameDataSave.ReadAchievementKillEnemy());
 	}
 }
