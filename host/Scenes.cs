@@ -4,20 +4,60 @@ using UnityEngine;
 
 /// <summary>
 /// The host's tables, in place of Unity's scene and prefab files: which objects each scene holds, which
-/// component each prefab path holds, and how long the inspector arrays are.
+/// component each prefab path holds (with the few links and layouts a blank fill can't make), and how
+/// long the inspector arrays are.
 /// </summary>
 public static class Scenes
 {
 	public const string First = "TransitionScene";
 
+	static readonly WeaponType[] WeaponCarousel = { WeaponType.Sword, WeaponType.Shield, WeaponType.Helmet, WeaponType.Armor, WeaponType.Gem, WeaponType.Potion };
+
 	/// <summary>Prefab paths whose component is not named after the path's last part.</summary>
 	static readonly Dictionary<string, Type> Prefabs = new Dictionary<string, Type>
 	{
+		{ "GameplacePrefab/GameCTRL", typeof(GamePlayingCtrl) },
+		{ ResourceString.UIAchievementItemName, typeof(UI_Achievement_AchievementItem) },
+		{ "UIPrefab/UIBigLevelsItem", typeof(UI_FightingLevelBigItem) },
+		{ "UIPrefab/WeaponItem", typeof(UIWeaponItem) },
+		{ "UIPrefab/GemItem", typeof(UI_WeaponInfoGemLineItem) },
+	};
+
+	/// <summary>What a prefab holds beyond its blank fill: components the scripts look up, links, nesting.</summary>
+	static readonly Dictionary<Type, Action<Component>> Layouts = new Dictionary<Type, Action<Component>>
+	{
+		{ typeof(UI_Achievement_AchievementItem), c => Nest(((UI_Achievement_AchievementItem)c).buttonCollected, ((UI_Achievement_AchievementItem)c).objectButtonCollected.transform) },
+		{ typeof(UI_Role), c => ((UI_Role)c).gridTalents.gameObject.AddComponent<UIGrid>() },
+		{ typeof(UI_FightingLevelRightLevelList), c => ((UI_FightingLevelRightLevelList)c).uiGrid.transform.parent = ((UI_FightingLevelRightLevelList)c).uiScrollPanel.transform },
+		{ typeof(UI_WeaponMain), c => WeaponMain((UI_WeaponMain)c) },
+		{ typeof(UI_WeaponInfoGemLineItem), c => ((UI_WeaponInfoGemLineItem)c).uiDragItem = ((UI_WeaponInfoGemLineItem)c).buttonFront.gameObject.AddComponent<MyExampleDragDropItem>() },
+		{ typeof(GamePlayingCtrl), c => FightControl((GamePlayingCtrl)c) },
+		{ typeof(UI_Fighting), c => Hud((UI_Fighting)c) },
 	};
 
 	/// <summary>Inspector array lengths, as "Type.field", from the code's own constants and comments.</summary>
 	static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>
 	{
+		{ "UI_SevenDayAndLimitedBuy_BonusList.uiBonusItems", 7 },
+		{ "UI_SevenDayAndLimitedBuy_BundlesList.uiBundlesItems", 8 },
+		{ "UI_Bundles_List.labelRewards", 4 },
+		{ "UI_Store.buttonGoods", UI_Store.GoodsPerPage },
+		{ "UI_Store.labelGoodsNumber", UI_Store.GoodsPerPage },
+		{ "UI_Store.labelGoodsPrice", UI_Store.GoodsPerPage },
+		{ "UI_Store.spriteGoods", UI_Store.GoodsPerPage },
+		{ "UI_Achievement_DailyTaskList.uiDailyTaskItems", 4 },
+		{ "UI_FightingLevels.buttonDifficulty", 3 },
+		{ "UI_FightingLevelLeftMap.uiLeftMapItems", 7 },
+		{ "UI_FightingLevelLeftMapItem.stars", 3 },
+		{ "UI_FightingLevelBigItem.stars", 3 },
+		{ "UI_WeaponInfoGemBag.uiGemLines", 5 },
+		{ "UIScrollViewChild_WeaponType.uiWeaponItems", WeaponCarousel.Length },
+		{ "UI_WeaponInfoGemEquip.uiGemFusionItems", 3 },
+		{ "UI_WeaponGemFusionSingle.uiGemItems", 3 },
+		{ "UI_WeaponGemFusionFusingList.uiGemFusionItems", 3 },
+		{ "UI_Fighting.tutorialPrompts", Enum.GetValues(typeof(FightingTutorialState)).Length },
+		{ "UIButtonAvoidCtrl.objectLeft", ParamLoader.MaxContinueAvoidNumber },
+		{ "UIButtonAvoidCtrl.objectRight", ParamLoader.MaxContinueAvoidNumber },
 	};
 
 	public static void Register()
@@ -40,7 +80,32 @@ public static class Scenes
 
 	static void RegisterPrefab(string path, Type type)
 	{
-		EngineHost.RegisterPrefab(path, () => EngineHost.CreateSceneObject(type.Name, type).gameObject);
+		EngineHost.RegisterPrefab(path, () => Create(path.Substring(path.LastIndexOf('/') + 1), type).gameObject);
+	}
+
+	/// <summary>A filled object with its layout, its tweens waiting to be played as an inspector leaves them.</summary>
+	public static Component Create(string name, Type type, Transform parent = null)
+	{
+		Component c = EngineHost.CreateSceneObject(name, type, parent);
+		if (Layouts.TryGetValue(type, out Action<Component> layout))
+		{
+			layout(c);
+		}
+		foreach (UITweener tween in c.GetComponentsInChildren<UITweener>(true))
+		{
+			tween.enabled = false;
+		}
+		return c;
+	}
+
+	static T Create<T>(string name, Transform parent = null) where T : Component
+	{
+		return (T)Create(name, typeof(T), parent);
+	}
+
+	static void Nest(Component child, Transform parent)
+	{
+		child.transform.parent = parent;
 	}
 
 	/// <summary>Builds the named scene: the loading scene, or one of the arenas.</summary>
@@ -50,28 +115,64 @@ public static class Scenes
 		{
 			if (UI_Manage.GetInstance() == null)
 			{
-				// The persistent objects, kept across scenes.
-				Persistent<GameSystemSetting>();
-				Persistent<AudioController>();
-				Persistent<AndroidUnityInteract>();
-				Persistent<BillingManager>();
-				Persistent<UI_Manage>();
-				Persistent<UIGenneratePlayer>();
+				CreatePersistent();
 			}
-			EngineHost.CreateSceneObject<GameLoadingCtrl>("GameLoadingCtrl");
+			Create<GameLoadingCtrl>("GameLoadingCtrl");
 			return;
 		}
 		int arena = Array.IndexOf(ResourceString.ScenesName, scene);
-		GamePlaceLoading place = EngineHost.CreateSceneObject<GamePlaceLoading>("GamePlace");
-		place.currentScene = new[] { CurrentScene.Training, CurrentScene.Colosseo, CurrentScene.Castle }[arena];
-		EngineHost.CreateSceneObject<UISceneCtrl>("UISceneCtrl");
-		EngineHost.CreateSceneObject<ScenesInit>("ScenesInit");
-		EngineHost.CreateSceneObject<GameSceneCtrl>("GameSceneCtrl");
+		Create<GamePlaceLoading>("GamePlace").currentScene = new[] { CurrentScene.Training, CurrentScene.Colosseo, CurrentScene.Castle }[arena];
+		Create<GameSceneCtrl>("GameSceneCtrl");
 	}
 
-	static void Persistent<T>() where T : Component
+	/// <summary>The loading scene's objects that are kept across scenes.</summary>
+	public static void CreatePersistent()
 	{
-		T c = EngineHost.CreateSceneObject<T>(typeof(T).Name);
-		UnityEngine.Object.DontDestroyOnLoad(c.gameObject);
+		Create<GameSystemSetting>("GameSystemSetting");
+		Create<AudioController>("AudioController");
+		Create<AndroidUnityInteract>("AndroidUnityInteract");
+		Create<BillingManager>("BillingManager");
+		Create<UI_Manage>("UI_Manage");
+		Create<UIGenneratePlayer>("UIGenneratePlayer");
+	}
+
+	static void WeaponMain(UI_WeaponMain main)
+	{
+		main.gameObject.AddComponent<UIPanel>();
+		main.uiScroll.gameObject.AddComponent<UIGrid>();
+		main.uiWeaponType.gameObject.AddComponent<UIGrid>();
+		for (int i = 0; i < WeaponCarousel.Length; i++)
+		{
+			main.uiWeaponType.uiWeaponItems[i].weaponType = WeaponCarousel[i];
+		}
+		main.uiWeaponInfo.uiWeaponInfo.gameObject.AddComponent<UIWidget>();
+		main.uiWeaponInfo.uiWeaponGenBag.uiGemFusion = main.uiGemFusion;
+		main.uiWeaponInfo.uiWeaponGenBag.uiWeaponInfoGemFusion = main.uiWeaponInfo.uiWeaponInfo.uiWeaponGemFusion;
+		foreach (UI_WeaponInfoGemFusionItem socket in main.uiWeaponInfo.uiWeaponInfo.uiWeaponGemFusion.uiGemFusionItems)
+		{
+			socket.GemFront.gameObject.AddComponent<MyWeaponGemEquipedDragDropItem>();
+		}
+	}
+
+	/// <summary>The HUD's controls sit in the windows that ShowCurrentWindow turns on and off.</summary>
+	static void Hud(UI_Fighting hud)
+	{
+		foreach (Component c in new Component[] { hud.mustKillCtrl, hud.avoidCtrl, hud.buttonAvoidLeft, hud.buttonAvoidRight, hud.buttonShield, hud.spriteShield, hud.buttonPause })
+		{
+			Nest(c, hud.fightingWindow.transform);
+		}
+		foreach (Component c in new Component[] { hud.spriteMyBlood, hud.labelMyBlood, hud.spriteAIBlood, hud.labelAIBlood, hud.spriteShieldNumber, hud.labelShieldNumber })
+		{
+			Nest(c, hud.bloodWindow.transform);
+		}
+		Nest(hud.buttonSkip, hud.skipWindow.transform);
+	}
+
+	/// <summary>The fight's controller prefab also holds the fight scene's own objects.</summary>
+	static void FightControl(GamePlayingCtrl ctrl)
+	{
+		Create<TutorialStageControl>("TutorialStageControl", ctrl.transform);
+		Create<PlayerShaderEffectsCtrl>("PlayerShaderEffectsCtrl", ctrl.transform);
+		Create<MySwipeRecognizer>("MySwipeRecognizer", ctrl.transform);
 	}
 }

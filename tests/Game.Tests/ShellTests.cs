@@ -12,15 +12,11 @@ static class ShellScene
 	public static void Start()
 	{
 		EngineHost.Reset();
-		EngineHost.ArrayLength = null;
+		Scenes.Register();
 		EngineHost.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "shell-" + Guid.NewGuid().ToString("N") + ".json");
 		// The menus' model is not needed here.
 		UIGenneratePlayer.HasGenneratePlayer = true;
-		EngineHost.CreateSceneObject<AndroidUnityInteract>("AndroidUnityInteract");
-		EngineHost.CreateSceneObject<AudioController>("AudioController");
-		EngineHost.CreateSceneObject<GameSystemSetting>("GameSystemSetting");
-		EngineHost.CreateSceneObject<UIGenneratePlayer>("UIGenneratePlayer");
-		EngineHost.CreateSceneObject<UI_Manage>("UI_Manage");
+		Scenes.CreatePersistent();
 		EngineHost.Step();
 	}
 
