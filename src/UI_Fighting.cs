@@ -108,7 +108,7 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 			tutorialPrompts[i].SetActiveRecursively(false);
 		}
 		tutorialPromptShowing = false;
-		enableButtonTutorial = CenterOnButton.All_Recover;
+		SetCurrentEnableButtonTutorial(CenterOnButton.All_Recover);
 		bleedTimeLeft = 0f;
 		ShowCurrentWindow(UIPlayingCurrentWindow.FightingWindow);
 		EnableButtons();
@@ -273,9 +273,9 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 	public void SetCurrentEnableButtonTutorial(CenterOnButton button)
 	{
 		enableButtonTutorial = button;
-		buttonShield.isEnabled = IsButtonUsable(CenterOnButton.Shield);
-		buttonAvoidLeft.isEnabled = IsButtonUsable(CenterOnButton.AvoidLeft);
-		buttonAvoidRight.isEnabled = IsButtonUsable(CenterOnButton.AvoidRight);
+		buttonShield.isEnabled = TutorialAllows(CenterOnButton.Shield);
+		buttonAvoidLeft.isEnabled = TutorialAllows(CenterOnButton.AvoidLeft);
+		buttonAvoidRight.isEnabled = TutorialAllows(CenterOnButton.AvoidRight);
 	}
 
 	/// <summary>
@@ -325,9 +325,14 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 		}
 	}
 
+	bool TutorialAllows(CenterOnButton button)
+	{
+		return enableButtonTutorial == CenterOnButton.All_Recover || enableButtonTutorial == button;
+	}
+
 	bool IsButtonUsable(CenterOnButton button)
 	{
-		return inputEnable && (enableButtonTutorial == CenterOnButton.All_Recover || enableButtonTutorial == button);
+		return inputEnable && TutorialAllows(button);
 	}
 
 	/// <summary>
