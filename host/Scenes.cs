@@ -58,6 +58,7 @@ public static class Scenes
 		{ "UI_Fighting.tutorialPrompts", Enum.GetValues(typeof(FightingTutorialState)).Length },
 		{ "UIButtonAvoidCtrl.objectLeft", ParamLoader.MaxContinueAvoidNumber },
 		{ "UIButtonAvoidCtrl.objectRight", ParamLoader.MaxContinueAvoidNumber },
+		{ "UI_FightingWinGetCoins.spriteStarsFront", 3 },
 	};
 
 	public static void Register()
@@ -166,6 +167,9 @@ public static class Scenes
 			Nest(c, hud.bloodWindow.transform);
 		}
 		Nest(hud.buttonSkip, hud.skipWindow.transform);
+		// The result screens wait, switched off, under UI_Manage for the fight's flow to show them.
+		Create<UI_FightingWinCtrl>("UI_FightingWinCtrl", hud.transform).gameObject.active = false;
+		Create<UI_FightingLoseMasterCtrl>("UI_FightingLoseMasterCtrl", hud.transform).gameObject.active = false;
 	}
 
 	/// <summary>The fight's controller prefab also holds the fight scene's own objects.</summary>
