@@ -1,4 +1,5 @@
 using System;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -7,25 +8,14 @@ using Xunit;
 /// </summary>
 static class WeaponScene
 {
-	static Func<Type, string, int> arrayLengthBefore;
-	static readonly WeaponType[] carousel = { WeaponType.Sword, WeaponType.Shield, WeaponType.Helmet, WeaponType.Armor, WeaponType.Gem, WeaponType.Potion };
-
 	public static UI_WeaponMain Open(int gold)
 	{
+		ResetSaveCaches();
 		ShellScene.Start();
 		GameDataSave.SaveGoldNumber(gold);
 		GameDataSave.SavePlayerCurrentLevel(10);
-		arrayLengthBefore = EngineHost.ArrayLength;
-		EngineHost.ArrayLength = (owner, field) =>
-			owner == typeof(UI_WeaponInfoGemBag) ? 5 :
-			owner == typeof(UIScrollViewChild_WeaponType) ? carousel.Length :
-			owner == typeof(UI_WeaponInfoGemEquip) || owner == typeof(UI_WeaponGemFusionSingle) || owner == typeof(UI_WeaponGemFusionFusingList) ? 3 :
-			arrayLengthBefore?.Invoke(owner, field) ?? 0;
-		EngineHost.RegisterPrefab("UIPrefab/UI_WeaponMain", BuildScreen);
-		EngineHost.RegisterPrefab("UIPrefab/WeaponItem", () => EngineHost.CreateSceneObject<UIWeaponItem>("WeaponItem").gameObject);
-		EngineHost.RegisterPrefab("UIPrefab/GemItem", BuildGemItem);
-		EngineHost.RegisterPrefab("UIPrefab/UI_Store", () => EngineHost.CreateSceneObject<UI_Store>("UI_Store").gameObject);
-
+		// Past the first visit's gem-bag tutorial, which keeps every other control off.
+		GameDataSave.SaveEquipGemsTutorialFinished(true);
 		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_WeaponMain_Show);
 		UI_WeaponMain weapon = MonoInstance<UI_WeaponMain>.instance;
 		Assert.True(ShellScene.RunUntil(() => weapon.buttonClose.isEnabled));
@@ -33,38 +23,12 @@ static class WeaponScene
 	}
 
 	/// <summary>
-	/// The screen prefab: the inspector's cross links and the components the scripts look up.
+	/// Clicks and lets a second of frames run, as the host does after each command.
 	/// </summary>
-	static GameObject BuildScreen()
-	{
-		UI_WeaponMain main = EngineHost.CreateSceneObject<UI_WeaponMain>("UI_WeaponMain");
-		main.gameObject.AddComponent<UIPanel>();
-		main.uiScroll.gameObject.AddComponent<UIGrid>();
-		main.uiWeaponType.gameObject.AddComponent<UIGrid>();
-		for (int i = 0; i < carousel.Length; i++)
-		{
-			main.uiWeaponType.uiWeaponItems[i].weaponType = carousel[i];
-		}
-		main.uiWeaponInfo.uiWeaponInfo.gameObject.AddComponent<UIWidget>();
-		main.uiWeaponInfo.uiWeaponGenBag.uiGemFusion = main.uiGemFusion;
-		main.uiWeaponInfo.uiWeaponGenBag.uiWeaponInfoGemFusion = main.uiWeaponInfo.uiWeaponInfo.uiWeaponGemFusion;
-		foreach (UI_WeaponInfoGemFusionItem socket in main.uiWeaponInfo.uiWeaponInfo.uiWeaponGemFusion.uiGemFusionItems)
-		{
-			socket.GemFront.gameObject.AddComponent<MyWeaponGemEquipedDragDropItem>();
-		}
-		return main.gameObject;
-	}
-
-	static GameObject BuildGemItem()
-	{
-		UI_WeaponInfoGemLineItem item = EngineHost.CreateSceneObject<UI_WeaponInfoGemLineItem>("GemItem");
-		item.uiDragItem = item.buttonFront.gameObject.AddComponent<MyExampleDragDropItem>();
-		return item.gameObject;
-	}
-
 	public static void Click(Component button)
 	{
 		Assert.True(UICamera.Click(button.gameObject), button.name);
+		EngineHost.RunSeconds(1f);
 	}
 
 	/// <summary>
@@ -81,29 +45,43 @@ static class WeaponScene
 	public static void Restart()
 	{
 		EngineHost.PlayerPrefsPath = EngineHost.PlayerPrefsPath;
-		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
+		ResetSaveCaches();
+		GameDataSave.ReadAllDatasWhenStarts();
 	}
 
-	public static void Close()
+	/// <summary>
+	/// What a new process starts with: the save store's caches and the once-per-process start flags at their
+	/// first values, so no test's save leaks into the next file. (TypeInitializer.Invoke does not run a type
+	/// initializer again; a call to it does.)
+	/// </summary>
+	static void ResetSaveCaches()
 	{
-		EngineHost.ArrayLength = arrayLengthBefore;
+		foreach (Type type in new[] { typeof(GameDataSave), typeof(GameSystemSetting) })
+		{
+			DynamicMethod cctor = new DynamicMethod("Init", null, Type.EmptyTypes, type.Module, true);
+			ILGenerator il = cctor.GetILGenerator();
+			il.Emit(OpCodes.Call, type.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			cctor.CreateDelegate<Action>()();
+		}
 	}
 
+	/// <summary>
+	/// Centres the type carousel on the type and then the item list on the item, as the buttons and a drag do.
+	/// </summary>
 	public static void Browse(UI_WeaponMain weapon, WeaponType type, int id)
 	{
-		weapon.CurrentWeaponTypeCenter(type, false);
-		weapon.SetCurrentID(id);
+		weapon.uiWeaponType.SetCurrentCenterOn(type);
+		EngineHost.RunSeconds(1f);
+		UIScrollViewChild_WeaponList list = weapon.uiScroll;
+		list.SetCenterOn(Array.FindIndex(list.uiWeaponItems, 0, list.SumNumber, item => item.ID == id));
+		EngineHost.RunSeconds(1f);
 	}
 }
 
 [Collection("Engine")]
-public class WeaponTests : IDisposable
+public class WeaponTests
 {
-	public void Dispose()
-	{
-		WeaponScene.Close();
-	}
-
 	[Fact]
 	public void BuyThenEquipAndTooDearOpensTheStore()
 	{
@@ -115,6 +93,7 @@ public class WeaponTests : IDisposable
 		WeaponScene.Click(info.buttonEquip);
 		Assert.Equal(EquipButtonState.NotEquiped, info.GetEquipButtonState());
 		WeaponScene.Click(info.buttonEquip);
+		Assert.True(ShellScene.RunUntil(() => weapon.buttonClose.isEnabled));
 
 		WeaponScene.Restart();
 		Assert.Equal(1000, GameDataSave.ReadGoldNumber());
@@ -186,6 +165,7 @@ public class WeaponTests : IDisposable
 		WeaponScene.Click(fusion.uiFunsionSingle.buttonFusion);
 		Assert.False(GameDataSave.GemIsFusing[0]);
 		Assert.Equal(5000, GameDataSave.ReadGoldNumber());
+		WeaponScene.Click(UI_Manage.GetInstance().uiWindowConfirm.buttonOK);
 
 		fusion.uiFunsionSingle.uiGemItems[2].RecyclingGem();
 		fusion.EquipedGem(2, 40010001);
