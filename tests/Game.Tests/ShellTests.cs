@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +19,23 @@ static class ShellScene
 		UIGenneratePlayer.HasGenneratePlayer = true;
 		Scenes.CreatePersistent();
 		EngineHost.Step();
+	}
+
+	/// <summary>
+	/// What a new process starts with: the save store's caches and the once-per-process start flags at their
+	/// first values, so no test's save leaks into the next file. (TypeInitializer.Invoke does not run a type
+	/// initializer again; a call to it does.)
+	/// </summary>
+	public static void ResetSaveCaches()
+	{
+		foreach (Type type in new[] { typeof(GameDataSave), typeof(GameSystemSetting) })
+		{
+			DynamicMethod cctor = new DynamicMethod("Init", null, Type.EmptyTypes, type.Module, true);
+			ILGenerator il = cctor.GetILGenerator();
+			il.Emit(OpCodes.Call, type.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			cctor.CreateDelegate<Action>()();
+		}
 	}
 
 	/// <summary>

@@ -12,7 +12,7 @@ public class StoreTests
 	void Start()
 	{
 		// A fresh save file is read from scratch, not through the caches of an earlier test.
-		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
+		ShellScene.ResetSaveCaches();
 		ShellScene.Start();
 		EngineHost.ArrayLength = (owner, field) => owner == typeof(UI_Store) ? UI_Store.GoodsPerPage : 0;
 		EngineHost.RegisterPrefab("UIPrefab/UI_Store", () => EngineHost.CreateSceneObject<UI_Store>("UI_Store").gameObject);
@@ -30,7 +30,7 @@ public class StoreTests
 	static void Restart()
 	{
 		string path = EngineHost.PlayerPrefsPath;
-		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
+		ShellScene.ResetSaveCaches();
 		EngineHost.PlayerPrefsPath = path;
 	}
 

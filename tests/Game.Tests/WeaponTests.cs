@@ -1,5 +1,4 @@
 using System;
-using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -10,7 +9,7 @@ static class WeaponScene
 {
 	public static UI_WeaponMain Open(int gold)
 	{
-		ResetSaveCaches();
+		ShellScene.ResetSaveCaches();
 		ShellScene.Start();
 		GameDataSave.SaveGoldNumber(gold);
 		GameDataSave.SavePlayerCurrentLevel(10);
@@ -45,25 +44,8 @@ static class WeaponScene
 	public static void Restart()
 	{
 		EngineHost.PlayerPrefsPath = EngineHost.PlayerPrefsPath;
-		ResetSaveCaches();
+		ShellScene.ResetSaveCaches();
 		GameDataSave.ReadAllDatasWhenStarts();
-	}
-
-	/// <summary>
-	/// What a new process starts with: the save store's caches and the once-per-process start flags at their
-	/// first values, so no test's save leaks into the next file. (TypeInitializer.Invoke does not run a type
-	/// initializer again; a call to it does.)
-	/// </summary>
-	static void ResetSaveCaches()
-	{
-		foreach (Type type in new[] { typeof(GameDataSave), typeof(GameSystemSetting) })
-		{
-			DynamicMethod cctor = new DynamicMethod("Init", null, Type.EmptyTypes, type.Module, true);
-			ILGenerator il = cctor.GetILGenerator();
-			il.Emit(OpCodes.Call, type.TypeInitializer);
-			il.Emit(OpCodes.Ret);
-			cctor.CreateDelegate<Action>()();
-		}
 	}
 
 	/// <summary>
