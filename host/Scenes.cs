@@ -33,6 +33,9 @@ public static class Scenes
 		{ typeof(UI_WeaponInfoGemLineItem), c => ((UI_WeaponInfoGemLineItem)c).uiDragItem = ((UI_WeaponInfoGemLineItem)c).buttonFront.gameObject.AddComponent<MyExampleDragDropItem>() },
 		{ typeof(GamePlayingCtrl), c => FightControl((GamePlayingCtrl)c) },
 		{ typeof(UI_Fighting), c => Hud((UI_Fighting)c) },
+		{ typeof(UI_Manage), c => Manage((UI_Manage)c) },
+		{ typeof(UI_MainMenu), c => ExitGame(((UI_MainMenu)c).uiExitGame) },
+		{ typeof(AudioController), c => { foreach (var f in typeof(AudioController).GetFields()) if (f.Name.StartsWith("Music_")) ((AudioSource)f.GetValue(c)).loop = true; } },
 	};
 
 	/// <summary>Inspector array lengths, as "Type.field", from the code's own constants and comments.</summary>
@@ -135,6 +138,25 @@ public static class Scenes
 		Create<BillingManager>("BillingManager");
 		Create<UI_Manage>("UI_Manage");
 		Create<UIGenneratePlayer>("UIGenneratePlayer");
+	}
+
+	/// <summary>The shared widgets wait switched off until a screen shows them.</summary>
+	static void Manage(UI_Manage m)
+	{
+		foreach (Component c in new Component[] { m.uiCoinAndDiamond, m.uiWordsHints, m.uiWindowConfirm, m.uiGameLoading, m.uiScreenEffect.redShallowScreen, m.uiScreenEffect.redDeepScreen, m.uiScreenEffect.blackScreen })
+		{
+			c.gameObject.active = false;
+		}
+		m.uiScreenEffect.objectBlackBackground.active = false;
+		m.uiTutorialNormal.MustKillFinger.active = false;
+		Nest(m.uiCoinAndDiamond.buttonBack, m.uiCoinAndDiamond.objectBack.transform);
+	}
+
+	/// <summary>The exit dialog's two layouts: the "1" buttons go with the small ad, the "2" buttons without it.</summary>
+	static void ExitGame(UI_MainMenu_ExitGame exit)
+	{
+		foreach (UIButton b in new[] { exit.buttonMoreGame1, exit.buttonClose1, exit.buttonSure1 }) Nest(b, exit.ShowingSmallExit.transform);
+		foreach (UIButton b in new[] { exit.buttonMoreGame2, exit.buttonClose2, exit.buttonSure2 }) Nest(b, exit.NotShowingSmallExit.transform);
 	}
 
 	static void WeaponMain(UI_WeaponMain main)

@@ -196,6 +196,8 @@ public class UI_MainMenu : MonoInstance<UI_MainMenu>, UIBase
         }
 
         UIGenneratePlayer.GetInstance().Show();
+        // The menu has no money labels of its own; the shared bar shows them, without its back button.
+        UI_Manage.GetInstance().uiCoinAndDiamond.Show(false, CoinsShowPart.CoinAndDiamond);
         // The offer state is reevaluated on each Show, because time has passed or a purchase was
         // made while away.
         SetCurrentLimitedTimeBuy();
@@ -212,6 +214,7 @@ public class UI_MainMenu : MonoInstance<UI_MainMenu>, UIBase
 
     public void Hide()
     {
+        UI_Manage.GetInstance().uiCoinAndDiamond.Hide(false);
         gameObject.SetActiveRecursively(false);
     }
 

@@ -45,6 +45,7 @@ public class LevelTests
 	string ClickCard(int index)
 	{
 		Assert.True(UICamera.Click(Card(index).buttonBackground.gameObject));
+		EngineHost.Step();
 		return UI_Manage.GetInstance().uiWindowConfirm.labelMiddleInfo.text;
 	}
 

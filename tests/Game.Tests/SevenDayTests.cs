@@ -74,9 +74,10 @@ public class SevenDayTests
 		int gold = GameDataSave.ReadGoldNumber(), exp = GameDataSave.ReadExpNumber(), sp = GameDataSave.ReadTalentPoints();
 
 		list.ClickedBuy(index, pack.ID);
+		EngineHost.Step();
 		UI_WindowConfirmation window = UI_Manage.GetInstance().uiWindowConfirm;
 		Assert.True(window.gameObject.activeSelf);
-		UIEventListener.Get(window.buttonSelect1.gameObject).onClick(window.buttonSelect1.gameObject);
+		UICamera.Click(window.buttonSelect1.gameObject);
 		ShellScene.RunUntil(() => !window.gameObject.activeSelf);
 
 		Assert.Equal(5 + Sum(pack, RewardType.Diamond), GameDataSave.ReadDiamondNumber());
@@ -103,9 +104,10 @@ public class SevenDayTests
 		try
 		{
 			list.ClickedBuy(index, pack.ID);
+			EngineHost.Step();
 			Assert.Equal(UIString.WindowTitle[12], UI_Manage.GetInstance().uiWindowConfirm.labelTitle.text);
 			UI_WindowConfirmation window = UI_Manage.GetInstance().uiWindowConfirm;
-			UIEventListener.Get(window.buttonOK.gameObject).onClick(window.buttonOK.gameObject);
+			UICamera.Click(window.buttonOK.gameObject);
 			Assert.Equal(pack.NowCost, GameDataSave.ReadDiamondNumber());
 			Assert.False(GameDataSave.ReadGiftPackInfo(pack.ID).hasBuyed);
 		}
