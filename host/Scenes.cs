@@ -150,6 +150,12 @@ public static class Scenes
 		m.uiScreenEffect.objectBlackBackground.active = false;
 		m.uiTutorialNormal.MustKillFinger.active = false;
 		Nest(m.uiCoinAndDiamond.buttonBack, m.uiCoinAndDiamond.objectBack.transform);
+		// The confirmation window's two layouts: the plain controls and the "1" controls that show a price.
+		UI_WindowConfirmation w = m.uiWindowConfirm;
+		foreach (Component c in new Component[] { w.buttonClose, w.buttonOK, w.buttonCancel, w.buttonSelect, w.labelTitle, w.labelMiddleInfo }) Nest(c, w.objectWithoutMoney.transform);
+		foreach (Component c in new Component[] { w.buttonClose1, w.buttonOK1, w.buttonCancel1, w.buttonSelect1, w.labelTitle1, w.labelMiddleInfo1, w.moneySprite, w.moneyLabel }) Nest(c, w.objectWithMoney.transform);
+		Nest(w.labelOK, w.buttonOK.transform); Nest(w.labelSelect, w.buttonSelect.transform); Nest(w.labelCancel, w.buttonCancel.transform);
+		Nest(w.labelOK1, w.buttonOK1.transform); Nest(w.labelSelect1, w.buttonSelect1.transform); Nest(w.labelCancel1, w.buttonCancel1.transform);
 	}
 
 	/// <summary>The exit dialog's two layouts: the "1" buttons go with the small ad, the "2" buttons without it.</summary>
