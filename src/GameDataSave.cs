@@ -433,7 +433,9 @@ public class GameDataSave {
 	const string LimitedTimeContinueTimeName = "LimitedTimeContinueTimeName";
 	static long LimitedTimeLastShowTimeValue = 0;
 	static bool LimitedTimeLastShowTime_Has_Read = false;
-	static long LimitedTimeContinueTimeValue = 0;
+	// Nothing saves the offer's length, so the default is the one UI_MainMenu's day check is built on
+	// (continueTime / (4*60*60*4) whole days): 16 hours.
+	static long LimitedTimeContinueTimeValue = 4 * 60 * 60 * 4;
 	static bool LimitedTimeContinueTime_Has_Read = false;
 
 	/*Daily bonus*/
