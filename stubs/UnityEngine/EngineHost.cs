@@ -343,11 +343,9 @@ namespace UnityEngine
 			return Object.Alive(b) && b.enabledValue && b.awoken && b.owner.activeInHierarchy;
 		}
 
-		/// <summary>Sends to the behaviours running as the pass begins, as Unity does: one switched on during the
-		/// pass gets the message from the next frame.</summary>
 		static void Broadcast(string message)
 		{
-			foreach (Behaviour b in Running(true).Where(Running).ToArray())
+			foreach (Behaviour b in Running(true))
 			{
 				if (Running(b))
 				{

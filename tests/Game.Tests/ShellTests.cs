@@ -21,6 +21,25 @@ static class ShellScene
 	}
 
 	/// <summary>
+	/// Starts the program as the host does, on a fresh save file holding the given money, and runs it to the main menu.
+	/// </summary>
+	public static UI_MainMenu Boot(int gold = 0, int diamonds = 0)
+	{
+		EngineHost.Reset();
+		EngineHost.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "shell-" + Guid.NewGuid().ToString("N") + ".json");
+		GameDataSave.SaveGoldNumber(gold);
+		GameDataSave.SaveDiamondNumber(diamonds);
+		// Other tests leave the music setting (cached) and these statics of the last scene change and the once-per-process bonus.
+		GameDataSave.SaveIsMusicOn(GameDataSave.IsMusicOnValueDefaultValue);
+		GameLoadingCtrl.loadingWhichScene = LoadGameScene.Loading_UI;
+		UISceneCtrl.loadInterface = UIInterface.MainMenu;
+		UI_MainMenu.isFirstTimeStartGame = false;
+		Host.Boot();
+		Host.Execute("wait 6");
+		return MonoInstance<UI_MainMenu>.instance;
+	}
+
+	/// <summary>
 	/// Steps frames until the condition holds (at most 10 s of game time).
 	/// </summary>
 	public static bool RunUntil(Func<bool> done)
@@ -34,25 +53,35 @@ static class ShellScene
 public class ShellTests
 {
 	[Fact]
+	public void BootsThroughTheLoadingSceneToTheMainMenu()
+	{
+		UI_MainMenu menu = ShellScene.Boot(1234, 56);
+
+		Assert.Equal(ResourceString.ScenesName[2], Application.loadedLevelName);
+		Assert.True(menu.IsShowing());
+		Assert.True(menu.buttonFighting.isEnabled);
+		Assert.False(UI_Manage.GetInstance().uiGameLoading.gameObject.activeSelf);
+		Assert.Equal("1234", UI_Manage.GetInstance().uiCoinAndDiamond.uiLabelCoin.text);
+		Assert.Equal("56", UI_Manage.GetInstance().uiCoinAndDiamond.uiLabelDiamond.text);
+		Assert.True(AudioController.GetInstance().Music_background_menu.isPlaying);
+		Assert.False(UI_Manage.GetInstance().uiWindowConfirm.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void ExitDialogCloseGivesTheMenuItsButtonsBack()
 	{
-		ShellScene.Start();
-		UI_MainMenu.isFirstTimeStartGame = false;
-		EngineHost.RegisterPrefab("UIPrefab/UI_MainMenu", () => EngineHost.CreateSceneObject<UI_MainMenu>("UI_MainMenu").gameObject);
+		UI_MainMenu menu = ShellScene.Boot();
 
-		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_MainMenu_Show);
-		UI_MainMenu menu = MonoInstance<UI_MainMenu>.instance;
-		Assert.True(ShellScene.RunUntil(() => menu.buttonFighting.isEnabled));
-
-		EngineHost.PressKey(KeyCode.Escape);
-		EngineHost.Step();
+		Host.Execute("key escape");
 		Assert.True(menu.uiExitGame.gameObject.activeSelf);
 		Assert.False(menu.buttonFighting.isEnabled);
-		EngineHost.Step();
 
-		EngineHost.PressKey(KeyCode.Escape);
-		Assert.True(ShellScene.RunUntil(() => !menu.uiExitGame.gameObject.activeSelf));
+		Host.Execute("click buttonClose2");
+		Assert.False(menu.uiExitGame.gameObject.activeSelf);
 		Assert.True(menu.buttonFighting.isEnabled);
 		Assert.True(menu.buttonSevenDay.isEnabled);
+		// The same Escape that opens the dialog again does not close it at once.
+		Host.Execute("key escape");
+		Assert.True(menu.uiExitGame.gameObject.activeSelf);
 	}
 }
