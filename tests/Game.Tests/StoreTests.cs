@@ -12,16 +12,8 @@ public class StoreTests
 	void Start()
 	{
 		// A fresh save file is read from scratch, not through the caches of an earlier test.
-		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
+		NewProcess.Reset();
 		ShellScene.Start();
-		EngineHost.ArrayLength = (owner, field) => owner == typeof(UI_Store) ? UI_Store.GoodsPerPage : 0;
-		EngineHost.RegisterPrefab("UIPrefab/UI_Store", () => EngineHost.CreateSceneObject<UI_Store>("UI_Store").gameObject);
-		EngineHost.RegisterPrefab("UIPrefab/UI_Role", () => EngineHost.CreateSceneObject<UI_Role>("UI_Role").gameObject);
-		EngineHost.RegisterPrefab("UIPrefab/UI_Role_Item", () => EngineHost.CreateSceneObject<UI_Role_Item>("UI_Role_Item").gameObject);
-		EngineHost.RegisterPrefab("UIPrefab/UI_Setting", () => EngineHost.CreateSceneObject<UI_Setting>("UI_Setting").gameObject);
-		EngineHost.RegisterPrefab("UIPrefab/UI_MainMenu", () => EngineHost.CreateSceneObject<UI_MainMenu>("UI_MainMenu").gameObject);
-		EngineHost.CreateSceneObject<BillingManager>("BillingManager");
-		EngineHost.Step();
 	}
 
 	/// <summary>
@@ -30,7 +22,7 @@ public class StoreTests
 	static void Restart()
 	{
 		string path = EngineHost.PlayerPrefsPath;
-		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
+		NewProcess.Reset();
 		EngineHost.PlayerPrefsPath = path;
 	}
 
