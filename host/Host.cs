@@ -75,10 +75,12 @@ public static class Host
 		EngineHost.RunSeconds(SettleSeconds);
 	}
 
-	/// <summary>The first active object with that name, in scene order; null (and a line) when none.</summary>
+	/// <summary>The first active object with that name, in scene order, an enabled button before a disabled one; null (and a line) when none.</summary>
 	public static GameObject Find(string name)
 	{
-		GameObject found = EngineHost.AllObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+		GameObject[] named = EngineHost.AllObjects().Where(o => o.name == name && o.activeInHierarchy).ToArray();
+		// A screen opened over another leaves the caller's same-named buttons shown but disabled: the usable one is meant.
+		GameObject found = named.FirstOrDefault(o => o.GetComponent<UIButton>() == null || o.GetComponent<UIButton>().isEnabled) ?? named.FirstOrDefault();
 		if (found == null)
 		{
 			Console.WriteLine("no active object named " + name);
