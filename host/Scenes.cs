@@ -29,8 +29,6 @@ public static class Scenes
 		{ typeof(UI_Achievement_AchievementItem), c => Nest(((UI_Achievement_AchievementItem)c).buttonCollected, ((UI_Achievement_AchievementItem)c).objectButtonCollected.transform) },
 		{ typeof(UI_Role), c => ((UI_Role)c).gridTalents.gameObject.AddComponent<UIGrid>() },
 		{ typeof(UI_Setting), c => { SliderMarks(((UI_Setting)c).sliderMusic); SliderMarks(((UI_Setting)c).sliderSFX); } },
-		// The shared money bar: nothing shows it, so the scene leaves it off.
-		{ typeof(UI_Manage), c => ((UI_Manage)c).uiCoinAndDiamond.gameObject.active = false },
 		{ typeof(UI_FightingLevelRightLevelList), c => ((UI_FightingLevelRightLevelList)c).uiGrid.transform.parent = ((UI_FightingLevelRightLevelList)c).uiScrollPanel.transform },
 		{ typeof(UI_WeaponMain), c => WeaponMain((UI_WeaponMain)c) },
 		{ typeof(UI_WeaponInfoGemLineItem), c => ((UI_WeaponInfoGemLineItem)c).uiDragItem = ((UI_WeaponInfoGemLineItem)c).buttonFront.gameObject.AddComponent<MyExampleDragDropItem>() },

@@ -26,11 +26,11 @@ static class ShellScene
 	public static UI_MainMenu Boot(int gold = 0, int diamonds = 0)
 	{
 		EngineHost.Reset();
+		NewProcess.Reset();
 		EngineHost.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "shell-" + Guid.NewGuid().ToString("N") + ".json");
 		GameDataSave.SaveGoldNumber(gold);
 		GameDataSave.SaveDiamondNumber(diamonds);
-		// Other tests leave the music setting (cached) and these statics of the last scene change and the once-per-process bonus.
-		GameDataSave.SaveIsMusicOn(GameDataSave.IsMusicOnValueDefaultValue);
+		// Other tests leave these statics of the last scene change and the once-per-process bonus.
 		GameLoadingCtrl.loadingWhichScene = LoadGameScene.Loading_UI;
 		UISceneCtrl.loadInterface = UIInterface.MainMenu;
 		UI_MainMenu.isFirstTimeStartGame = false;
