@@ -116,4 +116,17 @@ public class SevenDayTests
 			bags.CopyTo(GameDataSave.GemBags, 0);
 		}
 	}
+
+	[Fact]
+	public void AfterTheFirstLevelTheOfferCountsDownOnTheMenuAndOpens()
+	{
+		Assert.False(ShellScene.Boot().buttonLimitedTimeBuy.gameObject.activeSelf);
+		GameDataSave.SaveFinishedFirstLevel(true);
+		UI_MainMenu menu = ShellScene.Boot(restart: true);
+
+		Assert.True(menu.buttonLimitedTimeBuy.gameObject.activeSelf);
+		Assert.Matches("^1[56]:[0-5][0-9]:[0-5][0-9]$", menu.labelTimeBuy.text);
+		Host.Execute("click buttonLimitedTimeBuy");
+		Assert.True(MonoInstance<UI_SevenDayAndLimitedBuy>.instance.IsShowing());
+	}
 }

@@ -21,15 +21,19 @@ static class ShellScene
 	}
 
 	/// <summary>
-	/// Starts the program as the host does, on a fresh save file holding the given money, and runs it to the main menu.
+	/// Starts the program as the host does, on a fresh save file holding the given money (or on the save file
+	/// of an earlier start), and runs it to the main menu.
 	/// </summary>
-	public static UI_MainMenu Boot(int gold = 0, int diamonds = 0)
+	public static UI_MainMenu Boot(int gold = 0, int diamonds = 0, bool restart = false)
 	{
 		EngineHost.Reset();
 		NewProcess.Reset();
-		EngineHost.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "shell-" + Guid.NewGuid().ToString("N") + ".json");
-		GameDataSave.SaveGoldNumber(gold);
-		GameDataSave.SaveDiamondNumber(diamonds);
+		if (!restart)
+		{
+			EngineHost.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "shell-" + Guid.NewGuid().ToString("N") + ".json");
+			GameDataSave.SaveGoldNumber(gold);
+			GameDataSave.SaveDiamondNumber(diamonds);
+		}
 		// Other tests leave these statics of the last scene change and the once-per-process bonus.
 		GameLoadingCtrl.loadingWhichScene = LoadGameScene.Loading_UI;
 		UISceneCtrl.loadInterface = UIInterface.MainMenu;
@@ -65,6 +69,17 @@ public class ShellTests
 		Assert.Equal("56", UI_Manage.GetInstance().uiCoinAndDiamond.uiLabelDiamond.text);
 		Assert.True(AudioController.GetInstance().Music_background_menu.isPlaying);
 		Assert.False(UI_Manage.GetInstance().uiWindowConfirm.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void MoreGameClearsItsDotForGood()
+	{
+		UI_MainMenu menu = ShellScene.Boot();
+		Assert.True(menu.MoreGamePoint.activeSelf);
+
+		Host.Execute("click buttonMoreGame");
+		Assert.False(menu.MoreGamePoint.activeSelf);
+		Assert.False(ShellScene.Boot(restart: true).MoreGamePoint.activeSelf);
 	}
 
 	[Fact]
