@@ -11,7 +11,7 @@ using UnityEngine;
 public static class Host
 {
 	/// <summary>Seconds of frames run after each command, so that tweens and short waits finish.</summary>
-	const float SettleSeconds = 1f;
+	const float SettleSeconds = 1.5f;
 
 	static readonly Dictionary<string, Vector2> SwipeVectors = new Dictionary<string, Vector2>
 	{
