@@ -102,11 +102,12 @@ public static class Host
 		}
 	}
 
-	/// <summary>Prints the active screens, labels with their text, buttons with their state and the sounds playing.</summary>
+	/// <summary>Prints the active screens, labels with their text, buttons with their state, bare marker objects (a lock, a dot) and the sounds playing.</summary>
 	public static void Show()
 	{
 		foreach (GameObject o in EngineHost.AllObjects().Where(o => o.activeInHierarchy))
 		{
+			if (o.GetComponents<Component>().Length == 1 && o.transform.childCount == 0) Console.WriteLine("object " + o.name);
 			foreach (Component c in o.GetComponents<Component>())
 			{
 				if (c is UIBase && !c.GetType().Name.EndsWith("_Creator"))

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Loads the UI_Achievement screen on first use: it reuses a child named UI_Achievement if one exists, else
 /// creates it from the UIPrefab/UI_Achievement prefab, and then forwards calls to it. Until then every
-/// call but Show does nothing.
+/// call but Show and CanCollectedReward does nothing.
 /// </summary>
 public class UI_Achievement_Creator : MonoBehaviour, UIBase
 {
@@ -89,6 +89,12 @@ public class UI_Achievement_Creator : MonoBehaviour, UIBase
 
     public bool CanCollectedReward()
     {
+        // The main menu asks before the panel was ever shown: load it, hidden, to answer.
+        if (MonoInstance<UI_Achievement>.instance == null)
+        {
+            Show();
+            Hide();
+        }
         if (MonoInstance<UI_Achievement>.instance != null)
         {
             return MonoInstance<UI_Achievement>.instance.CanCollectedReward();
