@@ -13,21 +13,16 @@ public class AchievementTests
 		// The game's caches start empty, as in a new process, before the scene installs the tables.
 		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
 		typeof(GameSystemSetting).TypeInitializer.Invoke(null, null);
+		// Re-running the initializer keeps the static arrays as they were; a collected tier would stay.
+		System.Array.Clear(GameDataSave.AchievementRewarded);
 	}
 
 	[Fact]
 	public void CollectingATierPaysOnceAndMovesToTheNext()
 	{
 		ShellScene.Start();
-		EngineHost.RegisterPrefab(ResourceString.UIAchievementItemName, () =>
-		{
-			UI_Achievement_AchievementItem row = EngineHost.CreateSceneObject<UI_Achievement_AchievementItem>("AchievementItem");
-			// In the prefab the collect button sits under the part that shows it.
-			row.buttonCollected.transform.parent = row.objectButtonCollected.transform;
-			return row.gameObject;
-		});
 		GameDataSave.SaveAchievementKillEnemy(5);
-		UI_Achievement_AchievementList list = EngineHost.CreateSceneObject<UI_Achievement_AchievementList>("AchievementList");
+		UI_Achievement_AchievementList list = (UI_Achievement_AchievementList)Scenes.Create("AchievementList", typeof(UI_Achievement_AchievementList));
 
 		Assert.True(list.SortAchievementItems());
 		EngineHost.Step();
@@ -43,6 +38,19 @@ public class AchievementTests
 		Assert.Equal(AchievementItemState.CanNotReward, slayer.CurrentState);
 		Assert.Equal("5/" + slayer.achievementInfo.count_2, slayer.labelProgress.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("AchievementRewarded_Array" + slayer.index));
+	}
+
+	[Fact]
+	public void TheMenuDotShowsAWaitingRewardBeforeThePanelWasEverOpened()
+	{
+		ShellScene.Start();
+		UI_MainMenu.isFirstTimeStartGame = false;
+		GameDataSave.SaveAchievementKillEnemy(5);
+
+		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_MainMenu_Show);
+
+		Assert.True(MonoInstance<UI_MainMenu>.instance.AchievementPoint.activeSelf);
+		Assert.False(UI_Manage.GetInstance().uiAchievementCreator.IsShowing());
 	}
 
 	[Fact]

@@ -20,13 +20,6 @@ public class LevelTests
 		BillingManager.RealTimeWhenGetServeTime = -1;
 		BillingManager.instance = null;
 		ShellScene.Start();
-		// The inspector arrays of the level screen: 7 cards and map markers, 3 stars, 3 difficulties.
-		Func<Type, string, int> lengths = EngineHost.ArrayLength;
-		EngineHost.ArrayLength = (type, field) =>
-			field == "uiLeftMapItems" ? 7 : field == "stars" ? 3 : field == "buttonDifficulty" ? 3
-			: lengths == null ? 0 : lengths(type, field);
-		EngineHost.RegisterPrefab("UIPrefab/UI_FightingLevels", () => EngineHost.CreateSceneObject<UI_FightingLevels>("UI_FightingLevels").gameObject);
-		EngineHost.RegisterPrefab("UIPrefab/UIBigLevelsItem", () => EngineHost.CreateSceneObject<UI_FightingLevelBigItem>("UIBigLevelsItem").gameObject);
 		EngineHost.SceneBuilder = name => loadedScene = name;
 
 		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_FightingLevels_Show);
@@ -105,11 +98,8 @@ public class LevelTests
 	[Fact]
 	public void FreeHealthPotionIsClaimedOnceInEightHours()
 	{
+		// Android reports the server time to BillingManager when billing starts.
 		OpenLevels();
-		// Android reports that it has fetched the server time.
-		new GameObject("BillingManager").AddComponent<BillingManager>().HasUpdateSeverTime(string.Empty);
-		levels.Show();
-		Assert.True(ShellScene.RunUntil(() => levels.buttonClose.isEnabled));
 		int health = GameDataSave.ReadPotionNumber(PotionType.Health);
 
 		UICamera.Click(levels.uiPotion.buttonPotion.gameObject);
@@ -148,7 +138,6 @@ public class LevelTests
 		typeof(GamePlayingCtrl).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, ctrl);
 		GameDataSave.SavePotionNumber(PotionType.Health, 1);
 		GameDataSave.SavePotionNumber(PotionType.Warrior, 2);
-		EngineHost.RegisterPrefab("UIPrefab/UI_FightingReady", () => EngineHost.CreateSceneObject<UI_FightingReady>("UI_FightingReady").gameObject);
 		UI_Manage.GetInstance().uiFightingReadyCreator.Show();
 		UI_FightingReady ready = MonoInstance<UI_FightingReady>.instance;
 		// Show enables the buttons at once; its listeners join in Start, on the next frame.
