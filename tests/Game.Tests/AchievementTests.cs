@@ -11,10 +11,7 @@ public class AchievementTests
 	public AchievementTests()
 	{
 		// The game's caches start empty, as in a new process, before the scene installs the tables.
-		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
-		typeof(GameSystemSetting).TypeInitializer.Invoke(null, null);
-		// Re-running the initializer keeps the static arrays as they were; a collected tier would stay.
-		System.Array.Clear(GameDataSave.AchievementRewarded);
+		NewProcess.Reset();
 	}
 
 	[Fact]

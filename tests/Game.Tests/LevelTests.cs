@@ -15,8 +15,7 @@ public class LevelTests
 
 	void OpenLevels()
 	{
-		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
-		typeof(GameSystemSetting).TypeInitializer.Invoke(null, null);
+		NewProcess.Reset();
 		BillingManager.RealTimeWhenGetServeTime = -1;
 		BillingManager.instance = null;
 		ShellScene.Start();
