@@ -75,12 +75,14 @@ public static class Host
 		EngineHost.RunSeconds(SettleSeconds);
 	}
 
-	/// <summary>The first active object with that name, in scene order, an enabled button before a disabled one; null (and a line) when none.</summary>
+	/// <summary>The first active object with that name, in scene order, an enabled button before a disabled one ("NAME#N": the Nth of that name); null (and a line) when none.</summary>
 	public static GameObject Find(string name)
 	{
-		GameObject[] named = EngineHost.AllObjects().Where(o => o.name == name && o.activeInHierarchy).ToArray();
+		string[] parts = (name ?? "").Split('#');
+		GameObject[] named = EngineHost.AllObjects().Where(o => o.name == parts[0] && o.activeInHierarchy).ToArray();
 		// A screen opened over another leaves the caller's same-named buttons shown but disabled: the usable one is meant.
-		GameObject found = named.FirstOrDefault(o => o.GetComponent<UIButton>() == null || o.GetComponent<UIButton>().isEnabled) ?? named.FirstOrDefault();
+		GameObject found = parts.Length > 1 ? named.Skip(int.Parse(parts[1]) - 1).FirstOrDefault()
+			: named.FirstOrDefault(o => o.GetComponent<UIButton>() == null || o.GetComponent<UIButton>().isEnabled) ?? named.FirstOrDefault();
 		if (found == null)
 		{
 			Console.WriteLine("no active object named " + name);
@@ -102,11 +104,12 @@ public static class Host
 		}
 	}
 
-	/// <summary>Prints the active screens, labels with their text, buttons with their state and the sounds playing.</summary>
+	/// <summary>Prints the active screens, labels with their text, buttons with their state, bare marker objects (a lock, a dot) and the sounds playing.</summary>
 	public static void Show()
 	{
 		foreach (GameObject o in EngineHost.AllObjects().Where(o => o.activeInHierarchy))
 		{
+			if (o.GetComponents<Component>().Length == 1 && o.transform.childCount == 0) Console.WriteLine("object " + o.name);
 			foreach (Component c in o.GetComponents<Component>())
 			{
 				if (c is UIBase && !c.GetType().Name.EndsWith("_Creator"))

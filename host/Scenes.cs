@@ -149,6 +149,9 @@ public static class Scenes
 			c.gameObject.active = false;
 		}
 		m.uiScreenEffect.objectBlackBackground.active = false;
+		// The result screens wait, switched off, under UI_Manage for the fight's flow to show them.
+		Create<UI_FightingWinCtrl>("UI_FightingWinCtrl", m.transform).gameObject.active = false;
+		Create<UI_FightingLoseMasterCtrl>("UI_FightingLoseMasterCtrl", m.transform).gameObject.active = false;
 		m.uiTutorialNormal.MustKillFinger.active = false;
 		Nest(m.uiCoinAndDiamond.buttonBack, m.uiCoinAndDiamond.objectBack.transform);
 		// The confirmation window's two layouts: the plain controls and the "1" controls that show a price.
@@ -207,9 +210,6 @@ public static class Scenes
 			Nest(c, hud.bloodWindow.transform);
 		}
 		Nest(hud.buttonSkip, hud.skipWindow.transform);
-		// The result screens wait, switched off, under UI_Manage for the fight's flow to show them.
-		Create<UI_FightingWinCtrl>("UI_FightingWinCtrl", hud.transform).gameObject.active = false;
-		Create<UI_FightingLoseMasterCtrl>("UI_FightingLoseMasterCtrl", hud.transform).gameObject.active = false;
 	}
 
 	/// <summary>The fight's controller prefab also holds the fight scene's own objects.</summary>
