@@ -28,11 +28,15 @@ public static class Scenes
 	{
 		{ typeof(UI_Achievement_AchievementItem), c => Nest(((UI_Achievement_AchievementItem)c).buttonCollected, ((UI_Achievement_AchievementItem)c).objectButtonCollected.transform) },
 		{ typeof(UI_Role), c => ((UI_Role)c).gridTalents.gameObject.AddComponent<UIGrid>() },
+		{ typeof(UI_Setting), c => { SliderMarks(((UI_Setting)c).sliderMusic); SliderMarks(((UI_Setting)c).sliderSFX); } },
 		{ typeof(UI_FightingLevelRightLevelList), c => ((UI_FightingLevelRightLevelList)c).uiGrid.transform.parent = ((UI_FightingLevelRightLevelList)c).uiScrollPanel.transform },
 		{ typeof(UI_WeaponMain), c => WeaponMain((UI_WeaponMain)c) },
 		{ typeof(UI_WeaponInfoGemLineItem), c => ((UI_WeaponInfoGemLineItem)c).uiDragItem = ((UI_WeaponInfoGemLineItem)c).buttonFront.gameObject.AddComponent<MyExampleDragDropItem>() },
 		{ typeof(GamePlayingCtrl), c => FightControl((GamePlayingCtrl)c) },
 		{ typeof(UI_Fighting), c => Hud((UI_Fighting)c) },
+		{ typeof(UI_Manage), c => Manage((UI_Manage)c) },
+		{ typeof(UI_MainMenu), c => ExitGame(((UI_MainMenu)c).uiExitGame) },
+		{ typeof(AudioController), c => { foreach (var f in typeof(AudioController).GetFields()) if (f.Name.StartsWith("Music_")) ((AudioSource)f.GetValue(c)).loop = true; } },
 	};
 
 	/// <summary>Inspector array lengths, as "Type.field", from the code's own constants and comments.</summary>
@@ -137,6 +141,34 @@ public static class Scenes
 		Create<UIGenneratePlayer>("UIGenneratePlayer");
 	}
 
+	/// <summary>The shared widgets wait switched off until a screen shows them.</summary>
+	static void Manage(UI_Manage m)
+	{
+		foreach (Component c in new Component[] { m.uiCoinAndDiamond, m.uiWordsHints, m.uiWindowConfirm, m.uiGameLoading, m.uiScreenEffect.redShallowScreen, m.uiScreenEffect.redDeepScreen, m.uiScreenEffect.blackScreen })
+		{
+			c.gameObject.active = false;
+		}
+		m.uiScreenEffect.objectBlackBackground.active = false;
+		// The result screens wait, switched off, under UI_Manage for the fight's flow to show them.
+		Create<UI_FightingWinCtrl>("UI_FightingWinCtrl", m.transform).gameObject.active = false;
+		Create<UI_FightingLoseMasterCtrl>("UI_FightingLoseMasterCtrl", m.transform).gameObject.active = false;
+		m.uiTutorialNormal.MustKillFinger.active = false;
+		Nest(m.uiCoinAndDiamond.buttonBack, m.uiCoinAndDiamond.objectBack.transform);
+		// The confirmation window's two layouts: the plain controls and the "1" controls that show a price.
+		UI_WindowConfirmation w = m.uiWindowConfirm;
+		foreach (Component c in new Component[] { w.buttonClose, w.buttonOK, w.buttonCancel, w.buttonSelect, w.labelTitle, w.labelMiddleInfo }) Nest(c, w.objectWithoutMoney.transform);
+		foreach (Component c in new Component[] { w.buttonClose1, w.buttonOK1, w.buttonCancel1, w.buttonSelect1, w.labelTitle1, w.labelMiddleInfo1, w.moneySprite, w.moneyLabel }) Nest(c, w.objectWithMoney.transform);
+		Nest(w.labelOK, w.buttonOK.transform); Nest(w.labelSelect, w.buttonSelect.transform); Nest(w.labelCancel, w.buttonCancel.transform);
+		Nest(w.labelOK1, w.buttonOK1.transform); Nest(w.labelSelect1, w.buttonSelect1.transform); Nest(w.labelCancel1, w.buttonCancel1.transform);
+	}
+
+	/// <summary>The exit dialog's two layouts: the "1" buttons go with the small ad, the "2" buttons without it.</summary>
+	static void ExitGame(UI_MainMenu_ExitGame exit)
+	{
+		foreach (UIButton b in new[] { exit.buttonMoreGame1, exit.buttonClose1, exit.buttonSure1 }) Nest(b, exit.ShowingSmallExit.transform);
+		foreach (UIButton b in new[] { exit.buttonMoreGame2, exit.buttonClose2, exit.buttonSure2 }) Nest(b, exit.NotShowingSmallExit.transform);
+	}
+
 	static void WeaponMain(UI_WeaponMain main)
 	{
 		main.gameObject.AddComponent<UIPanel>();
@@ -155,6 +187,17 @@ public static class Scenes
 		}
 	}
 
+	/// <summary>Points along a slider to drag it onto (the stand-in slider spans one unit): "sliderMusic0", "sliderMusic50", "sliderMusic100".</summary>
+	static void SliderMarks(UISlider slider)
+	{
+		for (int percent = 0; percent <= 100; percent += 50)
+		{
+			Transform mark = new GameObject(slider.name + percent).transform;
+			mark.parent = slider.transform;
+			mark.localPosition = new Vector3(percent / 100f, 0f, 0f);
+		}
+	}
+
 	/// <summary>The HUD's controls sit in the windows that ShowCurrentWindow turns on and off.</summary>
 	static void Hud(UI_Fighting hud)
 	{
@@ -167,9 +210,6 @@ public static class Scenes
 			Nest(c, hud.bloodWindow.transform);
 		}
 		Nest(hud.buttonSkip, hud.skipWindow.transform);
-		// The result screens wait, switched off, under UI_Manage for the fight's flow to show them.
-		Create<UI_FightingWinCtrl>("UI_FightingWinCtrl", hud.transform).gameObject.active = false;
-		Create<UI_FightingLoseMasterCtrl>("UI_FightingLoseMasterCtrl", hud.transform).gameObject.active = false;
 	}
 
 	/// <summary>The fight's controller prefab also holds the fight scene's own objects.</summary>

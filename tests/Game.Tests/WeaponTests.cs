@@ -9,7 +9,7 @@ static class WeaponScene
 {
 	public static UI_WeaponMain Open(int gold)
 	{
-		ShellScene.ResetSaveCaches();
+		NewProcess.Reset();
 		ShellScene.Start();
 		GameDataSave.SaveGoldNumber(gold);
 		GameDataSave.SavePlayerCurrentLevel(10);
@@ -31,11 +31,12 @@ static class WeaponScene
 	}
 
 	/// <summary>
-	/// Answers Yes on the confirmation window.
+	/// Answers Yes on the confirmation window, in its plain layout or the one showing a price.
 	/// </summary>
 	public static void ConfirmYes()
 	{
-		Click(UI_Manage.GetInstance().uiWindowConfirm.buttonSelect);
+		UI_WindowConfirmation window = UI_Manage.GetInstance().uiWindowConfirm;
+		Click(window.buttonSelect.gameObject.activeInHierarchy ? window.buttonSelect : window.buttonSelect1);
 	}
 
 	/// <summary>
@@ -44,7 +45,7 @@ static class WeaponScene
 	public static void Restart()
 	{
 		EngineHost.PlayerPrefsPath = EngineHost.PlayerPrefsPath;
-		ShellScene.ResetSaveCaches();
+		NewProcess.Reset();
 		GameDataSave.ReadAllDatasWhenStarts();
 	}
 
