@@ -179,8 +179,16 @@ public static class Scenes
 			main.uiWeaponType.uiWeaponItems[i].weaponType = WeaponCarousel[i];
 		}
 		main.uiWeaponInfo.uiWeaponInfo.gameObject.AddComponent<UIWidget>();
-		main.uiWeaponInfo.uiWeaponGenBag.uiGemFusion = main.uiGemFusion;
-		main.uiWeaponInfo.uiWeaponGenBag.uiWeaponInfoGemFusion = main.uiWeaponInfo.uiWeaponInfo.uiWeaponGemFusion;
+		// The links to panels elsewhere in the screen: the blank fill made copies of them, which go.
+		UI_WeaponInfoGemBag bag = main.uiWeaponInfo.uiWeaponGenBag;
+		UI_WeaponInfoGemEquip sockets = main.uiWeaponInfo.uiWeaponInfo.uiWeaponGemFusion;
+		bag.uiGemFusion = Relink(bag.uiGemFusion, main.uiGemFusion);
+		bag.uiWeaponInfoGemFusion = Relink(bag.uiWeaponInfoGemFusion, sockets);
+		foreach (UI_WeaponGemFusionSingleItem slot in main.uiGemFusion.uiFunsionSingle.uiGemItems)
+		{
+			slot.myDropItem.uiGemBag = Relink(slot.myDropItem.uiGemBag, bag);
+			slot.myDropItem.uiWeaponInfoGemFusion = Relink(slot.myDropItem.uiWeaponInfoGemFusion, sockets);
+		}
 		foreach (UI_WeaponInfoGemFusionItem socket in main.uiWeaponInfo.uiWeaponInfo.uiWeaponGemFusion.uiGemFusionItems)
 		{
 			socket.GemFront.gameObject.AddComponent<MyWeaponGemEquipedDragDropItem>();
@@ -196,6 +204,12 @@ public static class Scenes
 			mark.parent = slider.transform;
 			mark.localPosition = new Vector3(percent / 100f, 0f, 0f);
 		}
+	}
+
+	static T Relink<T>(T copy, T real) where T : Component
+	{
+		UnityEngine.Object.DestroyImmediate(copy.gameObject);
+		return real;
 	}
 
 	/// <summary>The HUD's controls sit in the windows that ShowCurrentWindow turns on and off.</summary>
