@@ -167,6 +167,8 @@ public static class Scenes
 			Nest(c, hud.bloodWindow.transform);
 		}
 		Nest(hud.buttonSkip, hud.skipWindow.transform);
+		// Each tutorial prompt's words, named after its state.
+		for (int i = 0; i < hud.tutorialPrompts.Length; i++) hud.tutorialPrompts[i].AddComponent<UILabel>().text = ((FightingTutorialState)i).ToString();
 		// The result screens wait, switched off, under UI_Manage for the fight's flow to show them.
 		Create<UI_FightingWinCtrl>("UI_FightingWinCtrl", hud.transform).gameObject.active = false;
 		Create<UI_FightingLoseMasterCtrl>("UI_FightingLoseMasterCtrl", hud.transform).gameObject.active = false;

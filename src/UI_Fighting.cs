@@ -103,6 +103,9 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 		gamePause.gameObject.SetActiveRecursively(false);
 		tuCi.gameObject.SetActiveRecursively(false);
 		hintsCtrl.gameObject.SetActiveRecursively(false);
+		// The result screens under the HUD wait, switched off, for the game flow to show them.
+		foreach (Component screen in GetComponentsInChildren<UI_FightingWinCtrl>(true)) screen.gameObject.SetActiveRecursively(false);
+		foreach (Component screen in GetComponentsInChildren<UI_FightingLoseMasterCtrl>(true)) screen.gameObject.SetActiveRecursively(false);
 		for (int i = 0; i < tutorialPrompts.Length; i++)
 		{
 			tutorialPrompts[i].SetActiveRecursively(false);
@@ -345,6 +348,12 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 			tutorialPrompts[i].SetActiveRecursively(false);
 		}
 		tutorialPromptShowing = false;
+		// Each prompt is a step of the tutorial level; a generate stage steps on when the AI draws its attacks.
+		TutorialStage stage = TutorialStageControl.GetCurrentStage();
+		if (stage != TutorialStage.Stage1_GenerateCombineAttack && stage != TutorialStage.Stage2_GenerateNormalAttack && stage != TutorialStage.Stage3_GenerateOtherAttack)
+		{
+			TutorialStageControl.SetNextStage();
+		}
 		if (Time.timeScale < 0.0001f)
 		{
 			GamePlayingCtrl.RecoverTimeScale();
