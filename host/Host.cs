@@ -75,10 +75,12 @@ public static class Host
 		EngineHost.RunSeconds(SettleSeconds);
 	}
 
-	/// <summary>The first active object with that name, in scene order; null (and a line) when none.</summary>
+	/// <summary>The first active object with that name, in scene order ("NAME#N": the Nth); null (and a line) when none.</summary>
 	public static GameObject Find(string name)
 	{
-		GameObject found = EngineHost.AllObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+		string[] parts = (name ?? "").Split('#');
+		int nth = parts.Length > 1 ? int.Parse(parts[1]) : 1;
+		GameObject found = EngineHost.AllObjects().Where(o => o.name == parts[0] && o.activeInHierarchy).Skip(nth - 1).FirstOrDefault();
 		if (found == null)
 		{
 			Console.WriteLine("no active object named " + name);

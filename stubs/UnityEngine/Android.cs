@@ -46,7 +46,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>The game's Android activity as a device without ads or billing answers it: server time from this
-	/// machine's clock; no ad or fake loading ever showing or ready; a purchase is only logged and never succeeds;
+	/// machine's clock, fetched when billing starts; no ad or fake loading ever showing or ready; a purchase is only logged and never succeeds;
 	/// every other call (analytics, notifications, ad and store calls) is logged.</summary>
 	class StandInActivity : AndroidJavaObject
 	{
@@ -59,6 +59,8 @@ namespace UnityEngine
 			switch (methodName)
 			{
 				case "GetServeTime": return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				// Billing's start fetches the server time; the activity then tells BillingManager, as UnitySendMessage does.
+				case "internalStartBilling": GameObject.Find("BillingManager")?.SendMessage("HasUpdateSeverTime", "", SendMessageOptions.DontRequireReceiver); break;
 				case "internalGetLeftTime": return 0f;
 				case "isFakeLoadingShowing":
 				case "internalIsFullScreenSmallShowing":
