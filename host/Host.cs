@@ -25,6 +25,8 @@ public static class Host
 	public static void Boot()
 	{
 		Scenes.Register();
+		// One fixed sequence of random numbers, so that a typed session plays out the same each time.
+		UnityEngine.Random.seed = 1;
 		Application.LoadLevel(Scenes.First);
 		EngineHost.Step();
 	}
