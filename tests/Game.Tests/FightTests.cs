@@ -5,28 +5,18 @@ using Xunit;
 
 /// <summary>
 /// The fight scene made the way the arena scene makes it: the loading scene's persistent objects,
-/// then the fight's own (the tutorial switch, the effects, GameplacePrefab/GameCTRL), on a fresh
-/// save file, stepped until both fighters' models are built.
+/// then GameplacePrefab/GameCTRL (with the tutorial switch, the effects and the swipe recognizer),
+/// all from the host's tables, on a fresh save file, stepped until both fighters' models are built.
 /// </summary>
 static class FightScene
 {
-	public static GamePlayingCtrl Start()
+	/// <summary>Level 1-1-2 by default: the first level is the tutorial, which stops for the HUD's prompts.</summary>
+	public static GamePlayingCtrl Start(int level = 50101002)
 	{
-		EngineHost.Reset();
-		EngineHost.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "fight-" + Guid.NewGuid().ToString("N") + ".json");
-		UIGenneratePlayer.HasGenneratePlayer = true;
-		EngineHost.CreateSceneObject<AndroidUnityInteract>("AndroidUnityInteract");
-		EngineHost.CreateSceneObject<AudioController>("AudioController");
-		EngineHost.CreateSceneObject<GameSystemSetting>("GameSystemSetting");
-		EngineHost.CreateSceneObject<UIGenneratePlayer>("UIGenneratePlayer");
-		EngineHost.CreateSceneObject<UI_Manage>("UI_Manage");
-		EngineHost.Step();
-		// Level 1-1-2: the first level is the tutorial, which stops for the HUD's prompts.
-		GameDataSave.SaveCurrentBattleLevelID(50101002);
-
-		EngineHost.CreateSceneObject<TutorialStageControl>("TutorialStageControl");
-		EngineHost.CreateSceneObject<PlayerShaderEffectsCtrl>("PlayerShaderEffectsCtrl");
-		GamePlayingCtrl ctrl = EngineHost.CreateSceneObject<GamePlayingCtrl>("GameCTRL");
+		ShellScene.Start();
+		GameDataSave.SaveCurrentBattleLevelID(level);
+		UnityEngine.Object.Instantiate(Resources.Load(ResourceString.GamePlaceName));
+		GamePlayingCtrl ctrl = GamePlayingCtrl.GetInstance();
 		Assert.True(RunUntil(() => ctrl.MyPlayer.m_dPlayerData.playerGeneratePara.isFinish && ctrl.AIPlayer.m_dPlayerData.playerGeneratePara.isFinish));
 		return ctrl;
 	}
@@ -113,13 +103,7 @@ public class FightTests
 	[Fact]
 	public void ScriptedFightReachesAResult()
 	{
-		EngineHost.Reset();
-		EngineHost.RegisterPrefab("UIPrefab/UI_Fighting", () => EngineHost.CreateSceneObject<UI_Fighting>("UI_Fighting").gameObject);
-		EngineHost.RegisterPrefab("UIPrefab/UI_FightingReady", () => EngineHost.CreateSceneObject<UI_FightingReady>("UI_FightingReady").gameObject);
 		GamePlayingCtrl ctrl = FightScene.Start();
-		EngineHost.CreateSceneObject<MySwipeRecognizer>("MySwipeRecognizer");
-		EngineHost.CreateSceneObject<UI_FightingWinCtrl>("UI_FightingWin", UI_Manage.GetInstance().transform).gameObject.SetActive(false);
-		EngineHost.CreateSceneObject<UI_FightingLoseMasterCtrl>("UI_FightingLose", UI_Manage.GetInstance().transform).gameObject.SetActive(false);
 		UI_Manage.GetInstance().uiGameLoading.Show(GameLoadingType.LoadingScene, null);
 
 		Assert.True(FightScene.RunUntil(() => MonoInstance<UI_FightingReady>.instance != null && MonoInstance<UI_FightingReady>.instance.IsShowing()));

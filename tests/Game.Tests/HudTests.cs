@@ -2,18 +2,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The fight with its HUD: UIPrefab/UI_Fighting holds UI_Fighting, whose dodge icons number
-/// MaxContinueAvoidNumber and whose tutorial prompts are one per FightingTutorialState.
+/// The fight with its HUD, UIPrefab/UI_Fighting as the host's tables build it.
 /// </summary>
 static class FightHud
 {
-	public static GamePlayingCtrl Start()
+	public static GamePlayingCtrl Start(int level = 50101002)
 	{
-		EngineHost.ArrayLength = (owner, field) =>
-			owner == typeof(UIButtonAvoidCtrl) ? ParamLoader.MaxContinueAvoidNumber :
-			owner == typeof(UI_Fighting) ? System.Enum.GetValues(typeof(FightingTutorialState)).Length : 0;
-		EngineHost.RegisterPrefab("UIPrefab/UI_Fighting", () => EngineHost.CreateSceneObject<UI_Fighting>("UI_Fighting").gameObject);
-		GamePlayingCtrl ctrl = FightScene.Start();
+		GamePlayingCtrl ctrl = FightScene.Start(level);
 		Assert.True(FightScene.RunUntil(() => ctrl.hasInitUI && MonoInstance<UI_Fighting>.instance != null));
 		EngineHost.Step();
 		return ctrl;
@@ -83,6 +78,31 @@ public class HudTests
 		UICamera.Press(hud.buttonShield.gameObject, true);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(hud.tutorialPrompts[(int)FightingTutorialState.ShowShieldDefense].activeSelf);
+	}
+
+	/// <summary>
+	/// A prompt used steps the tutorial level on; the prompt after a generate stage leaves the
+	/// step to the AI's drawing of its attacks.
+	/// </summary>
+	[Fact]
+	public void UsedPromptStepsTheTutorialOn()
+	{
+		FightHud.Start(50101001);
+		UI_Fighting hud = MonoInstance<UI_Fighting>.instance;
+		UI_Fighting_Creator creator = UI_Manage.GetInstance().uiFightingCreator;
+		TutorialStageControl.SetCurrentStage(TutorialStage.Stage1_NormalAttack1_Attack_Small_Center);
+		creator.SetFightingTutorialState(FightingTutorialState.ShowShieldDefense);
+		creator.SetCurrentEnableButtonTutorial(CenterOnButton.Shield);
+		UICamera.Press(hud.buttonShield.gameObject, true);
+		Assert.Equal(TutorialStage.Stage1_NormalAttack1_Attack_Small_Down, TutorialStageControl.GetCurrentStage());
+
+		TutorialStageControl.SetCurrentStage(TutorialStage.Stage2_GenerateNormalAttack);
+		creator.SetFightingTutorialState(FightingTutorialState.Stage1Dizzying);
+		creator.SetCurrentEnableButtonTutorial(CenterOnButton.Null);
+		EngineHost.SetMouse(new Vector3(10f, 10f, 0f), true);
+		EngineHost.Step();
+		Assert.False(hud.tutorialPrompts[(int)FightingTutorialState.Stage1Dizzying].activeSelf);
+		Assert.Equal(TutorialStage.Stage2_GenerateNormalAttack, TutorialStageControl.GetCurrentStage());
 	}
 
 	[Fact]

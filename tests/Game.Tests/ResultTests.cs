@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// The end of a fight on the first level: the fight scene with its win and lose screens under
-/// UI_Manage, as the fight's UI holds them, hidden until the game flow shows them.
+/// the HUD, as the host's tables build them, hidden until the game flow shows them.
 /// </summary>
 [Collection("Engine")]
 public class ResultTests
@@ -17,21 +17,12 @@ public class ResultTests
 	void StartFight()
 	{
 		ctrl = FightScene.Start();
-		// The coins panel's three stars; the HUD's dodge charges.
-		EngineHost.ArrayLength = (owner, field) => owner == typeof(UI_FightingWinGetCoins) ? 3 : owner == typeof(UIButtonAvoidCtrl) ? ParamLoader.MaxContinueAvoidNumber : 0;
-		EngineHost.RegisterPrefab("UIPrefab/UI_Fighting", () => EngineHost.CreateSceneObject<UI_Fighting>("UI_Fighting").gameObject);
-		EngineHost.RegisterPrefab("UIPrefab/UI_Store", () => EngineHost.CreateSceneObject<UI_Store>("UI_Store").gameObject);
-		win = Screen<UI_FightingWinCtrl>();
-		lose = Screen<UI_FightingLoseMasterCtrl>();
 		GameDataSave.SaveCurrentBattleLevelID(FirstLevel);
 		Assert.True(FightScene.RunUntil(() => ctrl.hasInitUI));
-	}
-
-	T Screen<T>() where T : Component
-	{
-		T screen = EngineHost.CreateSceneObject<T>(typeof(T).Name, UI_Manage.GetInstance().transform);
-		screen.gameObject.SetActiveRecursively(false);
-		return screen;
+		win = UI_Manage.GetInstance().GetComponentsInChildren<UI_FightingWinCtrl>(true)[0];
+		lose = UI_Manage.GetInstance().GetComponentsInChildren<UI_FightingLoseMasterCtrl>(true)[0];
+		// They wait under the HUD, hidden, for the game flow to show them.
+		Assert.False(Shown(win) || Shown(lose));
 	}
 
 	/// <summary>
