@@ -77,12 +77,14 @@ public static class Host
 		EngineHost.RunSeconds(SettleSeconds);
 	}
 
-	/// <summary>The first active object with that name, in scene order ("NAME#N": the Nth); null (and a line) when none.</summary>
+	/// <summary>The first active object with that name, in scene order, an enabled button before a disabled one ("NAME#N": the Nth); null (and a line) when none.</summary>
 	public static GameObject Find(string name)
 	{
 		string[] parts = (name ?? "").Split('#');
-		int nth = parts.Length > 1 ? int.Parse(parts[1]) : 1;
-		GameObject found = EngineHost.AllObjects().Where(o => o.name == parts[0] && o.activeInHierarchy).Skip(nth - 1).FirstOrDefault();
+		GameObject[] named = EngineHost.AllObjects().Where(o => o.name == parts[0] && o.activeInHierarchy).ToArray();
+		// A screen opened over another leaves the caller's same-named buttons shown but disabled: the usable one is meant.
+		GameObject found = parts.Length > 1 ? named.Skip(int.Parse(parts[1]) - 1).FirstOrDefault()
+			: named.FirstOrDefault(o => o.GetComponent<UIButton>() == null || o.GetComponent<UIButton>().isEnabled) ?? named.FirstOrDefault();
 		if (found == null)
 		{
 			Console.WriteLine("no active object named " + name);
