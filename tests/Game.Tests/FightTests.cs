@@ -15,6 +15,8 @@ static class FightScene
 	{
 		ShellScene.Start();
 		GameDataSave.SaveCurrentBattleLevelID(level);
+		// The loading scene shows its screen while the fight loads.
+		UI_Manage.GetInstance().uiGameLoading.Show(GameLoadingType.LoadingScene, null);
 		UnityEngine.Object.Instantiate(Resources.Load(ResourceString.GamePlaceName));
 		GamePlayingCtrl ctrl = GamePlayingCtrl.GetInstance();
 		Assert.True(RunUntil(() => ctrl.MyPlayer.m_dPlayerData.playerGeneratePara.isFinish && ctrl.AIPlayer.m_dPlayerData.playerGeneratePara.isFinish));
@@ -104,7 +106,6 @@ public class FightTests
 	public void ScriptedFightReachesAResult()
 	{
 		GamePlayingCtrl ctrl = FightScene.Start();
-		UI_Manage.GetInstance().uiGameLoading.Show(GameLoadingType.LoadingScene, null);
 
 		Assert.True(FightScene.RunUntil(() => MonoInstance<UI_FightingReady>.instance != null && MonoInstance<UI_FightingReady>.instance.IsShowing()));
 		EngineHost.Step();
