@@ -77,7 +77,7 @@ public static class Host
 		EngineHost.RunSeconds(SettleSeconds);
 	}
 
-	/// <summary>The first active object with that name, in scene order, an enabled button before a disabled one ("NAME#N": the Nth); null (and a line) when none.</summary>
+	/// <summary>The first active object with that name, in scene order, an enabled button before a disabled one ("NAME#N": the Nth of that name); null (and a line) when none.</summary>
 	public static GameObject Find(string name)
 	{
 		string[] parts = (name ?? "").Split('#');
@@ -106,11 +106,12 @@ public static class Host
 		}
 	}
 
-	/// <summary>Prints the active screens, labels with their text, buttons with their state and the sounds playing.</summary>
+	/// <summary>Prints the active screens, labels with their text, buttons with their state, bare marker objects (a lock, a dot) and the sounds playing.</summary>
 	public static void Show()
 	{
 		foreach (GameObject o in EngineHost.AllObjects().Where(o => o.activeInHierarchy))
 		{
+			if (o.GetComponents<Component>().Length == 1 && o.transform.childCount == 0) Console.WriteLine("object " + o.name);
 			foreach (Component c in o.GetComponents<Component>())
 			{
 				if (c is UIBase && !c.GetType().Name.EndsWith("_Creator"))

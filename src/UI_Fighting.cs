@@ -103,9 +103,6 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 		gamePause.gameObject.SetActiveRecursively(false);
 		tuCi.gameObject.SetActiveRecursively(false);
 		hintsCtrl.gameObject.SetActiveRecursively(false);
-		// The result screens under the HUD wait, switched off, for the game flow to show them.
-		foreach (Component screen in GetComponentsInChildren<UI_FightingWinCtrl>(true)) screen.gameObject.SetActiveRecursively(false);
-		foreach (Component screen in GetComponentsInChildren<UI_FightingLoseMasterCtrl>(true)) screen.gameObject.SetActiveRecursively(false);
 		for (int i = 0; i < tutorialPrompts.Length; i++)
 		{
 			tutorialPrompts[i].SetActiveRecursively(false);

@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// The end of a fight on the first level: the fight scene with its win and lose screens under
-/// the HUD, as the host's tables build them, hidden until the game flow shows them.
+/// UI_Manage, as the host's tables build them, hidden until the game flow shows them.
 /// </summary>
 [Collection("Engine")]
 public class ResultTests
@@ -21,7 +21,7 @@ public class ResultTests
 		Assert.True(FightScene.RunUntil(() => ctrl.hasInitUI));
 		win = UI_Manage.GetInstance().GetComponentsInChildren<UI_FightingWinCtrl>(true)[0];
 		lose = UI_Manage.GetInstance().GetComponentsInChildren<UI_FightingLoseMasterCtrl>(true)[0];
-		// They wait under the HUD, hidden, for the game flow to show them.
+		// They wait under UI_Manage, hidden, for the game flow to show them.
 		Assert.False(Shown(win) || Shown(lose));
 	}
 
