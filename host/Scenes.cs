@@ -224,6 +224,8 @@ public static class Scenes
 			Nest(c, hud.bloodWindow.transform);
 		}
 		Nest(hud.buttonSkip, hud.skipWindow.transform);
+		// Each tutorial prompt's words, named after its state.
+		for (int i = 0; i < hud.tutorialPrompts.Length; i++) hud.tutorialPrompts[i].AddComponent<UILabel>().text = ((FightingTutorialState)i).ToString();
 	}
 
 	/// <summary>The fight's controller prefab also holds the fight scene's own objects.</summary>

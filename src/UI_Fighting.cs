@@ -345,6 +345,12 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 			tutorialPrompts[i].SetActiveRecursively(false);
 		}
 		tutorialPromptShowing = false;
+		// Each prompt is a step of the tutorial level; a generate stage steps on when the AI draws its attacks.
+		TutorialStage stage = TutorialStageControl.GetCurrentStage();
+		if (stage != TutorialStage.Stage1_GenerateCombineAttack && stage != TutorialStage.Stage2_GenerateNormalAttack && stage != TutorialStage.Stage3_GenerateOtherAttack)
+		{
+			TutorialStageControl.SetNextStage();
+		}
 		if (Time.timeScale < 0.0001f)
 		{
 			GamePlayingCtrl.RecoverTimeScale();
