@@ -34,8 +34,7 @@ public class DataTests : IDisposable
 	void Restart()
 	{
 		EngineHost.PlayerPrefsPath = prefsPath;
-		typeof(GameDataSave).TypeInitializer.Invoke(null, null);
-		typeof(GameSystemSetting).TypeInitializer.Invoke(null, null);
+		NewProcess.Reset();
 	}
 
 	void StartGame()
@@ -62,6 +61,7 @@ public class DataTests : IDisposable
 	{
 		StartGame();
 		Restart();
+		StartGame();
 
 		Assert.Equal(WeaponType.Sword, WeaponLoad.GetWeapInfo(30010001).weaponType);
 		Assert.True(AssistCal.GetWeaponOwneds(30010001));
@@ -98,6 +98,7 @@ public class DataTests : IDisposable
 		Restart();
 		StartGame();
 		Restart();
+		StartGame();
 
 		Assert.Equal(1, GameDataSave.ReadGameVersion());
 		Assert.True(AssistCal.GetWeaponOwneds(30020003));
