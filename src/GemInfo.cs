@@ -8,6 +8,14 @@ public class GemInfo : WeaponBase
     public PriceType sellPriceType;
     public int sellPrice;
     public int MyID;
+
+    public GemInfo()
+    {
+    }
+
+    protected GemInfo(WeaponBase info) : base(info)
+    {
+    }
 }
 
 /// <summary>
@@ -24,20 +32,8 @@ public class MyGemInfo : GemInfo
     {
     }
 
-    public MyGemInfo(GemInfo info)
+    public MyGemInfo(GemInfo info) : base(info)
     {
-        ID = info.ID;
-        name = info.name;
-        weaponType = info.weaponType;
-        isOwned = info.isOwned;
-        priceType = info.priceType;
-        price = info.price;
-        openLevel = info.openLevel;
-        attack = info.attack;
-        defense = info.defense;
-        hp = info.hp;
-        crit = info.crit;
-        avoid = info.avoid;
         gemType = info.gemType;
         gemLevel = info.gemLevel;
         sellPriceType = info.sellPriceType;

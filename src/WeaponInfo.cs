@@ -16,6 +16,27 @@ public class WeaponBase
     public int hp;
     public float crit;
     public float avoid;
+
+    public WeaponBase()
+    {
+    }
+
+    /// <summary>A copy of what an owned record keeps of its table row.</summary>
+    protected WeaponBase(WeaponBase info)
+    {
+        ID = info.ID;
+        name = info.name;
+        weaponType = info.weaponType;
+        isOwned = info.isOwned;
+        priceType = info.priceType;
+        price = info.price;
+        openLevel = info.openLevel;
+        attack = info.attack;
+        defense = info.defense;
+        hp = info.hp;
+        crit = info.crit;
+        avoid = info.avoid;
+    }
 }
 
 /// <summary>
@@ -33,6 +54,14 @@ public class WeaponInfo : WeaponBase
     public int inlayPrice1;
     public int inlayPrice2;
     public int inlayPrice3;
+
+    public WeaponInfo()
+    {
+    }
+
+    protected WeaponInfo(WeaponBase info) : base(info)
+    {
+    }
 }
 
 /// <summary>
@@ -51,20 +80,8 @@ public class MyWeaponInfo : WeaponInfo
     {
     }
 
-    public MyWeaponInfo(WeaponInfo info)
+    public MyWeaponInfo(WeaponInfo info) : base(info)
     {
-        ID = info.ID;
-        name = info.name;
-        weaponType = info.weaponType;
-        isOwned = info.isOwned;
-        priceType = info.priceType;
-        price = info.price;
-        openLevel = info.openLevel;
-        attack = info.attack;
-        defense = info.defense;
-        hp = info.hp;
-        crit = info.crit;
-        avoid = info.avoid;
         gemType1 = info.gemType1;
         gemType2 = info.gemType2;
         gemType3 = info.gemType3;
