@@ -56,7 +56,12 @@ public static class Host
 				EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
 				break;
 			case "swipe":
-				Swipe(SwipeVectors[arg.ToLowerInvariant()]);
+				// "swipe left right left": directions 0.5 s apart, as a finger swipes within the game's combo gap (ParamLoader.ContinueJuedeTimeBetween).
+				for (int i = 1; i < words.Length; i++)
+				{
+					if (i > 1) EngineHost.RunSeconds(0.5f);
+					Swipe(SwipeVectors[words[i].ToLowerInvariant()]);
+				}
 				break;
 			case "tap":
 				Swipe(Vector2.zero);

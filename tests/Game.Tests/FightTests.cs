@@ -98,6 +98,24 @@ public class FightTests
 	}
 
 	/// <summary>
+	/// Left, right, left typed in one swipe command while the AI stands stunned: the third swing is
+	/// the big attack.
+	/// </summary>
+	[Fact]
+	public void ThreeAlternatingSwipesMakeTheBigAttack()
+	{
+		GamePlayingCtrl ctrl = FightScene.Start();
+		Assert.True(FightScene.RunUntil(() => MonoInstance<UI_FightingReady>.instance != null && MonoInstance<UI_FightingReady>.instance.IsShowing()));
+		EngineHost.Step();
+		Assert.True(UICamera.Click(MonoInstance<UI_FightingReady>.instance.buttonBattle.gameObject));
+		Assert.True(FightScene.RunUntil(() => ctrl.MyControlPlayer.GetFSM().GetCurrentState().GetType().Name == "GameFightingIdleState"));
+		MessageDispatcher.GetInstance().DispatchMsg(ctrl.AIPlayer.m_player.ID(), ctrl.AIPlayer.m_player.ID(), FSMMessageType.GameFightingDizzy);
+
+		Host.Execute("swipe left right left");
+		Assert.True(ctrl.MyControlPlayer.m_dMyControlePlayerData.isContinueAttack);
+	}
+
+	/// <summary>
 	/// Walk-in, the prep screen's Battle, then left and right swipes fed through Input every half
 	/// second until one fighter falls: the round ends on the win or the revival screen, and only a
 	/// win counts a kill.
