@@ -111,12 +111,29 @@ public static class Host
 		}
 	}
 
+	/// <summary>A bare object on a screen (a lock, a dot), not a tween's end point.</summary>
+	static bool IsMarker(Transform t)
+	{
+		if (t.parent == null || t.GetComponents<Component>().Length > 1 || t.childCount > 0 || t.parent.GetComponents<TweenTransform>().Any(tween => tween.from == t || tween.to == t))
+		{
+			return false;
+		}
+		for (Transform p = t.parent; p != null; p = p.parent)
+		{
+			if (p.GetComponents<Component>().Any(c => c is UIBase && !c.GetType().Name.EndsWith("_Creator")))
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
 	/// <summary>Prints the active screens, labels with their text, buttons with their state, bare marker objects (a lock, a dot) and the sounds playing.</summary>
 	public static void Show()
 	{
 		foreach (GameObject o in EngineHost.AllObjects().Where(o => o.activeInHierarchy))
 		{
-			if (o.GetComponents<Component>().Length == 1 && o.transform.childCount == 0) Console.WriteLine("object " + o.name);
+			if (IsMarker(o.transform)) Console.WriteLine("object " + o.name);
 			foreach (Component c in o.GetComponents<Component>())
 			{
 				if (c is UIBase && !c.GetType().Name.EndsWith("_Creator"))
