@@ -12,13 +12,6 @@ public class MainCameraCtrl : MonoBehaviour
     public CameraMoveRandom cameraRandomMove;
     public CameraMove cameraMove;
 
-    CameraState currentCameraState = CameraState.Slience;
-
-    /// <summary>
-    /// Nothing in the game turns the drag view on; retry turns it off.
-    /// </summary>
-    bool dragViewEnable = false;
-
     // Shakes by hit: light for a parried blow, harder for a wound and a must-kill. The stalemate
     // shake has no decay, so it lasts until StopShake.
     static CameraShakePara shakeLight = new CameraShakePara(0.1f, 0.5f, 0.2f, 0.2f);
@@ -50,25 +43,24 @@ public class MainCameraCtrl : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Retry calls this to put the camera at rest; nothing reads the state, so it does nothing.
+    /// </summary>
     public void SetCurrentCameraState(CameraState cameraState)
     {
-        currentCameraState = cameraState;
     }
 
+    /// <summary>
+    /// Callers pass CameraState.Shake.
+    /// </summary>
     public void SetCurrentCameraState(CameraState cameraState, CameraShakeType shakeType)
     {
-        currentCameraState = cameraState;
-        if (cameraState != CameraState.Shake)
-        {
-            return;
-        }
         cameraShake.SetShakePara(GetShakePara(shakeType));
         cameraShake.Shake(cameraShake.transform.position, cameraShake.transform.eulerAngles);
     }
 
     public void SetCurrentCameraState(CameraState cameraState, CameraMoveType moveType)
     {
-        currentCameraState = cameraState;
         switch (cameraState)
         {
             case CameraState.MoveAway:
@@ -118,7 +110,6 @@ public class MainCameraCtrl : MonoBehaviour
         cameraShake.StopShake();
         cameraShake.transform.position = cameraShake.originPosition;
         cameraShake.transform.eulerAngles = cameraShake.originRotation;
-        currentCameraState = CameraState.Slience;
     }
 
     public void StopAnimation()
@@ -129,14 +120,11 @@ public class MainCameraCtrl : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Nothing in the game turns the drag view on; retry turns it off. There is no drag view here.
+    /// </summary>
     public void EnableDragView(bool enable)
     {
-        dragViewEnable = enable;
-    }
-
-    public CameraState GetCurrentCameraState()
-    {
-        return currentCameraState;
     }
 
     static CameraShakePara GetShakePara(CameraShakeType shakeType)

@@ -224,12 +224,4 @@ public class UI_Fighting_Creator : MonoBehaviour, UIBase
             MonoInstance<UI_Fighting>.instance.SetFightingTutorialState(state);
         }
     }
-
-    public void GamePauseButtonClicked(GamePauseButton button)
-    {
-        if (MonoInstance<UI_Fighting>.instance != null)
-        {
-            MonoInstance<UI_Fighting>.instance.GamePauseButtonClicked(button);
-        }
-    }
 }

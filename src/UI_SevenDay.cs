@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The daily-bonus screen over the main menu. It holds the bonus calendar (BonusList); Close fades
 /// it out, hides it and gives the main menu, left disabled underneath, its buttons back.
