@@ -7,15 +7,12 @@ using UnityEngine;
 /// their place; sorting gives the first rows the slots whose reward waits.
 /// </summary>
 public class UI_Achievement_AchievementList : MonoBehaviour {
-    [System.NonSerialized]
-    public UI_Achievement_Achievement uiAchievement;
     public UIGrid uiGrid;
 
     private List<UI_Achievement_AchievementItem> uiAchItems = new List<UI_Achievement_AchievementItem>();
 
     public void Show(UI_Achievement_Achievement uiParent)
     {
-        uiAchievement = uiParent;
         SortAchievementItems();
     }
 

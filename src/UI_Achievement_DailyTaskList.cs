@@ -5,14 +5,10 @@ using UnityEngine;
 /// when the counter of its taskType has reached its count.
 /// </summary>
 public class UI_Achievement_DailyTaskList : MonoBehaviour {
-    [System.NonSerialized]
-    public UI_Achievement_DailyTask uiDailyTask;
-
     public UI_Achievement_DailyTaskItem[] uiDailyTaskItems;    // 4 rows, one per task of today
 
     public void Show(UI_Achievement_DailyTask uiParent)
     {
-        uiDailyTask = uiParent;
         for (int i = 0; i < uiDailyTaskItems.Length; i++)
         {
             uiDailyTaskItems[i].Show(this, i);
