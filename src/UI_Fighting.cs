@@ -143,16 +143,8 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 	/// </summary>
 	public void UpdateMoney()
 	{
-		UI_FightingWinCtrl[] winCtrls = UI_Manage.GetInstance().GetComponentsInChildren<UI_FightingWinCtrl>(true);
-		if (winCtrls.Length > 0)
-		{
-			winCtrls[0].UpdateMoney();
-		}
-		UI_FightingLoseMasterCtrl[] loseCtrls = UI_Manage.GetInstance().GetComponentsInChildren<UI_FightingLoseMasterCtrl>(true);
-		if (loseCtrls.Length > 0)
-		{
-			loseCtrls[0].UpdateMoney();
-		}
+		UI_Manage.GetInstance().FindScreen<UI_FightingWinCtrl>().UpdateMoney();
+		UI_Manage.GetInstance().FindScreen<UI_FightingLoseMasterCtrl>().UpdateMoney();
 	}
 
 	public void UpdateBlood()

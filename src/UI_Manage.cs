@@ -51,6 +51,16 @@ public class UI_Manage : MonoBehaviour
         if (this == instance) instance = null;
     }
 
+    /// <summary>
+    /// The win and lose screens are plain components of the fight's UI, inactive until shown,
+    /// so they are looked up under UI_Manage including inactive objects.
+    /// </summary>
+    public T FindScreen<T>() where T : Component
+    {
+        T[] screens = GetComponentsInChildren<T>(true);
+        return screens.Length > 0 ? screens[0] : null;
+    }
+
     public void HandleMessage(UI_Manage_Message message)
     {
         switch (message)

@@ -53,7 +53,7 @@ namespace GamePlayingCtrlEntityStates
                     break;
                 case GameFinishedStates.AIDie_PlayingWinAni:
                     data.m_TimeRegulator1.DisableRegulator();
-                    FindScreen<UI_FightingWinCtrl>().Show();
+                    UI_Manage.GetInstance().FindScreen<UI_FightingWinCtrl>().Show();
                     data.currentGameFinishedStates = GameFinishedStates.AIDie_ShowWinUI;
                     break;
                 case GameFinishedStates.PlayerDie_PlayingReadyDieAni:
@@ -65,7 +65,7 @@ namespace GamePlayingCtrlEntityStates
                 case GameFinishedStates.PlayerDie_PlayingDieAni:
                     data.m_TimeRegulator1.DisableRegulator();
                     // The revival offer; give-up and retry come back as messages.
-                    FindScreen<UI_FightingLoseMasterCtrl>().Show();
+                    UI_Manage.GetInstance().FindScreen<UI_FightingLoseMasterCtrl>().Show();
                     data.currentGameFinishedStates = GameFinishedStates.PlayerDie_WaitingRevival;
                     break;
             }
@@ -145,7 +145,7 @@ namespace GamePlayingCtrlEntityStates
                     }
                     GameStartState.SendToBoth(entity, FSMMessageType.GameFingtingGiveUp);
                     gamePlayingCtrl.GameOverSettlement(false);
-                    FindScreen<UI_FightingLoseMasterCtrl>().ShowFinished();
+                    UI_Manage.GetInstance().FindScreen<UI_FightingLoseMasterCtrl>().ShowFinished();
                     data.currentGameFinishedStates = GameFinishedStates.PlayerDie_GiveUp;
                     return true;
 
@@ -170,16 +170,6 @@ namespace GamePlayingCtrlEntityStates
         private static void Send(GamePlayingCtrlEntity entity, int receiver, FSMMessageType msg)
         {
             MessageDispatcher.GetInstance().DispatchMsg(entity.ID(), receiver, msg);
-        }
-
-        /// <summary>
-        /// The win and lose screens are plain components of the fight's UI, inactive until shown,
-        /// so they are looked up under UI_Manage including inactive objects.
-        /// </summary>
-        private static T FindScreen<T>() where T : Component
-        {
-            T[] screens = UI_Manage.GetInstance().GetComponentsInChildren<T>(true);
-            return screens.Length > 0 ? screens[0] : null;
         }
     }
 }
