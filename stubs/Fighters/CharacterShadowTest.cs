@@ -1,5 +1,5 @@
-// Stand-in for outside code: the fighters' blob-shadow projector in the fight scene. Only its
-// enabled flag is used; nothing is drawn.
+// Stand-in for outside code: the fighters' blob-shadow projector in the fight scene. Only the
+// type is named (a GamePlayingCtrl field); nothing is drawn.
 using UnityEngine;
 
 public class CharacterShadowTest : MonoBehaviour

@@ -1,5 +1,5 @@
 // Stand-in for outside code: the weapon-trail mesh between the blade's base and tip bones. It
-// holds its ends, material and emit flag; nothing is drawn.
+// holds its ends and material; nothing is drawn.
 using UnityEngine;
 
 public class MeleeWeaponTrail : MonoBehaviour
@@ -7,5 +7,4 @@ public class MeleeWeaponTrail : MonoBehaviour
 	public Transform _base;
 	public Transform _tip;
 	public Material _material;
-	public bool Emit;
 }

@@ -7,7 +7,6 @@ using UnityEngine;
 public enum DistanceUnit
 {
 	Pixels,
-	Inches,
 	Centimeters,
 }
 
@@ -23,21 +22,11 @@ public static class DistanceUnitExtensions
 
 	static float ToInches(float value, DistanceUnit unit)
 	{
-		switch (unit)
-		{
-			case DistanceUnit.Pixels: return value / Screen.dpi;
-			case DistanceUnit.Centimeters: return value / 2.54f;
-			default: return value;
-		}
+		return unit == DistanceUnit.Pixels ? value / Screen.dpi : value / 2.54f;
 	}
 
 	static float FromInches(float inches, DistanceUnit unit)
 	{
-		switch (unit)
-		{
-			case DistanceUnit.Pixels: return inches * Screen.dpi;
-			case DistanceUnit.Centimeters: return inches * 2.54f;
-			default: return inches;
-		}
+		return unit == DistanceUnit.Pixels ? inches * Screen.dpi : inches * 2.54f;
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for NGUI: EventDelegate, a callback kept in lists such as a tween's onFinished or a button's onClick.
+// Stand-in for NGUI: EventDelegate, a callback kept in lists such as a tween's onFinished.
 using System.Collections.Generic;
 
 /// <summary>

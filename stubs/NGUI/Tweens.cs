@@ -9,27 +9,13 @@ public class TweenAlpha : UITweener
 	public float from = 1f;
 	public float to = 1f;
 
-	public float value
-	{
-		get
-		{
-			UIWidget widget = GetComponent<UIWidget>();
-			if (widget != null) return widget.alpha;
-			UIPanel panel = GetComponent<UIPanel>();
-			return panel != null ? panel.alpha : 1f;
-		}
-		set
-		{
-			UIWidget widget = GetComponent<UIWidget>();
-			if (widget != null) { widget.alpha = value; return; }
-			UIPanel panel = GetComponent<UIPanel>();
-			if (panel != null) panel.alpha = value;
-		}
-	}
-
 	protected override void OnUpdate(float factor)
 	{
-		value = Mathf.Lerp(from, to, factor);
+		float value = Mathf.Lerp(from, to, factor);
+		UIWidget widget = GetComponent<UIWidget>();
+		if (widget != null) { widget.alpha = value; return; }
+		UIPanel panel = GetComponent<UIPanel>();
+		if (panel != null) panel.alpha = value;
 	}
 }
 
@@ -41,15 +27,9 @@ public class TweenScale : UITweener
 	public Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
 
-	public Vector3 value
-	{
-		get { return transform.localScale; }
-		set { transform.localScale = value; }
-	}
-
 	protected override void OnUpdate(float factor)
 	{
-		value = Vector3.Lerp(from, to, factor);
+		transform.localScale = Vector3.Lerp(from, to, factor);
 	}
 }
 

@@ -1,5 +1,4 @@
-// Stand-in for NGUI: UIButton, a clickable button with an enabled state, a normal sprite and onClick callbacks.
-using System.Collections.Generic;
+// Stand-in for NGUI: UIButton, a clickable button with an enabled state and a normal sprite.
 using UnityEngine;
 
 /// <summary>
@@ -7,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class UIButton : MonoBehaviour
 {
-	public List<EventDelegate> onClick = new List<EventDelegate>();
 	bool mIsEnabled = true;
 	string mNormalSprite;
 
@@ -28,11 +26,5 @@ public class UIButton : MonoBehaviour
 			if (sprite != null)
 				sprite.spriteName = value;
 		}
-	}
-
-	void OnClick()
-	{
-		if (isEnabled)
-			EventDelegate.Execute(onClick);
 	}
 }

@@ -3,20 +3,11 @@ using UnityEngine;
 
 /// <summary>
 /// Events go to an object's components as messages (OnPress, OnClick, OnDrag...), which is how
-/// UIEventListener, UIButton and UIDragDropItem receive them. hoveredObject is set first.
+/// UIEventListener, UIDragDropItem and UISlider receive them. hoveredObject is set first.
 /// </summary>
 public class UICamera : MonoBehaviour
 {
-	/// <summary>The touch (or mouse) an event comes from.</summary>
-	public class MouseOrTouch
-	{
-		public Vector2 pos;
-		public Vector2 delta;
-		public GameObject pressed;
-	}
-
 	public static GameObject hoveredObject;
-	public static MouseOrTouch currentTouch = new MouseOrTouch();
 
 	/// <summary>
 	/// An object can take events only while active in the hierarchy and not holding a disabled
@@ -54,9 +45,6 @@ public class UICamera : MonoBehaviour
 	static void SendPress(GameObject go, bool isPressed)
 	{
 		hoveredObject = go;
-		currentTouch.pressed = isPressed ? go : null;
-		currentTouch.pos = Position(go);
-		currentTouch.delta = Vector2.zero;
 		go.SendMessage("OnPress", isPressed, SendMessageOptions.DontRequireReceiver);
 	}
 
@@ -72,13 +60,9 @@ public class UICamera : MonoBehaviour
 		item.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
 		Vector2 delta = onto != null ? Position(onto) - Position(item) : Vector2.zero;
 		hoveredObject = onto;
-		currentTouch.pos += delta;
-		currentTouch.delta = delta;
 		item.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
-		currentTouch.pressed = null;
 		item.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		item.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
-		hoveredObject = onto;
 		return true;
 	}
 

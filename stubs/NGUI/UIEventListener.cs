@@ -8,11 +8,9 @@ public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate(GameObject go);
 	public delegate void BoolDelegate(GameObject go, bool state);
-	public delegate void VectorDelegate(GameObject go, Vector2 delta);
 
 	public VoidDelegate onClick;
 	public BoolDelegate onPress;
-	public VectorDelegate onDrag;
 
 	public static UIEventListener Get(GameObject go)
 	{
@@ -30,10 +28,5 @@ public class UIEventListener : MonoBehaviour
 	void OnPress(bool isPressed)
 	{
 		if (onPress != null) onPress(gameObject, isPressed);
-	}
-
-	void OnDrag(Vector2 delta)
-	{
-		if (onDrag != null) onDrag(gameObject, delta);
 	}
 }

@@ -73,19 +73,16 @@ public class UICenterOnChild : MonoBehaviour
 }
 
 /// <summary>
-/// Lays its active children out in cells, in child order: along x (Horizontal) or down y
-/// (Vertical), starting a new line after maxPerLine cells when that is above 0.
+/// Lays its active children out in one row of cells along x, in child order.
 /// </summary>
 public class UIGrid : MonoBehaviour
 {
 	public enum Arrangement
 	{
 		Horizontal,
-		Vertical,
 	}
 
 	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 
@@ -97,21 +94,12 @@ public class UIGrid : MonoBehaviour
 	public void Reposition()
 	{
 		int x = 0;
-		int y = 0;
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			Transform child = transform.GetChild(i);
 			if (!child.gameObject.activeSelf)
 				continue;
-			float z = child.localPosition.z;
-			child.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, z)
-				: new Vector3(cellWidth * y, -cellHeight * x, z);
-			if (++x >= maxPerLine && maxPerLine > 0)
-			{
-				x = 0;
-				++y;
-			}
+			child.localPosition = new Vector3(cellWidth * x++, 0f, child.localPosition.z);
 		}
 	}
 }

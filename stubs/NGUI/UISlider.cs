@@ -1,4 +1,4 @@
-// Stand-in for NGUI: UISlider and UIScrollBar, which keep a value from 0 to 1.
+// Stand-in for NGUI: UISlider, which keeps a value from 0 to 1, and UIScrollBar.
 using UnityEngine;
 
 /// <summary>A progress slider.</summary>

@@ -4,59 +4,28 @@ using AnimationOrTween;
 using UnityEngine;
 
 /// <summary>
-/// Runs once from 0 to 1 (forward) or from 1 to 0 (reverse) over duration seconds, after delay,
-/// while enabled. At the end it disables itself, then runs onFinished and sends callWhenFinished
-/// to eventReceiver.
+/// Runs once from 0 to 1 (forward) or from 1 to 0 (reverse) over duration seconds of real time
+/// (going on while the game is paused), while enabled. At the end it disables itself, then runs
+/// onFinished.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
-	public float delay;
-	/// <summary>When true, the tween runs on real time and goes on while the game is paused.</summary>
-	public bool ignoreTimeScale = true;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
-	[HideInInspector] public GameObject eventReceiver;
-	[HideInInspector] public string callWhenFinished;
 
 	float mFactor;
-	float mDelayLeft = -1f;
 	Direction mDirection = Direction.Forward;
-
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
-
-	public Direction direction
-	{
-		get { return mDirection; }
-	}
 
 	protected void Update()
 	{
-		float step = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-		if (mDelayLeft < 0f)
-			mDelayLeft = delay;
-		if (mDelayLeft > 0f)
-		{
-			mDelayLeft -= step;
-			if (mDelayLeft > 0f)
-				return;
-			step = -mDelayLeft;
-			mDelayLeft = 0f;
-		}
-
 		float sign = mDirection == Direction.Reverse ? -1f : 1f;
-		mFactor = duration > 0f ? Mathf.Clamp01(mFactor + sign * step / duration) : (sign > 0f ? 1f : 0f);
+		mFactor = Mathf.Clamp01(mFactor + sign * Time.unscaledDeltaTime / duration);
 		OnUpdate(mFactor);
 
 		if ((sign > 0f && mFactor >= 1f) || (sign < 0f && mFactor <= 0f))
 		{
 			enabled = false;
 			EventDelegate.Execute(onFinished);
-			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
@@ -76,16 +45,9 @@ public abstract class UITweener : MonoBehaviour
 		Play(false);
 	}
 
-	/// <summary>Plays the other way from where it stands.</summary>
-	public void Toggle()
-	{
-		Play(mDirection == Direction.Reverse);
-	}
-
-	/// <summary>Back to the start of the current direction, with the delay to wait again.</summary>
+	/// <summary>Back to the start of the current direction.</summary>
 	public void ResetToBeginning()
 	{
-		mDelayLeft = -1f;
 		mFactor = mDirection == Direction.Reverse ? 1f : 0f;
 		OnUpdate(mFactor);
 	}
