@@ -5,27 +5,45 @@ using UnityEngine;
 
 /// <summary>
 /// Runs once from 0 to 1 (forward) or from 1 to 0 (reverse) over duration seconds of real time
-/// (going on while the game is paused), while enabled. At the end it disables itself, then runs
-/// onFinished.
+/// (going on while the game is paused), after delay, while enabled. At the end it disables itself,
+/// then runs onFinished and sends callWhenFinished to eventReceiver.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
+	public float delay;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
+	[HideInInspector] public GameObject eventReceiver;
+	[HideInInspector] public string callWhenFinished;
 
 	float mFactor;
+	float mDelayLeft = -1f;
 	Direction mDirection = Direction.Forward;
 
 	protected void Update()
 	{
+		float step = Time.unscaledDeltaTime;
+		if (mDelayLeft < 0f)
+			mDelayLeft = delay;
+		if (mDelayLeft > 0f)
+		{
+			mDelayLeft -= step;
+			if (mDelayLeft > 0f)
+				return;
+			step = -mDelayLeft;
+			mDelayLeft = 0f;
+		}
+
 		float sign = mDirection == Direction.Reverse ? -1f : 1f;
-		mFactor = Mathf.Clamp01(mFactor + sign * Time.unscaledDeltaTime / duration);
+		mFactor = Mathf.Clamp01(mFactor + sign * step / duration);
 		OnUpdate(mFactor);
 
 		if ((sign > 0f && mFactor >= 1f) || (sign < 0f && mFactor <= 0f))
 		{
 			enabled = false;
 			EventDelegate.Execute(onFinished);
+			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
@@ -45,9 +63,10 @@ public abstract class UITweener : MonoBehaviour
 		Play(false);
 	}
 
-	/// <summary>Back to the start of the current direction.</summary>
+	/// <summary>Back to the start of the current direction, with the delay to wait again.</summary>
 	public void ResetToBeginning()
 	{
+		mDelayLeft = -1f;
 		mFactor = mDirection == Direction.Reverse ? 1f : 0f;
 		OnUpdate(mFactor);
 	}
