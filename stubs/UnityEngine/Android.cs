@@ -15,9 +15,6 @@ namespace UnityEngine
 
 		public void Call(string methodName, params object[] args) { Answer(methodName, args, false); }
 		public T Call<T>(string methodName, params object[] args) { return As<T>(Answer(methodName, args, true)); }
-		public void CallStatic(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-		public T Get<T>(string fieldName) { return default(T); }
 		public T GetStatic<T>(string fieldName) { return As<T>(Static(fieldName)); }
 		public void Dispose() { }
 

@@ -31,9 +31,7 @@ namespace UnityEngine
 		public const float PlaceholderLength = 2f;
 
 		public float length { get { return PlaceholderLength; } }
-		public float frameRate { get; set; } = 30f;
 		public WrapMode wrapMode { get; set; }
-		public bool legacy { get; set; } = true;
 	}
 
 	/// <summary>Play state of one clip inside an Animation.</summary>
@@ -83,13 +81,6 @@ namespace UnityEngine
 		List<AnimationState> states { get { return stateTable.GetValue(this, a => new List<AnimationState>()); } }
 
 		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; } = true;
-		/// <summary>Sets the wrap mode of every state, and of states made later.</summary>
-		public WrapMode wrapMode
-		{
-			get { return mode; }
-			set { mode = value; foreach (AnimationState s in states) s.wrapMode = value; }
-		}
 
 		/// <summary>The state of that name, made with a placeholder clip if new.</summary>
 		public AnimationState this[string name]
@@ -136,15 +127,12 @@ namespace UnityEngine
 			AddState(clip, newName);
 		}
 
-		/// <summary>Plays the default clip.</summary>
-		public bool Play() { return Play(PlayMode.StopSameLayer); }
 		public bool Play(PlayMode mode)
 		{
 			if (clip == null) return false;
 			if (!HasState(clip.name)) AddClip(clip, clip.name);
 			return Play(clip.name, mode);
 		}
-		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 		/// <summary>Plays the state at full weight at once, stopping the others (on its layer, or all); its time is kept.</summary>
 		public bool Play(string animation, PlayMode mode)
 		{
@@ -158,8 +146,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void CrossFade(string animation) { CrossFade(animation, 0.3f, PlayMode.StopSameLayer); }
-		public void CrossFade(string animation, float fadeLength) { CrossFade(animation, fadeLength, PlayMode.StopSameLayer); }
 		/// <summary>Fades the state in over fadeLength and the others (on its layer, or all) out, stopping them once faded.</summary>
 		public void CrossFade(string animation, float fadeLength, PlayMode mode)
 		{
@@ -177,16 +163,6 @@ namespace UnityEngine
 			FadeTo(target, 1f, fadeLength);
 		}
 
-		/// <summary>Fades the state's weight towards targetWeight, playing it.</summary>
-		public void Blend(string animation, float targetWeight = 1f, float fadeLength = 0.3f)
-		{
-			AnimationState s = this[animation];
-			if (!s.enabled) s.weight = 0f;
-			s.enabled = true;
-			s.stopWhenFaded = false;
-			if (fadeLength <= 0f) { s.weight = targetWeight; s.fadeRate = 0f; }
-			else FadeTo(s, targetWeight, fadeLength);
-		}
 
 		static void FadeTo(AnimationState s, float target, float fadeLength)
 		{
@@ -196,14 +172,7 @@ namespace UnityEngine
 
 		/// <summary>Stops and rewinds every state.</summary>
 		public void Stop() { foreach (AnimationState s in states) s.Stop(); }
-		public void Stop(string name)
-		{
-			foreach (AnimationState s in states)
-				if (s.name == name) s.Stop();
-		}
 
-		/// <summary>Poses the object at the states' current times: nothing to do without rendering.</summary>
-		public void Sample() { }
 
 		bool HasState(string name)
 		{

@@ -9,7 +9,6 @@ namespace UnityEngine
 		public const float PlaceholderLength = 2f;
 
 		public float length { get { return PlaceholderLength; } }
-		public int frequency { get { return 44100; } }
 	}
 
 	/// <summary>Plays a clip: isPlaying and time advance in real (unscaled) time; a source with no clip plays a blank one.</summary>
@@ -22,8 +21,6 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
 		public bool isPlaying { get; private set; }
 		public float time { get; set; }
 
@@ -43,13 +40,6 @@ namespace UnityEngine
 			Play();
 			this.delay = delay / 44100f;
 		}
-		public void PlayDelayed(float delay)
-		{
-			Play();
-			this.delay = delay;
-		}
-		/// <summary>Plays a clip once over whatever this source plays: nothing to keep without sound.</summary>
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
 		public void Stop()
 		{
 			isPlaying = false;

@@ -26,7 +26,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
-		public int priority { get; set; }
 
 		/// <summary>While false, a level load stops at progress 0.9 and does not swap the scene.</summary>
 		public bool allowSceneActivation { get; set; } = true;

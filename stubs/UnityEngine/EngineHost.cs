@@ -144,12 +144,6 @@ namespace UnityEngine
 			prefabs.Remove(path);
 		}
 
-		public static void ClearPrefabs()
-		{
-			prefabBuilders.Clear();
-			prefabs.Clear();
-		}
-
 		/// <summary>The prefab asset for a path, built once inside the asset scope; null if none is registered.</summary>
 		internal static GameObject Prefab(string path)
 		{
@@ -212,8 +206,6 @@ namespace UnityEngine
 
 		/// <summary>Fills the component's null inspector fields (public or [SerializeField], not [NonSerialized] or
 		/// [HideInInspector]) of GameObject, component or array-of-those types, as a scene would.</summary>
-		public static void Fill(Component c) { Fill(c, new List<Component>()); }
-
 		static void Fill(Component c, List<Component> chain)
 		{
 			chain.Insert(0, c);
@@ -295,8 +287,6 @@ namespace UnityEngine
 			}
 			return go;
 		}
-
-		internal static string LevelName(int index) { return index >= 0 && index < levelNames.Count ? levelNames[index] : index.ToString(); }
 
 		internal static AsyncOperation RequestLevel(string name, bool async)
 		{

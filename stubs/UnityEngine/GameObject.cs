@@ -20,8 +20,6 @@ namespace UnityEngine
 		/// <summary>The object itself, as in Unity.</summary>
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") {}
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -31,14 +29,6 @@ namespace UnityEngine
 				EngineHost.scene.Add(this);
 			}
 			AttachComponent(typeof(Transform), false);
-		}
-
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components)
-			{
-				AddComponent(t);
-			}
 		}
 
 		/// <summary>Old form: reads as activeInHierarchy, sets as SetActive.</summary>
@@ -112,8 +102,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			return EngineHost.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
@@ -149,16 +137,9 @@ namespace UnityEngine
 			}
 		}
 
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-
 		/// <summary>The legacy shortcuts: GetComponent of that type.</summary>
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		/// <summary>This object and its descendants, parents first; inactive ones (and what is under them) only if asked.</summary>
 		internal IEnumerable<GameObject> Tree(bool includeInactive)
@@ -182,7 +163,7 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type needed in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+				foreach (Type needed in new[] { r.m_Type0, r.m_Type1 })
 				{
 					if (needed != null && GetComponent(needed) == null)
 					{

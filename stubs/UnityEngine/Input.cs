@@ -26,8 +26,6 @@ namespace UnityEngine
 
 		public static int touchCount { get { return frameTouches.Length; } }
 		public static Touch GetTouch(int index) { return frameTouches[index]; }
-		public static Touch[] touches { get { return (Touch[])frameTouches.Clone(); } }
-		public static bool multiTouchEnabled { get; set; } = true;
 
 		/// <summary>A key pressed for the coming frame goes up the frame after.</summary>
 		internal static void PressKey(KeyCode key) { pendingKeys.Add(key); }

@@ -43,9 +43,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void StopCoroutine(string methodName) { Stop(c => c.methodName == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Stop(c => c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Stop(c => c == routine); }
 		public void StopAllCoroutines() { Stop(c => true); }
 
 		void Stop(Func<Coroutine, bool> which)
@@ -66,11 +63,7 @@ namespace UnityEngine
 		}
 
 		public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.owner == this); }
-		public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking() { return EngineHost.invokes.Any(i => i.owner == this); }
-		public bool IsInvoking(string methodName) { return EngineHost.invokes.Any(i => i.owner == this && i.method == methodName); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	/// <summary>Finds message methods by name at any access level (cached per type) and calls them.</summary>

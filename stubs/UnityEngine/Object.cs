@@ -22,7 +22,6 @@ namespace UnityEngine
 			set { objectName = value; }
 		}
 
-		public int GetInstanceID() { return instanceId; }
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
@@ -64,14 +63,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Instantiate(original);
-			Transform t = copy is GameObject g ? g.transform : ((Component)copy).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return copy;
-		}
 
 		/// <summary>Destroys the object at the end of the frame (or after t seconds).</summary>
 		public static void Destroy(Object obj, float t = 0f)

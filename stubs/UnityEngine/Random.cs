@@ -43,17 +43,5 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A point inside the circle of radius 1.</summary>
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				while (true)
-				{
-					Vector2 p = new Vector2(value * 2f - 1f, value * 2f - 1f);
-					if (p.sqrMagnitude <= 1f) return p;
-				}
-			}
-		}
 	}
 }

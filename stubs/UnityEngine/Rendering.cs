@@ -12,7 +12,6 @@ namespace UnityEngine
 
 		/// <summary>Highest shader LOD used by all shaders.</summary>
 		public static int globalMaximumLOD { get; set; } = int.MaxValue;
-		public int maximumLOD { get; set; } = int.MaxValue;
 
 		/// <summary>The shader of that name (the same one each time).</summary>
 		public static Shader Find(string name)
@@ -27,12 +26,8 @@ namespace UnityEngine
 	/// <summary>Base of all textures.</summary>
 	public class Texture : Object
 	{
-		public int width { get; set; }
-		public int height { get; set; }
 	}
 
-	/// <summary>A 2D texture.</summary>
-	public class Texture2D : Texture { }
 
 	/// <summary>A cube map texture.</summary>
 	public class Cubemap : Texture { }
@@ -56,19 +51,12 @@ namespace UnityEngine
 		}
 
 		public Shader shader { get; set; }
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
 		public Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
 		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
 		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
 		public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
-		public float GetFloat(string propertyName) { float f; return floats.TryGetValue(propertyName, out f) ? f : 0f; }
-		public bool HasProperty(string propertyName)
-		{
-			return textures.ContainsKey(propertyName) || colors.ContainsKey(propertyName) || floats.ContainsKey(propertyName);
-		}
 	}
 
 	/// <summary>Base of renderers: materials and lighting switches. A renderer holds one blank material to start with.</summary>
@@ -77,10 +65,7 @@ namespace UnityEngine
 		Material[] mats;
 		bool instanced;
 
-		public bool enabled { get; set; } = true;
 		public bool useLightProbes { get; set; }
-		public bool castShadows { get; set; } = true;
-		public bool receiveShadows { get; set; } = true;
 
 		public Material[] sharedMaterials
 		{
@@ -90,11 +75,6 @@ namespace UnityEngine
 				return (Material[])mats.Clone();
 			}
 			set { mats = value; instanced = false; }
-		}
-		public Material sharedMaterial
-		{
-			get { Material[] m = sharedMaterials; return m.Length > 0 ? m[0] : null; }
-			set { Material[] m = sharedMaterials; if (m.Length == 0) m = new Material[1]; m[0] = value; mats = m; instanced = false; }
 		}
 		/// <summary>This renderer's own copies of its materials, made on first use (as Unity).</summary>
 		public Material[] materials
@@ -123,15 +103,6 @@ namespace UnityEngine
 	/// <summary>Renderer of a mesh.</summary>
 	public class MeshRenderer : Renderer { }
 
-	/// <summary>What a camera clears its view to.</summary>
-	public enum CameraClearFlags
-	{
-		Skybox = 1,
-		Color = 2,
-		SolidColor = 2,
-		Depth = 3,
-		Nothing = 4
-	}
 
 	/// <summary>A camera: view settings and the point conversions between world, viewport and screen (plain maths).</summary>
 	public class Camera : Behaviour
@@ -141,11 +112,6 @@ namespace UnityEngine
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 		public float fieldOfView { get; set; } = 60f;
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
-		public int cullingMask { get; set; } = -1;
-		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-		public Color backgroundColor { get; set; } = new Color(0.192156866f, 0.3019608f, 0.4745098f, 0f);
 
 		/// <summary>The first enabled camera tagged MainCamera, else the first enabled camera.</summary>
 		public static Camera main
@@ -165,8 +131,6 @@ namespace UnityEngine
 		}
 
 		public Rect pixelRect { get { Rect r = rect; return new Rect(r.x * Screen.width, r.y * Screen.height, r.width * Screen.width, r.height * Screen.height); } }
-		public float pixelWidth { get { return pixelRect.width; } }
-		public float pixelHeight { get { return pixelRect.height; } }
 		public float aspect { get { Rect p = pixelRect; return p.height != 0f ? p.width / p.height : 1f; } }
 
 		/// <summary>Half the view's height at distance d (or the orthographic half-height).</summary>
@@ -196,46 +160,34 @@ namespace UnityEngine
 			return new Vector3((position.x - p.x) / p.width, (position.y - p.y) / p.height, position.z);
 		}
 		public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
 	}
 
 	/// <summary>A flat image on the screen (legacy GUI).</summary>
 	public class GUITexture : Behaviour
 	{
 		public Rect pixelInset { get; set; }
-		public Color color { get; set; } = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-		public Texture texture { get; set; }
 	}
 
 	/// <summary>A particle effect: play state and settings (no particles are made).</summary>
 	public class ParticleSystem : Component
 	{
 		public bool playOnAwake { get; set; } = true;
-		public bool loop { get; set; } = true;
-		public float duration { get; set; } = 5f;
-		public bool enableEmission { get; set; } = true;
 		public bool isPlaying { get; private set; }
 		public bool isPaused { get; private set; }
-		public bool isStopped { get { return !isPlaying && !isPaused; } }
 
 		public void Play() { isPlaying = true; isPaused = false; }
 		public void Stop() { isPlaying = false; isPaused = false; }
-		public void Pause() { if (isPlaying) { isPlaying = false; isPaused = true; } }
-		public void Clear() { }
 	}
 
 	/// <summary>Base of colliders.</summary>
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 	}
 
 	/// <summary>A box-shaped collider.</summary>
 	public class BoxCollider : Collider
 	{
-		public Vector3 size { get; set; } = Vector3.one;
-		public Vector3 center { get; set; }
 	}
 
 	/// <summary>A set of layers; layer names map to stable small numbers.</summary>
@@ -255,9 +207,6 @@ namespace UnityEngine
 			names.Add(layerName);
 			return names.Count - 1;
 		}
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] ?? "" : ""; }
 
-		public static implicit operator int(LayerMask mask) { return mask.value; }
-		public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
 	}
 }

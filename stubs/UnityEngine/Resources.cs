@@ -26,7 +26,6 @@ namespace UnityEngine
 		internal static readonly Dictionary<(string, Type), Object> placeholders = new Dictionary<(string, Type), Object>();
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		/// <summary>A TextAsset if a file for the path exists, else the host's prefab, else a blank placeholder (none for TextAsset).</summary>
 		public static Object Load(string path, Type systemTypeInstance)

@@ -7,8 +7,5 @@ namespace UnityEngine
 		public static int systemMemorySize { get { return 2048; } }
 		public static int graphicsMemorySize { get { return 512; } }
 		public static int graphicsShaderLevel { get { return 30; } }
-		public static int processorCount { get { return 4; } }
-		public static string deviceModel { get { return "Stand-in Phone"; } }
-		public static string operatingSystem { get { return "Android OS 4.4.2 / API-19"; } }
 	}
 }
