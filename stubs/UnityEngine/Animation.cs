@@ -18,9 +18,6 @@ namespace UnityEngine
 	{
 		Default = 0,
 		Once = 1,
-		Clamp = 1,
-		Loop = 2,
-		PingPong = 4,
 		ClampForever = 8
 	}
 
@@ -75,7 +72,6 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		static readonly ConditionalWeakTable<Animation, List<AnimationState>> stateTable = new ConditionalWeakTable<Animation, List<AnimationState>>();
-		WrapMode mode;
 
 		/// <summary>This component's states, kept by identity so a copy made by Instantiate starts with its own.</summary>
 		List<AnimationState> states { get { return stateTable.GetValue(this, a => new List<AnimationState>()); } }
@@ -95,7 +91,7 @@ namespace UnityEngine
 
 		AnimationState AddState(AnimationClip c, string name)
 		{
-			AnimationState s = new AnimationState { name = name, clip = c, wrapMode = mode };
+			AnimationState s = new AnimationState { name = name, clip = c };
 			states.Add(s);
 			return s;
 		}
@@ -127,12 +123,6 @@ namespace UnityEngine
 			AddState(clip, newName);
 		}
 
-		public bool Play(PlayMode mode)
-		{
-			if (clip == null) return false;
-			if (!HasState(clip.name)) AddClip(clip, clip.name);
-			return Play(clip.name, mode);
-		}
 		/// <summary>Plays the state at full weight at once, stopping the others (on its layer, or all); its time is kept.</summary>
 		public bool Play(string animation, PlayMode mode)
 		{
@@ -174,17 +164,11 @@ namespace UnityEngine
 		public void Stop() { foreach (AnimationState s in states) s.Stop(); }
 
 
-		bool HasState(string name)
-		{
-			foreach (AnimationState s in states)
-				if (s.name == name) return true;
-			return false;
-		}
 
 		public IEnumerator GetEnumerator() { return new List<AnimationState>(states).GetEnumerator(); }
 
 		/// <summary>Advances weights and times of the playing states: Once stops (and rewinds) at the end or, backwards,
-		/// at 0; ClampForever holds at the end; Loop and PingPong keep running (time grows, the pose wraps, as Unity).</summary>
+		/// at 0; ClampForever holds at the end.</summary>
 		internal override void EngineTick(float deltaTime)
 		{
 			foreach (AnimationState s in new List<AnimationState>(states))

@@ -37,19 +37,15 @@ namespace UnityEngine
 		internal enum Phase { Frame, Fixed, EndOfFrame }
 
 		internal readonly MonoBehaviour owner;
-		internal readonly IEnumerator routine;
-		internal readonly string methodName;
 		internal bool done;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		object waitingFor;
 		float resumeAt;
 		int frame;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			this.routine = routine;
-			this.methodName = methodName;
 			stack.Push(routine);
 		}
 

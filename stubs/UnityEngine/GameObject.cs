@@ -67,11 +67,8 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-		public Component[] GetComponents(Type type) { return components.Where(type.IsInstanceOfType).ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type).FirstOrDefault(); }
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
@@ -102,10 +99,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			return EngineHost.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		}
 
 		/// <summary>Calls the named method on every component of this object that has one.</summary>
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -163,12 +156,9 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type needed in new[] { r.m_Type0, r.m_Type1 })
+				if (GetComponent(r.m_Type0) == null)
 				{
-					if (needed != null && GetComponent(needed) == null)
-					{
-						AttachComponent(needed, messages);
-					}
+					AttachComponent(r.m_Type0, messages);
 				}
 			}
 			Component c = (Component)Activator.CreateInstance(type, true);

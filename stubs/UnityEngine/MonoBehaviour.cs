@@ -13,7 +13,7 @@ namespace UnityEngine
 		/// <summary>Runs the routine to its first yield now, then on from frame to frame.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			return StartRoutine(routine, null);
+			return StartRoutine(routine);
 		}
 
 		/// <summary>Starts the named method as a coroutine; a method that is not a coroutine is just called.</summary>
@@ -27,27 +27,25 @@ namespace UnityEngine
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			return Messages.Call(this, m, value, true) is IEnumerator routine ? StartRoutine(routine, methodName) : null;
+			return Messages.Call(this, m, value, true) is IEnumerator routine ? StartRoutine(routine) : null;
 		}
 
-		Coroutine StartRoutine(IEnumerator routine, string methodName)
+		Coroutine StartRoutine(IEnumerator routine)
 		{
 			if (owner == null || owner.isAsset || !owner.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine(this, routine, methodName);
+			Coroutine c = new Coroutine(this, routine);
 			EngineHost.coroutines.Add(c);
 			c.Advance();
 			return c;
 		}
 
-		public void StopAllCoroutines() { Stop(c => true); }
-
-		void Stop(Func<Coroutine, bool> which)
+		public void StopAllCoroutines()
 		{
-			foreach (Coroutine c in EngineHost.coroutines.Where(c => c.owner == this && which(c)))
+			foreach (Coroutine c in EngineHost.coroutines.Where(c => c.owner == this))
 			{
 				c.done = true;
 			}

@@ -55,7 +55,6 @@ namespace UnityEngine
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
 		public Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
 		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
-		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
 		public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
 	}
 
@@ -143,21 +142,10 @@ namespace UnityEngine
 			if (h == 0f) return new Vector3(0.5f, 0.5f, local.z);
 			return new Vector3(0.5f + local.x / (2f * h * aspect), 0.5f + local.y / (2f * h), local.z);
 		}
-		public Vector3 ViewportToWorldPoint(Vector3 position)
-		{
-			float h = HalfHeight(position.z);
-			Vector3 local = new Vector3((position.x - 0.5f) * 2f * h * aspect, (position.y - 0.5f) * 2f * h, position.z);
-			return transform.position + transform.rotation * local;
-		}
 		public Vector3 ViewportToScreenPoint(Vector3 position)
 		{
 			Rect p = pixelRect;
 			return new Vector3(p.x + position.x * p.width, p.y + position.y * p.height, position.z);
-		}
-		public Vector3 ScreenToViewportPoint(Vector3 position)
-		{
-			Rect p = pixelRect;
-			return new Vector3((position.x - p.x) / p.width, (position.y - p.y) / p.height, position.z);
 		}
 		public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
 	}
@@ -173,10 +161,9 @@ namespace UnityEngine
 	{
 		public bool playOnAwake { get; set; } = true;
 		public bool isPlaying { get; private set; }
-		public bool isPaused { get; private set; }
 
-		public void Play() { isPlaying = true; isPaused = false; }
-		public void Stop() { isPlaying = false; isPaused = false; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
 	}
 
 	/// <summary>Base of colliders.</summary>
@@ -194,8 +181,6 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null };
-
-		public int value;
 
 		/// <summary>The layer of that name: the built-in ones as Unity, any other gets the next free number from 8 up to 31, else -1.</summary>
 		public static int NameToLayer(string layerName)

@@ -5,12 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	/// <summary>Which axes Rotate and Translate use.</summary>
-	public enum Space
-	{
-		World = 0,
-		Self = 1
-	}
 
 	/// <summary>Position, rotation and scale of a game object, and its place in the hierarchy.</summary>
 	public class Transform : Component, IEnumerable
@@ -111,27 +105,12 @@ namespace UnityEngine
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
-		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
-		{
-			if (relativeTo == Space.Self)
-			{
-				localRotation = localRotation * Quaternion.Euler(eulerAngles);
-			}
-			else
-			{
-				rotation = Quaternion.Euler(eulerAngles) * rotation;
-			}
-		}
+		public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
-
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-		{
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-		}
+		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
 
 
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp) { rotation = Quaternion.LookRotation(worldPosition - position, worldUp); }
+
 
 		public Vector3 TransformPoint(Vector3 position)
 		{
