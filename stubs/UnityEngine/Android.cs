@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		protected readonly string className;
 
-		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		public AndroidJavaObject(string className) { this.className = className; }
 
 		public void Call(string methodName, params object[] args) { Answer(methodName, args, false); }
 		public T Call<T>(string methodName, params object[] args) { return As<T>(Answer(methodName, args, true)); }

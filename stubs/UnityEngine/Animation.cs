@@ -13,14 +13,6 @@ namespace UnityEngine
 		StopAll = 4
 	}
 
-	/// <summary>What happens when an animation's time goes past its end.</summary>
-	public enum WrapMode
-	{
-		Default = 0,
-		Once = 1,
-		ClampForever = 8
-	}
-
 	/// <summary>A blank animation clip: every clip lasts PlaceholderLength seconds at 30 frames a second.</summary>
 	public class AnimationClip : Object
 	{
@@ -28,7 +20,6 @@ namespace UnityEngine
 		public const float PlaceholderLength = 2f;
 
 		public float length { get { return PlaceholderLength; } }
-		public WrapMode wrapMode { get; set; }
 	}
 
 	/// <summary>Play state of one clip inside an Animation.</summary>
@@ -44,20 +35,8 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 		public float time { get; set; }
 		public float weight { get; set; }
-		public int layer { get; set; }
-		public WrapMode wrapMode { get; set; }
 		public float length { get { return clip.length; } }
 		public float normalizedTime { get { return time / length; } set { time = value * length; } }
-
-		/// <summary>The wrap mode in force: the state's own, else the clip's, else Once.</summary>
-		internal WrapMode EffectiveWrap
-		{
-			get
-			{
-				WrapMode mode = wrapMode != WrapMode.Default ? wrapMode : clip.wrapMode;
-				return mode == WrapMode.Default ? WrapMode.Once : mode;
-			}
-		}
 
 		internal void Stop()
 		{
@@ -75,8 +54,6 @@ namespace UnityEngine
 
 		/// <summary>This component's states, kept by identity so a copy made by Instantiate starts with its own.</summary>
 		List<AnimationState> states { get { return stateTable.GetValue(this, a => new List<AnimationState>()); } }
-
-		public AnimationClip clip { get; set; }
 
 		/// <summary>The state of that name, made with a placeholder clip if new.</summary>
 		public AnimationState this[string name]
@@ -116,19 +93,13 @@ namespace UnityEngine
 
 		public AnimationClip GetClip(string name) { return this[name].clip; }
 
-		public void AddClip(AnimationClip clip, string newName)
-		{
-			foreach (AnimationState s in states)
-				if (s.name == newName) { s.clip = clip; return; }
-			AddState(clip, newName);
-		}
-
-		/// <summary>Plays the state at full weight at once, stopping the others (on its layer, or all); its time is kept.</summary>
+		/// <summary>Plays the state at full weight at once, stopping the others (all states share one layer, so either
+		/// mode stops them all); its time is kept.</summary>
 		public bool Play(string animation, PlayMode mode)
 		{
 			AnimationState target = this[animation];
 			foreach (AnimationState s in states)
-				if (s != target && (mode == PlayMode.StopAll || s.layer == target.layer)) s.Stop();
+				if (s != target) s.Stop();
 			target.enabled = true;
 			target.weight = 1f;
 			target.fadeRate = 0f;
@@ -136,14 +107,14 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>Fades the state in over fadeLength and the others (on its layer, or all) out, stopping them once faded.</summary>
+		/// <summary>Fades the state in over fadeLength and the others (one layer: all of them) out, stopping them once faded.</summary>
 		public void CrossFade(string animation, float fadeLength, PlayMode mode)
 		{
 			if (fadeLength <= 0f) { Play(animation, mode); return; }
 			AnimationState target = this[animation];
 			foreach (AnimationState s in states)
 			{
-				if (s == target || !s.enabled || (mode != PlayMode.StopAll && s.layer != target.layer)) continue;
+				if (s == target || !s.enabled) continue;
 				FadeTo(s, 0f, fadeLength);
 				s.stopWhenFaded = true;
 			}
@@ -152,7 +123,6 @@ namespace UnityEngine
 			target.stopWhenFaded = false;
 			FadeTo(target, 1f, fadeLength);
 		}
-
 
 		static void FadeTo(AnimationState s, float target, float fadeLength)
 		{
@@ -163,12 +133,10 @@ namespace UnityEngine
 		/// <summary>Stops and rewinds every state.</summary>
 		public void Stop() { foreach (AnimationState s in states) s.Stop(); }
 
-
-
 		public IEnumerator GetEnumerator() { return new List<AnimationState>(states).GetEnumerator(); }
 
-		/// <summary>Advances weights and times of the playing states: Once stops (and rewinds) at the end or, backwards,
-		/// at 0; ClampForever holds at the end.</summary>
+		/// <summary>Advances weights and times of the playing states; a state plays once: it stops (and rewinds) at the
+		/// end or, backwards, at 0.</summary>
 		internal override void EngineTick(float deltaTime)
 		{
 			foreach (AnimationState s in new List<AnimationState>(states))
@@ -181,13 +149,7 @@ namespace UnityEngine
 					if (s.stopWhenFaded && s.weight <= 0f) { s.Stop(); continue; }
 				}
 				s.time += deltaTime * s.speed;
-				WrapMode wrap = s.EffectiveWrap;
-				if (wrap == WrapMode.Once)
-				{
-					if (s.speed >= 0f ? s.time >= s.length : s.time <= 0f) s.Stop();
-				}
-				else if (wrap == WrapMode.ClampForever)
-					s.time = Mathf.Clamp(s.time, 0f, s.length);
+				if (s.speed >= 0f ? s.time >= s.length : s.time <= 0f) s.Stop();
 			}
 		}
 	}

@@ -12,7 +12,7 @@ namespace UnityEngine
 		/// <summary>Swaps the scene at the end of this frame.</summary>
 		public static void LoadLevel(string name) { EngineHost.RequestLevel(name, false); }
 
-		/// <summary>Progress goes to 0.9 over a few frames, then (if allowSceneActivation) the scene swaps.</summary>
+		/// <summary>Progress goes to 0.9 over a few frames, then the scene swaps.</summary>
 		public static AsyncOperation LoadLevelAsync(string levelName) { return EngineHost.RequestLevel(levelName, true); }
 
 		/// <summary>Sends OnApplicationQuit and asks the host to stop.</summary>

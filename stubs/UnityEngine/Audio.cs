@@ -1,30 +1,20 @@
-// Stand-in for the Unity engine: audio (AudioSource, AudioClip). Nothing is heard; a source keeps its play state
+// Stand-in for the Unity engine: audio (AudioSource). Nothing is heard; a source keeps its play state
 // and time, and a non-looping clip ends after its length.
 namespace UnityEngine
 {
-	/// <summary>A blank sound clip of fixed length.</summary>
-	public class AudioClip : Object
-	{
-		/// <summary>Length in seconds of every placeholder clip.</summary>
-		public const float PlaceholderLength = 2f;
-
-		public float length { get { return PlaceholderLength; } }
-	}
-
-	/// <summary>Plays a clip: isPlaying and time advance in real (unscaled) time; a source with no clip plays a blank one.</summary>
+	/// <summary>Plays a blank clip: isPlaying and time advance in real (unscaled) time.</summary>
 	public class AudioSource : Behaviour
 	{
+		/// <summary>Length in seconds of the blank clip.</summary>
+		const float ClipLength = 2f;
+
 		float delay;
 		bool paused;
 
-		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool isPlaying { get; private set; }
 		public float time { get; set; }
-
-		float ClipLength { get { return clip != null ? clip.length : AudioClip.PlaceholderLength; } }
 
 		/// <summary>Plays from the start, or resumes after Pause.</summary>
 		public void Play()
@@ -65,7 +55,7 @@ namespace UnityEngine
 				dt = -delay;
 				delay = 0f;
 			}
-			time += dt * pitch;
+			time += dt;
 			if (time >= ClipLength)
 			{
 				if (loop) time = Mathf.Repeat(time, ClipLength);

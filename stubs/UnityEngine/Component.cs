@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: Component and Behaviour (components held by a game object).
-using System;
-
 namespace UnityEngine
 {
 	/// <summary>Whether SendMessage reports a message nobody takes.</summary>

@@ -15,27 +15,16 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	/// <summary>Waits until the end of the current frame.</summary>
-	public sealed class WaitForEndOfFrame : YieldInstruction {}
-
-	/// <summary>Waits until the next FixedUpdate.</summary>
-	public sealed class WaitForFixedUpdate : YieldInstruction {}
-
 	/// <summary>A background operation (level load, unload) a coroutine can wait for.</summary>
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
-
-		/// <summary>While false, a level load stops at progress 0.9 and does not swap the scene.</summary>
-		public bool allowSceneActivation { get; set; } = true;
 	}
 
 	/// <summary>A running coroutine: a stack of routines (a yielded IEnumerator runs nested) and what it waits for.</summary>
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal enum Phase { Frame, Fixed, EndOfFrame }
-
 		internal readonly MonoBehaviour owner;
 		internal bool done;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -49,26 +38,14 @@ namespace UnityEngine
 			stack.Push(routine);
 		}
 
-		/// <summary>Whether it may go on in this phase of the frame.</summary>
-		internal bool Ready(Phase phase)
+		/// <summary>Whether it may go on in this frame.</summary>
+		internal bool Ready()
 		{
 			if (done || !Object.Alive(owner))
 			{
 				return false;
 			}
-			if (waitingFor is WaitForEndOfFrame)
-			{
-				return phase == Phase.EndOfFrame;
-			}
 			if (frame == Time.frameCount)
-			{
-				return false;
-			}
-			if (waitingFor is WaitForFixedUpdate)
-			{
-				return phase == Phase.Fixed;
-			}
-			if (phase != Phase.Frame)
 			{
 				return false;
 			}

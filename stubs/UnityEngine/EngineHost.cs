@@ -65,7 +65,7 @@ namespace UnityEngine
 		public static GameObject[] Roots() { return AllObjects().Where(g => g.transform.parentValue == null).ToArray(); }
 
 		/// <summary>One frame: input, time, Start, FixedUpdate, Update, coroutines and invokes, EngineTick, LateUpdate,
-		/// end-of-frame coroutines, destroys, then a pending level load.</summary>
+		/// destroys, then a pending level load.</summary>
 		public static void Step()
 		{
 			Input.BeginFrame();
@@ -79,9 +79,8 @@ namespace UnityEngine
 				}
 			}
 			Broadcast("FixedUpdate");
-			RunCoroutines(Coroutine.Phase.Fixed);
 			Broadcast("Update");
-			RunCoroutines(Coroutine.Phase.Frame);
+			RunCoroutines();
 			RunInvokes();
 			foreach (Component c in Live())
 			{
@@ -91,7 +90,6 @@ namespace UnityEngine
 				}
 			}
 			Broadcast("LateUpdate");
-			RunCoroutines(Coroutine.Phase.EndOfFrame);
 			foreach (KeyValuePair<Object, float> d in destroyQueue.Where(d => d.Value <= Time.time).ToList())
 			{
 				destroyQueue.Remove(d);
@@ -356,11 +354,11 @@ namespace UnityEngine
 			}
 		}
 
-		static void RunCoroutines(Coroutine.Phase phase)
+		static void RunCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToArray())
 			{
-				if (c.Ready(phase))
+				if (c.Ready())
 				{
 					c.Advance();
 				}
@@ -406,7 +404,7 @@ namespace UnityEngine
 			{
 				op.progress = Math.Min(0.9f, op.progress + 0.3f);
 			}
-			if (request.async && (op.progress < 0.9f || !op.allowSceneActivation))
+			if (request.async && op.progress < 0.9f)
 			{
 				return;
 			}
@@ -421,7 +419,6 @@ namespace UnityEngine
 			}
 			Application.loadedLevelName = request.name;
 			Application.loadedLevel = levelNames.IndexOf(request.name);
-			Time.timeSinceLevelLoad = 0f;
 			buildingScene++;
 			try
 			{

@@ -75,11 +75,6 @@ namespace UnityEngine
 			return Tree(includeInactive).SelectMany(g => g.components).OfType<T>().ToArray();
 		}
 
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			return Tree(includeInactive).SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
-		}
-
 		/// <summary>First active scene object with that name; a name with '/' is a path from a root.</summary>
 		public static GameObject Find(string name)
 		{
@@ -98,7 +93,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
 
 		/// <summary>Calls the named method on every component of this object that has one.</summary>
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)

@@ -61,7 +61,6 @@ namespace UnityEngine
 		}
 
 		public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.owner == this); }
-
 	}
 
 	/// <summary>Finds message methods by name at any access level (cached per type) and calls them.</summary>

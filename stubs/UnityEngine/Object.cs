@@ -22,7 +22,6 @@ namespace UnityEngine
 			set { objectName = value; }
 		}
 
-
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public override bool Equals(object other) { return other == null ? !Alive(this) : ReferenceEquals(this, other); }
@@ -62,7 +61,6 @@ namespace UnityEngine
 			copy.name = original.name + "(Clone)";
 			return copy;
 		}
-
 
 		/// <summary>Destroys the object at the end of the frame (or after t seconds).</summary>
 		public static void Destroy(Object obj, float t = 0f)

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: shaders, materials, textures, renderers, cameras, GUITexture, particle systems,
 // colliders and layers, holding their settings only (nothing is drawn).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -27,7 +26,6 @@ namespace UnityEngine
 	public class Texture : Object
 	{
 	}
-
 
 	/// <summary>A cube map texture.</summary>
 	public class Cubemap : Texture { }
@@ -102,13 +100,11 @@ namespace UnityEngine
 	/// <summary>Renderer of a mesh.</summary>
 	public class MeshRenderer : Renderer { }
 
-
 	/// <summary>A camera: view settings and the point conversions between world, viewport and screen (plain maths).</summary>
 	public class Camera : Behaviour
 	{
 		public float depth { get; set; }
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 		public float fieldOfView { get; set; } = 60f;
 
@@ -132,8 +128,8 @@ namespace UnityEngine
 		public Rect pixelRect { get { Rect r = rect; return new Rect(r.x * Screen.width, r.y * Screen.height, r.width * Screen.width, r.height * Screen.height); } }
 		public float aspect { get { Rect p = pixelRect; return p.height != 0f ? p.width / p.height : 1f; } }
 
-		/// <summary>Half the view's height at distance d (or the orthographic half-height).</summary>
-		float HalfHeight(float d) { return orthographic ? orthographicSize : d * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); }
+		/// <summary>Half the view's height at distance d.</summary>
+		float HalfHeight(float d) { return d * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); }
 
 		public Vector3 WorldToViewportPoint(Vector3 position)
 		{
@@ -156,14 +152,13 @@ namespace UnityEngine
 		public Rect pixelInset { get; set; }
 	}
 
-	/// <summary>A particle effect: play state and settings (no particles are made).</summary>
+	/// <summary>A particle effect: its settings only (no particles are made, so Play and Stop do nothing).</summary>
 	public class ParticleSystem : Component
 	{
 		public bool playOnAwake { get; set; } = true;
-		public bool isPlaying { get; private set; }
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	/// <summary>Base of colliders.</summary>
@@ -192,6 +187,5 @@ namespace UnityEngine
 			names.Add(layerName);
 			return names.Count - 1;
 		}
-
 	}
 }

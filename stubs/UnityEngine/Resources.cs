@@ -9,13 +9,11 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; }
-		public byte[] bytes { get; }
 
 		internal TextAsset(string file)
 		{
 			name = Path.GetFileNameWithoutExtension(file);
 			text = File.ReadAllText(file);
-			bytes = File.ReadAllBytes(file);
 		}
 	}
 

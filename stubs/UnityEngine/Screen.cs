@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: Screen, a fixed phone-sized landscape screen.
 namespace UnityEngine
 {
-
 	/// <summary>The screen: 1280 x 720 landscape at 320 dpi.</summary>
 	public static class Screen
 	{

@@ -14,8 +14,6 @@ namespace UnityEngine
 
 		/// <summary>Simulated real seconds since the start; ignores timeScale.</summary>
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get; internal set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static int frameCount { get; private set; }
 
 		internal static void Advance(float step)
@@ -24,15 +22,13 @@ namespace UnityEngine
 			unscaledDeltaTime = step;
 			deltaTime = step * timeScale;
 			time += deltaTime;
-			timeSinceLevelLoad += deltaTime;
 			realtimeSinceStartup += step;
 		}
 
 		internal static void Reset()
 		{
-			deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = timeSinceLevelLoad = 0f;
+			deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0f;
 			timeScale = 1f;
-			fixedDeltaTime = 0.02f;
 			frameCount = 0;
 		}
 	}

@@ -5,7 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-
 	/// <summary>Position, rotation and scale of a game object, and its place in the hierarchy.</summary>
 	public class Transform : Component, IEnumerable
 	{
@@ -51,25 +50,19 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return parentValue; }
-			set { SetParent(value, true); }
-		}
-
-
-		public void SetParent(Transform parent, bool worldPositionStays)
-		{
-			Vector3 pos = position;
-			Quaternion rot = rotation;
-			Vector3 scale = lossyScale;
-			GameObject.ChangeActivation(gameObject, () =>
+			set
 			{
-				SetParentSilently(parent);
-				if (worldPositionStays)
+				Vector3 pos = position;
+				Quaternion rot = rotation;
+				Vector3 scale = lossyScale;
+				GameObject.ChangeActivation(gameObject, () =>
 				{
+					SetParentSilently(value);
 					position = pos;
 					rotation = rot;
-					localScale = parent == null ? scale : Divide(scale, parent.lossyScale);
-				}
-			});
+					localScale = value == null ? scale : Divide(scale, value.lossyScale);
+				});
+			}
 		}
 
 		/// <summary>Moves in the hierarchy without messages and without keeping the world position.</summary>
@@ -109,9 +102,6 @@ namespace UnityEngine
 
 		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
 
-
-
-
 		public Vector3 TransformPoint(Vector3 position)
 		{
 			Vector3 p = localPosition + localRotation * Vector3.Scale(localScale, position);
@@ -123,10 +113,6 @@ namespace UnityEngine
 			Vector3 p = parentValue == null ? position : parentValue.InverseTransformPoint(position);
 			return Divide(Quaternion.Inverse(localRotation) * (p - localPosition), localScale);
 		}
-
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
-
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
