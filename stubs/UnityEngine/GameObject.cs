@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: GameObject (components, activation, lookup by name and tag, messages).
+// Stand-in for the Unity engine: GameObject (components, activation, lookup by name, messages).
 using System;
 using System.Collections.Generic;
 using System.Linq;

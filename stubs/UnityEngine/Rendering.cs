@@ -172,7 +172,7 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>A set of layers; layer names map to stable small numbers.</summary>
+	/// <summary>Layers: layer names map to stable small numbers.</summary>
 	public struct LayerMask
 	{
 		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null };
