@@ -65,7 +65,7 @@ namespace UnityEngine
 		public static GameObject[] Roots() { return AllObjects().Where(g => g.transform.parentValue == null).ToArray(); }
 
 		/// <summary>One frame: input, time, Start, FixedUpdate, Update, coroutines and invokes, EngineTick, LateUpdate,
-		/// end-of-frame coroutines, destroys, then a pending level load.</summary>
+		/// destroys, then a pending level load.</summary>
 		public static void Step()
 		{
 			Input.BeginFrame();
@@ -79,9 +79,8 @@ namespace UnityEngine
 				}
 			}
 			Broadcast("FixedUpdate");
-			RunCoroutines(Coroutine.Phase.Fixed);
 			Broadcast("Update");
-			RunCoroutines(Coroutine.Phase.Frame);
+			RunCoroutines();
 			RunInvokes();
 			foreach (Component c in Live())
 			{
@@ -91,7 +90,6 @@ namespace UnityEngine
 				}
 			}
 			Broadcast("LateUpdate");
-			RunCoroutines(Coroutine.Phase.EndOfFrame);
 			foreach (KeyValuePair<Object, float> d in destroyQueue.Where(d => d.Value <= Time.time).ToList())
 			{
 				destroyQueue.Remove(d);
@@ -142,12 +140,6 @@ namespace UnityEngine
 		{
 			prefabBuilders[path] = build;
 			prefabs.Remove(path);
-		}
-
-		public static void ClearPrefabs()
-		{
-			prefabBuilders.Clear();
-			prefabs.Clear();
 		}
 
 		/// <summary>The prefab asset for a path, built once inside the asset scope; null if none is registered.</summary>
@@ -212,8 +204,6 @@ namespace UnityEngine
 
 		/// <summary>Fills the component's null inspector fields (public or [SerializeField], not [NonSerialized] or
 		/// [HideInInspector]) of GameObject, component or array-of-those types, as a scene would.</summary>
-		public static void Fill(Component c) { Fill(c, new List<Component>()); }
-
 		static void Fill(Component c, List<Component> chain)
 		{
 			chain.Insert(0, c);
@@ -296,8 +286,6 @@ namespace UnityEngine
 			return go;
 		}
 
-		internal static string LevelName(int index) { return index >= 0 && index < levelNames.Count ? levelNames[index] : index.ToString(); }
-
 		internal static AsyncOperation RequestLevel(string name, bool async)
 		{
 			pendingLevel = new LevelRequest { name = name, operation = new AsyncOperation(), async = async };
@@ -366,11 +354,11 @@ namespace UnityEngine
 			}
 		}
 
-		static void RunCoroutines(Coroutine.Phase phase)
+		static void RunCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToArray())
 			{
-				if (c.Ready(phase))
+				if (c.Ready())
 				{
 					c.Advance();
 				}
@@ -416,7 +404,7 @@ namespace UnityEngine
 			{
 				op.progress = Math.Min(0.9f, op.progress + 0.3f);
 			}
-			if (request.async && (op.progress < 0.9f || !op.allowSceneActivation))
+			if (request.async && op.progress < 0.9f)
 			{
 				return;
 			}
@@ -431,7 +419,6 @@ namespace UnityEngine
 			}
 			Application.loadedLevelName = request.name;
 			Application.loadedLevel = levelNames.IndexOf(request.name);
-			Time.timeSinceLevelLoad = 0f;
 			buildingScene++;
 			try
 			{

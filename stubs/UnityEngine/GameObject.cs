@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: GameObject (components, activation, lookup by name and tag, messages).
+// Stand-in for the Unity engine: GameObject (components, activation, lookup by name, messages).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,8 +20,6 @@ namespace UnityEngine
 		/// <summary>The object itself, as in Unity.</summary>
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") {}
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -31,14 +29,6 @@ namespace UnityEngine
 				EngineHost.scene.Add(this);
 			}
 			AttachComponent(typeof(Transform), false);
-		}
-
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components)
-			{
-				AddComponent(t);
-			}
 		}
 
 		/// <summary>Old form: reads as activeInHierarchy, sets as SetActive.</summary>
@@ -77,20 +67,12 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-		public Component[] GetComponents(Type type) { return components.Where(type.IsInstanceOfType).ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type).FirstOrDefault(); }
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			return Tree(includeInactive).SelectMany(g => g.components).OfType<T>().ToArray();
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			return Tree(includeInactive).SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
 		}
 
 		/// <summary>First active scene object with that name; a name with '/' is a path from a root.</summary>
@@ -110,13 +92,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			return EngineHost.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 		}
 
 		/// <summary>Calls the named method on every component of this object that has one.</summary>
@@ -149,16 +124,9 @@ namespace UnityEngine
 			}
 		}
 
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-
 		/// <summary>The legacy shortcuts: GetComponent of that type.</summary>
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		/// <summary>This object and its descendants, parents first; inactive ones (and what is under them) only if asked.</summary>
 		internal IEnumerable<GameObject> Tree(bool includeInactive)
@@ -182,12 +150,9 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type needed in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+				if (GetComponent(r.m_Type0) == null)
 				{
-					if (needed != null && GetComponent(needed) == null)
-					{
-						AttachComponent(needed, messages);
-					}
+					AttachComponent(r.m_Type0, messages);
 				}
 			}
 			Component c = (Component)Activator.CreateInstance(type, true);

@@ -13,7 +13,7 @@ namespace UnityEngine
 		/// <summary>Runs the routine to its first yield now, then on from frame to frame.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			return StartRoutine(routine, null);
+			return StartRoutine(routine);
 		}
 
 		/// <summary>Starts the named method as a coroutine; a method that is not a coroutine is just called.</summary>
@@ -27,30 +27,25 @@ namespace UnityEngine
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			return Messages.Call(this, m, value, true) is IEnumerator routine ? StartRoutine(routine, methodName) : null;
+			return Messages.Call(this, m, value, true) is IEnumerator routine ? StartRoutine(routine) : null;
 		}
 
-		Coroutine StartRoutine(IEnumerator routine, string methodName)
+		Coroutine StartRoutine(IEnumerator routine)
 		{
 			if (owner == null || owner.isAsset || !owner.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine(this, routine, methodName);
+			Coroutine c = new Coroutine(this, routine);
 			EngineHost.coroutines.Add(c);
 			c.Advance();
 			return c;
 		}
 
-		public void StopCoroutine(string methodName) { Stop(c => c.methodName == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Stop(c => c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Stop(c => c == routine); }
-		public void StopAllCoroutines() { Stop(c => true); }
-
-		void Stop(Func<Coroutine, bool> which)
+		public void StopAllCoroutines()
 		{
-			foreach (Coroutine c in EngineHost.coroutines.Where(c => c.owner == this && which(c)))
+			foreach (Coroutine c in EngineHost.coroutines.Where(c => c.owner == this))
 			{
 				c.done = true;
 			}
@@ -66,11 +61,6 @@ namespace UnityEngine
 		}
 
 		public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.owner == this); }
-		public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking() { return EngineHost.invokes.Any(i => i.owner == this); }
-		public bool IsInvoking(string methodName) { return EngineHost.invokes.Any(i => i.owner == this && i.method == methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	/// <summary>Finds message methods by name at any access level (cached per type) and calls them.</summary>

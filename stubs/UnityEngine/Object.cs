@@ -22,8 +22,6 @@ namespace UnityEngine
 			set { objectName = value; }
 		}
 
-		public int GetInstanceID() { return instanceId; }
-
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public override bool Equals(object other) { return other == null ? !Alive(this) : ReferenceEquals(this, other); }
@@ -61,15 +59,6 @@ namespace UnityEngine
 			Object copy = (Object)original.MemberwiseClone();
 			copy.instanceId = ++nextId;
 			copy.name = original.name + "(Clone)";
-			return copy;
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Instantiate(original);
-			Transform t = copy is GameObject g ? g.transform : ((Component)copy).transform;
-			t.position = position;
-			t.rotation = rotation;
 			return copy;
 		}
 

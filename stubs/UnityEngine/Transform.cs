@@ -5,13 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	/// <summary>Which axes Rotate and Translate use.</summary>
-	public enum Space
-	{
-		World = 0,
-		Self = 1
-	}
-
 	/// <summary>Position, rotation and scale of a game object, and its place in the hierarchy.</summary>
 	public class Transform : Component, IEnumerable
 	{
@@ -57,26 +50,19 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return parentValue; }
-			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform parent) { SetParent(parent, true); }
-
-		public void SetParent(Transform parent, bool worldPositionStays)
-		{
-			Vector3 pos = position;
-			Quaternion rot = rotation;
-			Vector3 scale = lossyScale;
-			GameObject.ChangeActivation(gameObject, () =>
+			set
 			{
-				SetParentSilently(parent);
-				if (worldPositionStays)
+				Vector3 pos = position;
+				Quaternion rot = rotation;
+				Vector3 scale = lossyScale;
+				GameObject.ChangeActivation(gameObject, () =>
 				{
+					SetParentSilently(value);
 					position = pos;
 					rotation = rot;
-					localScale = parent == null ? scale : Divide(scale, parent.lossyScale);
-				}
-			});
+					localScale = value == null ? scale : Divide(scale, value.lossyScale);
+				});
+			}
 		}
 
 		/// <summary>Moves in the hierarchy without messages and without keeping the world position.</summary>
@@ -112,30 +98,9 @@ namespace UnityEngine
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
-		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
-		{
-			if (relativeTo == Space.Self)
-			{
-				localRotation = localRotation * Quaternion.Euler(eulerAngles);
-			}
-			else
-			{
-				rotation = Quaternion.Euler(eulerAngles) * rotation;
-			}
-		}
+		public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
-
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-		{
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-		}
-
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) { Translate(new Vector3(x, y, z), relativeTo); }
-
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp) { rotation = Quaternion.LookRotation(worldPosition - position, worldUp); }
+		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
 
 		public Vector3 TransformPoint(Vector3 position)
 		{
@@ -147,29 +112,6 @@ namespace UnityEngine
 		{
 			Vector3 p = parentValue == null ? position : parentValue.InverseTransformPoint(position);
 			return Divide(Quaternion.Inverse(localRotation) * (p - localPosition), localScale);
-		}
-
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-
-		public void DetachChildren()
-		{
-			foreach (Transform child in children.ToArray())
-			{
-				child.parent = null;
-			}
-		}
-
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.parentValue)
-			{
-				if (t == parent)
-				{
-					return true;
-				}
-			}
-			return false;
 		}
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
