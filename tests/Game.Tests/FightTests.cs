@@ -28,8 +28,7 @@ static class FightScene
 	/// </summary>
 	public static bool RunUntil(Func<bool> done)
 	{
-		for (int i = 0; i < 1800 && !done(); i++) EngineHost.Step();
-		return done();
+		return ShellScene.RunUntil(done, 60);
 	}
 }
 

@@ -44,11 +44,11 @@ static class ShellScene
 	}
 
 	/// <summary>
-	/// Steps frames until the condition holds (at most 10 s of game time).
+	/// Steps frames until the condition holds (at most the given seconds of game time).
 	/// </summary>
-	public static bool RunUntil(Func<bool> done)
+	public static bool RunUntil(Func<bool> done, float seconds = 10)
 	{
-		for (int i = 0; i < 300 && !done(); i++) EngineHost.Step();
+		for (int i = 0; i < Mathf.RoundToInt(seconds / EngineHost.FrameStep) && !done(); i++) EngineHost.Step();
 		return done();
 	}
 }
