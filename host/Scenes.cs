@@ -63,6 +63,10 @@ public static class Scenes
 		{ "UIButtonAvoidCtrl.objectLeft", ParamLoader.MaxContinueAvoidNumber },
 		{ "UIButtonAvoidCtrl.objectRight", ParamLoader.MaxContinueAvoidNumber },
 		{ "UI_FightingWinGetCoins.spriteStarsFront", 3 },
+		{ "UI_WeaponInfoProLabels.uiLabels", 3 },
+		{ "UI_WeaponInfoProLabels.OneItem", 1 },
+		{ "UI_WeaponInfoProLabels.TwoItem", 2 },
+		{ "UI_WeaponInfoProLabels.ThreeItem", 3 },
 	};
 
 	public static void Register()

@@ -351,7 +351,7 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 
 	void OnPressAvoidLeft(GameObject button, bool isPressed)
 	{
-		if (!IsButtonUsable(CenterOnButton.AvoidLeft))
+		if (isPressed && !IsButtonUsable(CenterOnButton.AvoidLeft))
 		{
 			return;
 		}
@@ -366,7 +366,7 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 
 	void OnPressAvoidRight(GameObject button, bool isPressed)
 	{
-		if (!IsButtonUsable(CenterOnButton.AvoidRight))
+		if (isPressed && !IsButtonUsable(CenterOnButton.AvoidRight))
 		{
 			return;
 		}
@@ -381,7 +381,7 @@ public class UI_Fighting : MonoInstance<UI_Fighting>, UIBase
 
 	void OnPressShield(GameObject button, bool isPressed)
 	{
-		if (!IsButtonUsable(CenterOnButton.Shield))
+		if (isPressed && !IsButtonUsable(CenterOnButton.Shield))
 		{
 			return;
 		}

@@ -164,7 +164,14 @@ public class UI_FightingLoseGetCoins : MonoBehaviour {
 	}
 	//disable all the buttons
 	public void DisableButtons(){
-		
+		buttonContinue.isEnabled = false;
+		buttonDiamond.isEnabled = false;
+		buttonCoins.isEnabled = false;
+		buttonGemWin.isEnabled = false;
+		buttonGiftPack.isEnabled = false;
+		buttonLevelUp.isEnabled = false;
+		buttonPotion.isEnabled = false;
+		buttonWeapon.isEnabled = false;
 	}
 	public void StoreButtonClicked(UICoinAndDiamondButton whichClicked){
 		uiFightingLoseCtrl.StoreButtonClicked(whichClicked);

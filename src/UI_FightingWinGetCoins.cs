@@ -170,6 +170,9 @@ public class UI_FightingWinGetCoins : MonoBehaviour {
     }
     public void DisableButtons()
     {
+        buttonContinue.isEnabled = false;
+        buttonDiamond.isEnabled = false;
+        buttonCoins.isEnabled = false;
     }
 
 

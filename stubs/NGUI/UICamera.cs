@@ -33,10 +33,10 @@ public class UICamera : MonoBehaviour
 		return true;
 	}
 
-	/// <summary>Sends OnPress(isPressed) to go. Returns false when go takes no events.</summary>
+	/// <summary>Sends OnPress(isPressed) to go. Returns false when go takes no press; a release reaches it even when disabled since.</summary>
 	public static bool Press(GameObject go, bool isPressed)
 	{
-		if (!TakesEvents(go))
+		if (isPressed ? !TakesEvents(go) : go == null)
 			return false;
 		SendPress(go, isPressed);
 		return true;

@@ -55,8 +55,10 @@ public class HudTests
 		Assert.False(InputPool.buttonAvoidLeftIsPressed || InputPool.buttonAvoidLeftIsTouching);
 		Assert.True(InputPool.buttonShieldIsPressed && InputPool.buttonShieldIsTouching);
 
+		// A release still clears the flags once the button is no longer usable.
+		UI_Manage.GetInstance().uiFightingCreator.SetCurrentEnableButtonTutorial(CenterOnButton.Null);
 		UICamera.Press(hud.buttonShield.gameObject, false);
-		Assert.False(InputPool.buttonShieldIsTouching);
+		Assert.False(InputPool.buttonShieldIsPressed || InputPool.buttonShieldIsTouching);
 		Assert.True(InputPool.buttonShieldIsButtonUp);
 	}
 

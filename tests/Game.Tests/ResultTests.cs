@@ -82,6 +82,7 @@ public class ResultTests
 		// The first fade-in ever asks for a rating, once.
 		Assert.True(FightScene.RunUntil(() => Shown(win.uiWinGetCoins.uiFiveStars)));
 		Assert.True(GameDataSave.ReadHaveShow5Stars());
+		Assert.False(win.uiWinGetCoins.buttonContinue.isEnabled);
 		Click(win.uiWinGetCoins.uiFiveStars.buttonClose);
 		Assert.True(FightScene.RunUntil(() => !Shown(win.uiWinGetCoins.uiFiveStars)));
 

@@ -91,6 +91,21 @@ public class WeaponTests
 	}
 
 	[Fact]
+	public void BuyingAPotionTakesItsPriceOnce()
+	{
+		UI_WeaponMain weapon = WeaponScene.Open(5000);
+		UI_WeaponInfoWeaponInfo info = weapon.uiWeaponInfo.uiWeaponInfo;
+		PotionInfo health = PotionLoad.GetPotionInfo(PotionType.Health);
+		int owned = GameDataSave.ReadPotionNumber(PotionType.Health);
+
+		WeaponScene.Browse(weapon, WeaponType.Potion, health.ID);
+		WeaponScene.Click(info.buttonEquip2);
+		Assert.Equal(owned + 1, GameDataSave.ReadPotionNumber(PotionType.Health));
+		Assert.Equal(5000 - health.price, GameDataSave.ReadGoldNumber());
+		Assert.Equal(health.name + " (owned " + (owned + 1) + ")", info.uiWeaponPropetiesLabels.weaponName.text);
+	}
+
+	[Fact]
 	public void SellingPaysTheGemAndBagRowsUnlockInOrder()
 	{
 		UI_WeaponMain weapon = WeaponScene.Open(3000);
