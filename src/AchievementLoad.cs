@@ -67,14 +67,15 @@ public class AchievementLoad : InfoLoadBase
         
         // FinishGivenLevel achievements form a chain through frontAchi and backAchi and never get
         // their own slot. Only a head, with frontAchi at or below 0, is stored as the starting
-        // point. If several rows are heads, the last one read wins.
+        // point, and only while no chain position is stored yet. If several rows are heads, the
+        // first one read wins.
         if (tempAchi.achievementType != AchievementType.FinishGivenLevel)
         {
             GameDataSave.AchievementIDs[AchievementSums++] = tempAchi.ID;
         }
         else
         {
-            if (tempAchi.frontAchi <= 0)
+            if (tempAchi.frontAchi <= 0 && GameDataSave.ReadAchievementRewardedBattleLevel() <= 0)
             {
                 GameDataSave.SaveAchievementRewardedBattleLevel(tempAchi.ID);
             }

@@ -93,6 +93,7 @@ public class DataTests : IDisposable
 		GiftPackInfo pack = GameDataSave.ReadGiftPackInfo(80010002);
 		pack.hasBuyed = true;
 		GameDataSave.SaveGiftPackInfo(pack);
+		GameDataSave.SaveAchievementRewardedBattleLevel(90020002);
 		PlayerPrefs.SetInt("Game_Version", 0);
 
 		Restart();
@@ -107,6 +108,7 @@ public class DataTests : IDisposable
 		Assert.Equal(3, BattleLevelLoad.GetBattleLevelInfo(50101002).getStars);
 		Assert.True(BattleLevelLoad.GetBattleLevelInfo(50101002).hasUnLock);
 		Assert.True(GameDataSave.ReadGiftPackInfo(80010002).hasBuyed);
+		Assert.Equal(90020002, GameDataSave.ReadAchievementRewardedBattleLevel());
 	}
 
 	[Fact]
