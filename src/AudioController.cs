@@ -1012,7 +1012,7 @@ public class AudioController : MonoBehaviour
         }
         foreach (AudioSource audio in currentLoopAudioList_Effect)
         {
-            if (audio.volume >= 0.02f)
+            if (audio.volume >= 0.02f && GameDataSave.ReadIsSFXOn() > 0)
             {
                 audio.Play();
 
