@@ -17,7 +17,8 @@ public class MonoInstance<T> : MonoBehaviour where T : MonoInstance<T>
 
     public void OnDestroy()
     {
-        // Clears the shared instance even when a duplicate is destroyed.
-        instance = null;
+        // Clears the shared instance only when the instance itself is destroyed.
+        if (instance == this)
+            instance = null;
     }
 }
