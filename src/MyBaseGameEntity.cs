@@ -40,11 +40,11 @@ public class MyBaseGameEntity
     /// <returns>无返回值</returns>
     void SetID(int val)
     {
-        // Only an id at or above the counter is stored. The counter then advances by exactly one.
+        // Only an id at or above the counter is stored. The counter then moves just past that id.
         if(val >= m_iNextValidID)
         {
             m_ID = val;
-            m_iNextValidID++;
+            m_iNextValidID = val + 1;
         }
         // The entity is registered with EntityManager on every call, whether or not the id was
         // stored.
