@@ -272,9 +272,9 @@ public class MyPlayerBase : MyBaseGameEntity
     {
         int selfCurrentBlood = GetCurrentBlood();
         int tempBloodMax = m_dMyPlayerBaseData.m_dPlayerProperties.BloodMax;
-        // Caps damage by missing blood, not current blood. Example: max 100, current 80, asking 50
-        // subtracts only 20.
-        subBlood = Mathf.Min(subBlood, tempBloodMax - selfCurrentBlood);
+        // Caps damage so at least 1 blood remains. Example: current 30, asking 50
+        // subtracts only 29.
+        subBlood = Mathf.Min(subBlood, Mathf.Max(0, selfCurrentBlood - 1));
         SetCurrentBlood(Mathf.Max(0, GetCurrentBlood() - subBlood));
         if (GetCurrentBlood() <= 0)
         {
