@@ -88,6 +88,10 @@ public class Telegram
     /// </summary>
     public static bool operator == (Telegram t1, Telegram t2)
     {
+        if (System.Object.ReferenceEquals(t1, t2))
+            return true;
+        if (System.Object.ReferenceEquals(t1, null) || System.Object.ReferenceEquals(t2, null))
+            return false;
         return (Mathf.Abs(t1.dispatchTime - t2.dispatchTime) < smallestDelay) && (t1.sender == t2.sender)
             && (t1.receiver == t2.receiver) && (t1.msg == t2.msg);
     }
