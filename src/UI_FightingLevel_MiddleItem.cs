@@ -117,6 +117,7 @@ public class UI_FightingLevelBigItem : MonoBehaviour {
 			switch( battleLevelInfo.levelType )
 			{
 			case BattleLevelType.Reward :
+				uiBaoXiang.gameObject.SetActiveRecursively(true) ;
 				startTime = battleLevelInfo.GetRewardTime() ;
 				currentState = FightintgLevelState.UnlockWaitTime ;
 				// Runs once right away so the labels are correct before the first half-second
@@ -154,6 +155,7 @@ public class UI_FightingLevelBigItem : MonoBehaviour {
 			case BattleLevelType.Reward :
 				// A locked reward level keeps uiBaoXiang visible with jiangli_2, while other types
 				// hide it.
+				uiBaoXiang.gameObject.SetActiveRecursively(true) ;
 				uiBaoXiang.spriteName = "jiangli_2" ;
 				break ;
 			case BattleLevelType.Normal :
