@@ -161,6 +161,7 @@ public class UI_FightingLoseCtrl : MonoBehaviour {
 			return;
 		}
 		// The balance is saved and the labels refreshed before the revival message is sent.
+		DisableButtons();
 		currentMoney -= battleInfo.reviceCost;
 		switch(battleInfo.reviceCostType){
 		case PriceType.Gold:

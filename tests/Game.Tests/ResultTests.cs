@@ -163,6 +163,8 @@ public class ResultTests
 		Click(MonoInstance<UI_Store>.instance.buttonBack);
 		Assert.True(FightScene.RunUntil(() => lose.uiLoseCtrl.buttonRevival.isEnabled));
 		Click(lose.uiLoseCtrl.buttonRevival);
+		// A second tap while the screen fades out charges nothing more.
+		UICamera.Click(lose.uiLoseCtrl.buttonRevival.gameObject);
 		Assert.Equal(3, GameDataSave.ReadDiamondNumber());
 		Assert.Equal(ctrl.MyPlayer.m_player.GetMaxBlood(), ctrl.MyPlayer.m_player.GetCurrentBlood());
 		Assert.True(FightScene.RunUntil(() => !Shown(lose.uiLoseCtrl)));
