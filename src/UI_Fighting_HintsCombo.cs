@@ -103,6 +103,14 @@ public class UI_Fighting_HintsCombo : MonoBehaviour {
     public void PlayOutAnimation()
     {
         this.enableFinishFunc = false;
-        tweenScale.gameObject.SetActiveRecursively(false);
+        if (this.tweenScale != null)
+        {
+            this.tweenScale.enabled = true;
+            this.tweenScale.PlayReverse();
+        }
+        else
+        {
+            this.gameObject.SetActiveRecursively(false);
+        }
     }
 }
