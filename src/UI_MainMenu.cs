@@ -101,9 +101,7 @@ public class UI_MainMenu : MonoInstance<UI_MainMenu>, UIBase
             // 发送消息，让icon隐去
             AndroidUnityInteract.showFullScreenSmall();
 
-            // Clearing the flag here keeps Update from running its own launch branch a second
-            // time.
-            AndroidUnityInteract.isWaittingLaunch = false;
+            // The flag stays set so Update ends the launch wait once launchWaitTime has passed.
         }
 
 		// 统计首次游戏进入非战斗场景次数
@@ -123,6 +121,10 @@ public class UI_MainMenu : MonoInstance<UI_MainMenu>, UIBase
         // set.
         if (AndroidUnityInteract.isWaittingLaunch)
         {
+            if (Time.realtimeSinceStartup - StartTime < AndroidUnityInteract.launchWaitTime)
+            {
+                return;
+            }
             AndroidUnityInteract.disableFakeLoading();
             AndroidUnityInteract.showFullScreenSmall();
             AndroidUnityInteract.isWaittingLaunch = false;

@@ -58,7 +58,8 @@ namespace UnityEngine
 				case "GetServeTime": return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 				// Billing's start fetches the server time; the activity then tells BillingManager, as UnitySendMessage does.
 				case "internalStartBilling": GameObject.Find("BillingManager")?.SendMessage("HasUpdateSeverTime", "", SendMessageOptions.DontRequireReceiver); break;
-				case "internalGetLeftTime": return 0f;
+				// The time the app has run, in milliseconds.
+				case "internalGetLeftTime": return Time.realtimeSinceStartup * 1000f;
 				case "isFakeLoadingShowing":
 				case "internalIsFullScreenSmallShowing":
 				case "internalIsFulScreenSmallReady":
