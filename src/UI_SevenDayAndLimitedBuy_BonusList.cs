@@ -117,6 +117,7 @@ public class UI_SevenDayAndLimitedBuy_BonusList : MonoBehaviour {
 			}
 			else{
 				UI_Manage.GetInstance().uiWordsHints.PlayDisappearAni(UIString.WeaponMainHints[0], 1.5f);
+				return;
 			}
 			break;
 		case RewardType.Potion:

@@ -28,6 +28,13 @@ public class SevenDayTests
 
 		OpenBonus(4, today - 3).ClickedReceive();
 		Assert.Equal(1, GameDataSave.ReadDailyBonusRewardDays());
+
+		// The fourth day's gem with the gem bag full: the day stays unclaimed.
+		int[] bags = (int[])GameDataSave.GemBags.Clone();
+		for (int i = 0; i < bags.Length; i++) GameDataSave.GemBags[i] = 1;
+		OpenBonus(3, today - 1).ClickedReceive();
+		bags.CopyTo(GameDataSave.GemBags, 0);
+		Assert.Equal(3, GameDataSave.ReadDailyBonusRewardDays());
 	}
 
 	[Fact]
