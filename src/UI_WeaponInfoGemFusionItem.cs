@@ -260,6 +260,7 @@ public class UI_WeaponInfoGemFusionItem : MonoBehaviour
         {
             GemBack.gameObject.SetActiveRecursively(false);
             GemFront.gameObject.SetActiveRecursively(false);
+            GemLock.gameObject.SetActiveRecursively(true);
         }
         
     }
