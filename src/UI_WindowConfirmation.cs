@@ -84,6 +84,10 @@ public class UI_WindowConfirmation : MonoBehaviour {
     /// </summary>
     void ButtonOnClicked(GameObject button)
     {
+        if (isDisappear)
+        {
+            return;
+        }
         AudioController.GetInstance().PlaySound(AudioName.SFX_button_click);
         WindowConfirmationButtons whichButton = WindowConfirmationButtons.bt_Close;
         // An unrecognised object falls through as bt_Close. Escape also reports bt_Close, because

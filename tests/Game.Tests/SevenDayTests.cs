@@ -85,6 +85,8 @@ public class SevenDayTests
 		UI_WindowConfirmation window = UI_Manage.GetInstance().uiWindowConfirm;
 		Assert.True(window.gameObject.activeSelf);
 		UICamera.Click(window.buttonSelect1.gameObject);
+		// A second tap while the window fades out buys nothing more.
+		UICamera.Click(window.buttonSelect1.gameObject);
 		ShellScene.RunUntil(() => !window.gameObject.activeSelf);
 
 		Assert.Equal(5 + Sum(pack, RewardType.Diamond), GameDataSave.ReadDiamondNumber());
