@@ -12,7 +12,8 @@ public enum CameraState
 }
 
 /// <summary>
-/// The hits that shake the camera; each has its own CameraShakePara in MainCameraCtrl.
+/// The hits that shake the camera; MainCameraCtrl picks a CameraShakePara for each, the three
+/// defend hits sharing one.
 /// </summary>
 public enum CameraShakeType
 {

@@ -5,7 +5,7 @@ using LitJson;
 /// Loads the player's starting values (Configure/initialise, one row) and the enemies
 /// (Configure/enemy), and adds the equipped items' and talents' bonuses to a fighter.
 /// initialise row: name, level, hp, attack, crit, armorID, helmetID, shieldID, weaponID,
-/// avoidBleed, defense, defensePerShield, then the fifteen multipliers and times of
+/// avoidBleed, defense, defensePerShield, then the thirteen multipliers and times of
 /// MyPlayerProperties in field order, revivalDiamond.
 /// enemy row: ID, name, level, hp, attack, crit, armorID, helmetID, shieldID, weaponID, rate,
 /// dizzy_time, atk_wait_time, attackSumNumber, attack kinds (a|b), their difficulties (a|b),
