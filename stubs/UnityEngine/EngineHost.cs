@@ -315,7 +315,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Components of active scene objects, taken once per phase; each is checked again before its call.
+		// Components of active scene objects, taken once per phase; Start and Broadcast check each again before its call.
 		static IEnumerable<Component> Live()
 		{
 			return scene.Where(g => Object.Alive(g) && g.activeInHierarchy).SelectMany(g => g.components).ToArray();

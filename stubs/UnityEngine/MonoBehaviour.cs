@@ -77,10 +77,9 @@ namespace UnityEngine
 			}
 			for (Type t = type; t != null && found == null; t = t.BaseType)
 			{
-				MethodInfo[] candidates = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+				found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 					.Where(m => m.Name == name && m.GetParameters().Length <= 1 && !m.ContainsGenericParameters)
-					.OrderBy(m => withArgument ? -m.GetParameters().Length : m.GetParameters().Length).ToArray();
-				found = candidates.FirstOrDefault();
+					.OrderBy(m => withArgument ? -m.GetParameters().Length : m.GetParameters().Length).FirstOrDefault();
 			}
 			cache[(type, name, withArgument)] = found;
 			return found;
@@ -94,8 +93,7 @@ namespace UnityEngine
 			{
 				return false;
 			}
-			object result = Call(c, m, argument, withArgument);
-			if (result is IEnumerator routine && c is MonoBehaviour mb)
+			if (Call(c, m, argument, withArgument) is IEnumerator routine && c is MonoBehaviour mb)
 			{
 				mb.StartCoroutine(routine);
 			}

@@ -77,7 +77,7 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
-		/// <summary>A descendant by name or by path "a/b", active or not.</summary>
+		/// <summary>A child by name, or a descendant by path "a/b", active or not.</summary>
 		public Transform Find(string name)
 		{
 			Transform current = this;

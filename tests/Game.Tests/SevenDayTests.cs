@@ -115,8 +115,7 @@ public class SevenDayTests
 			list.ClickedBuy(index, pack.ID);
 			EngineHost.Step();
 			Assert.Equal(UIString.WindowTitle[12], UI_Manage.GetInstance().uiWindowConfirm.labelTitle.text);
-			UI_WindowConfirmation window = UI_Manage.GetInstance().uiWindowConfirm;
-			UICamera.Click(window.buttonOK.gameObject);
+			UICamera.Click(UI_Manage.GetInstance().uiWindowConfirm.buttonOK.gameObject);
 			Assert.Equal(pack.NowCost, GameDataSave.ReadDiamondNumber());
 			Assert.False(GameDataSave.ReadGiftPackInfo(pack.ID).hasBuyed);
 		}

@@ -22,7 +22,7 @@ static class WeaponScene
 	}
 
 	/// <summary>
-	/// Clicks and lets a second of frames run, as the host does after each command.
+	/// Clicks and lets a second of frames run.
 	/// </summary>
 	public static void Click(Component button)
 	{
