@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Holds the shared widgets and one creator per screen, and opens screens by message. It lives
-/// across scene loads; the loading scene's later copies remove themselves. Every creator field must
-/// be set, since BillingManager refreshes money on all of them at once.
+/// across scene loads; the loading scene's later copies remove themselves. The creator fields must
+/// be set, since BillingManager refreshes money on the screens that show it all at once.
 /// </summary>
 public class UI_Manage : MonoBehaviour
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Loads the UI_WeaponMain screen on first use: it reuses a child named UI_WeaponMain if one exists, else
 /// creates it from the UIPrefab/UI_WeaponMain prefab, and then forwards calls to it. Until then every
-/// call but Show does nothing.
+/// call but Show and ShowBackground does nothing.
 /// </summary>
 public class UI_WeaponMain_Creator : MonoBehaviour, UIBase
 {
