@@ -116,9 +116,8 @@ public class UI_MainMenu : MonoInstance<UI_MainMenu>, UIBase
 
     void Update()
     {
-        // Fallback when the launch wait is still pending on a frame: hide fake loading, show the
-        // small full-screen ad and unlock the buttons that InFinished skipped while the flag was
-        // set.
+        // Once the launch wait has passed: hide fake loading, show the small full-screen ad and
+        // unlock the buttons that InFinished skipped while the flag was set.
         if (AndroidUnityInteract.isWaittingLaunch)
         {
             if (Time.realtimeSinceStartup - StartTime < AndroidUnityInteract.launchWaitTime)
