@@ -120,7 +120,7 @@ namespace CommonGameFightingStalemate
                     
                     // extraInfo must hold a boxed float. It is passed as the second argument of
                     // PlayAnimation.
-                    player.m_Player.animationCtrl.PlayAnimation(1f, (float)telegram.extraInfo, animation_type.SwordGrind_PlayerWinning);
+                    player.m_Player.animationCtrl.PlayAnimation(1f, (float)telegram.extraInfo, animation_type.SwordGrind_BossWinning);
                     return true;
                 case FSMMessageType.Stalemate_PlayerWin:
                     UI_Manage.GetInstance().uiFightingCreator.SetHintsActive(HintsType.KuSuDian, false);
@@ -130,7 +130,7 @@ namespace CommonGameFightingStalemate
                     return true;
                 case FSMMessageType.Stalemate_PlayerWinning:
                     player.m_dMyPlayerBaseData.currentStalemateStates = StalemateStates.PlayerWinning;
-                    player.m_Player.animationCtrl.PlayAnimation(1f, (float)telegram.extraInfo, animation_type.SwordGrind_BossWinning);
+                    player.m_Player.animationCtrl.PlayAnimation(1f, (float)telegram.extraInfo, animation_type.SwordGrind_PlayerWinning);
                     return true;
                 case FSMMessageType.Attacking_ReadyToAttack:
                     {

@@ -115,6 +115,36 @@ public class FightTests
 	}
 
 	/// <summary>
+	/// A parry's blade lock, as MyPlayerBase starts it: the AI takes the clip of the side that is
+	/// pushing, first the boss, then the player after three taps.
+	/// </summary>
+	[Fact]
+	public void BladeLockPosesFollowWhoIsPushing()
+	{
+		GamePlayingCtrl ctrl = FightScene.Start();
+		Assert.True(FightScene.RunUntil(() => MonoInstance<UI_FightingReady>.instance != null && MonoInstance<UI_FightingReady>.instance.IsShowing()));
+		EngineHost.Step();
+		Assert.True(UICamera.Click(MonoInstance<UI_FightingReady>.instance.buttonBattle.gameObject));
+		Assert.True(FightScene.RunUntil(() => ctrl.MyControlPlayer.GetFSM().GetCurrentState().GetType().Name == "GameFightingIdleState"));
+		MyPlayerBase ai = ctrl.AIPlayer.m_player;
+		MessageDispatcher.GetInstance().DispatchMsg(ai.ID(), ai.ID(), FSMMessageType.GameFightingStalemate);
+		MessageDispatcher.GetInstance().DispatchMsg(ai.ID(), ctrl.MyControlPlayer.ID(), FSMMessageType.GameFightingStalemate);
+		MyControlePlayerData me = ctrl.MyControlPlayer.m_dMyControlePlayerData;
+
+		Assert.True(FightScene.RunUntil(() => me.currentStalemateStates == StalemateStates.BossWinning));
+		Assert.Equal("SwordGrind_BossWinning", ai.m_Player.animationCtrl.currentAnimationStr);
+		for (int i = 0; i < 3; i++)
+		{
+			EngineHost.SetMouse(new Vector3(640, 360, 0), true);
+			EngineHost.Step();
+			EngineHost.SetMouse(new Vector3(640, 360, 0), false);
+			EngineHost.Step();
+		}
+		Assert.Equal(StalemateStates.PlayerWinning, me.currentStalemateStates);
+		Assert.Equal("SwordGrind_PlayerWinning", ai.m_Player.animationCtrl.currentAnimationStr);
+	}
+
+	/// <summary>
 	/// Walk-in, the prep screen's Battle, then left and right swipes fed through Input every half
 	/// second until one fighter falls: the round ends on the win or the revival screen, and only a
 	/// win counts a kill.
