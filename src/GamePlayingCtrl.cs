@@ -81,6 +81,9 @@ public class GamePlayingCtrl : MonoBehaviour
 		// static pointer point to This Scene
 		instance = this;
 
+		// Each fight records its random draws afresh.
+		MyRange.ClearMyRange();
+		
 		// create the logic ctrl data 
 		m_dGameLogicCtrlData = new GamePlayingCtrlData();
 		
@@ -812,6 +815,7 @@ public class GamePlayingCtrl : MonoBehaviour
 	// rerty game
 	public void RertyGame()
 	{
+		MyRange.ClearMyRange();
 		this.m_dGameLogicCtrlData.ClearAttactInfo();
 		
 		this.AIPlayer.m_player.m_dMyPlayerBaseData.m_dPlayerProperties.BloodCurrent = AIPlayer.m_player.m_dMyPlayerBaseData.m_dPlayerProperties.BloodMax;

@@ -173,12 +173,17 @@ public class ResultTests
 	[Fact]
 	public void RetryStartsAFreshRound()
 	{
+		// A draw left from an earlier round: each fight and each retry records its draws afresh.
+		MyRange.randomInt.Add(-1);
 		StartFight();
+		Assert.DoesNotContain(-1, MyRange.randomInt);
 		ctrl.AIPlayer.m_player.SetCurrentBlood(1);
 		Kill(ctrl.MyPlayer);
 		Assert.True(FightScene.RunUntil(() => Shown(lose.uiLoseCtrl)));
 
+		MyRange.randomInt.Add(-1);
 		Click(lose.uiLoseCtrl.buttonRetry);
+		Assert.DoesNotContain(-1, MyRange.randomInt);
 		Assert.Equal(ctrl.AIPlayer.m_player.GetMaxBlood(), ctrl.AIPlayer.m_player.GetCurrentBlood());
 		Assert.True(ctrl.MyPlayer.m_player.GetCurrentBlood() > 0);
 		Assert.Null(ctrl.fightingRewardInfo);
