@@ -24,6 +24,19 @@ static class FightScene
 	}
 
 	/// <summary>
+	/// Start, then the prep screen's Battle, stepped until the player's round begins (fight idle).
+	/// </summary>
+	public static GamePlayingCtrl Battle()
+	{
+		GamePlayingCtrl ctrl = Start();
+		Assert.True(RunUntil(() => MonoInstance<UI_FightingReady>.instance != null && MonoInstance<UI_FightingReady>.instance.IsShowing()));
+		EngineHost.Step();
+		Assert.True(UICamera.Click(MonoInstance<UI_FightingReady>.instance.buttonBattle.gameObject));
+		Assert.True(RunUntil(() => ctrl.MyControlPlayer.GetFSM().GetCurrentState().GetType().Name == "GameFightingIdleState"));
+		return ctrl;
+	}
+
+	/// <summary>
 	/// Steps frames until the condition holds (at most 60 s of game time).
 	/// </summary>
 	public static bool RunUntil(Func<bool> done)
@@ -103,11 +116,7 @@ public class FightTests
 	[Fact]
 	public void ThreeAlternatingSwipesMakeTheBigAttack()
 	{
-		GamePlayingCtrl ctrl = FightScene.Start();
-		Assert.True(FightScene.RunUntil(() => MonoInstance<UI_FightingReady>.instance != null && MonoInstance<UI_FightingReady>.instance.IsShowing()));
-		EngineHost.Step();
-		Assert.True(UICamera.Click(MonoInstance<UI_FightingReady>.instance.buttonBattle.gameObject));
-		Assert.True(FightScene.RunUntil(() => ctrl.MyControlPlayer.GetFSM().GetCurrentState().GetType().Name == "GameFightingIdleState"));
+		GamePlayingCtrl ctrl = FightScene.Battle();
 		MessageDispatcher.GetInstance().DispatchMsg(ctrl.AIPlayer.m_player.ID(), ctrl.AIPlayer.m_player.ID(), FSMMessageType.GameFightingDizzy);
 
 		Host.Execute("swipe left right left");
@@ -121,11 +130,7 @@ public class FightTests
 	[Fact]
 	public void BladeLockPosesFollowWhoIsPushing()
 	{
-		GamePlayingCtrl ctrl = FightScene.Start();
-		Assert.True(FightScene.RunUntil(() => MonoInstance<UI_FightingReady>.instance != null && MonoInstance<UI_FightingReady>.instance.IsShowing()));
-		EngineHost.Step();
-		Assert.True(UICamera.Click(MonoInstance<UI_FightingReady>.instance.buttonBattle.gameObject));
-		Assert.True(FightScene.RunUntil(() => ctrl.MyControlPlayer.GetFSM().GetCurrentState().GetType().Name == "GameFightingIdleState"));
+		GamePlayingCtrl ctrl = FightScene.Battle();
 		MyPlayerBase ai = ctrl.AIPlayer.m_player;
 		MessageDispatcher.GetInstance().DispatchMsg(ai.ID(), ai.ID(), FSMMessageType.GameFightingStalemate);
 		MessageDispatcher.GetInstance().DispatchMsg(ai.ID(), ctrl.MyControlPlayer.ID(), FSMMessageType.GameFightingStalemate);
